@@ -1,0 +1,10 @@
+namespace Evrifen.Rss.Parser
+{
+    /// <summary>
+    /// Parses one RSS feed and stores its items.
+    /// </summary>
+    public interface IRssParser
+    {
+        void Parse();
+    }
+}

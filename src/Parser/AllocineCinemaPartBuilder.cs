@@ -1,0 +1,28 @@
+using Common.SharedObject.Cinemas;
+using OpenQA.Selenium;
+
+namespace CineBot.Parser
+{
+    /// <summary>
+    /// Holds the Cinema given at construction; Build is empty, so the cinema comes back unchanged.
+    /// </summary>
+    public class AllocineCinemaPartBuilder : GenericBuilder
+    {
+        protected Cinema _cinema;
+        public AllocineCinemaPartBuilder(IWebDriver driver, string url, Cinema cinema) : base(driver, url)
+        {
+            _cinema = cinema;
+        }
+
+        /// <summary>
+        /// Exposes the Cinema passed to the constructor, despite the property name.
+        /// </summary>
+        public Cinema Series
+        {
+            get { return _cinema; }
+        }
+        public override void Build()
+        {
+        }
+    }
+}

@@ -1,0 +1,63 @@
+namespace CineBot.Parser
+{
+    using System.Linq;
+
+    using Common.SharedObject;
+    using Common.SharedObject.ESeries;
+
+    using MoreLinq;
+
+    using OpenQA.Selenium;
+
+    /// <summary>
+    /// Adds one season per season tab of the series. With no tabs, the current URL is taken as the
+    /// only season.
+    /// </summary>
+    public class AllocineSeriesSeasonsBuilder : AllocineSeriesPartBuilder
+    {
+        public AllocineSeriesSeasonsBuilder(IWebDriver driver, string url, Series series) : base(driver, url, series)
+        {
+        }
+        public override void Build()
+        {
+            this.BuildSeasonInfos();
+        }
+
+        private void BuildSeasonInfos()
+        {
+            var query = "//div[@id='col_main']//ul[@class='button_tabs']//li";
+
+            var seasonNodes = this.PageResult.SelectNodes(query);
+
+            if (seasonNodes != null)
+            {
+                // The reversed list is numbered from 0, so the last tab on the page gets position
+                // 0. The fallback branch instead uses position 1.
+                seasonNodes.Reverse().Select((o, i) => new { obj = o, index = i })
+                    .ToList()
+                    .ForEach(seasonNode =>
+                    {
+                        if (seasonNode.obj.Element("a") == null) return;
+                        var node = seasonNode.obj.Element("a").Attributes["href"];
+                        if (node == null) return;
+
+                        var linkValue = "http://www.allocine.fr/" + node.Value;
+
+                        // Seasons are deduplicated by link, so running the builder again never
+                        // adds the same season twice.
+                        if (Series.Seasons.All(a => a.Link != linkValue))
+                        {
+                            this.Series.Seasons.Add(new Season { Link = linkValue, Position = seasonNode.index });
+                        }
+                    });
+            }
+            else
+            {
+                if (this.Series.Seasons.All(a => a.Link != Url))
+                {
+                    this.Series.Seasons.Add(new Season() { Link = Url, Position = 1 });
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,82 @@
+namespace CineBot.Parser.Builders.AllocineCriticsBuilders
+{
+    using System;
+    using System.Collections.Generic;
+
+    using CineBot.Parser.Builders.AllocineCineBuilders;
+
+    using Common.SharedObject.Cinemas;
+    using Common.SharedObject.PersonBases;
+
+    using OpenQA.Selenium;
+
+    /// <summary>
+    /// Loads the first page to find the page count, then reads each page in turn.
+    /// </summary>
+    public class AllocineSpectatorCriticsPagesBuilder : AllocineBuilderPages
+    {
+        #region Fields
+
+        private readonly Cinema _cinema;
+
+        #endregion
+
+        #region Constructors and Destructors
+
+        public AllocineSpectatorCriticsPagesBuilder(
+            IWebDriver driver,
+            string url,
+            string radicalPath,
+            Cinema cinema)
+            : base(driver, url, radicalPath)
+        {
+            // Overrides the URL that the base constructor built from the radical path, so the film
+            // URL is used.
+            this.Url = url;
+            this._cinema = cinema;
+            this.Commentators = new HashSet<Commentator>();
+        }
+
+        #endregion
+
+        #region Public Properties
+
+        public HashSet<Commentator> Commentators { get; private set; }
+
+        #endregion
+
+        #region Public Methods and Operators
+
+        public override void Build()
+        {
+            this.LoadPage();
+            this.SetMaxIndexPages();
+
+            // Index runs from 0 to MaxIndexPages - 1; e.g. 3 pages requests page=0, 1, 2.
+            for (var i = 0; i < this.MaxIndexPages; i++)
+            {
+                try
+                {
+                    var pipo = $"{"http://www.allocine.fr/"}/film/fichefilm_gen_cfilm=";
+                    var findictedName = this.Url.Replace(pipo, string.Empty).Replace(".html", string.Empty);
+                    var newUrl = this.Url.Contains(pipo)
+                                     ? $"{"http://www.allocine.fr/"}/film/fichefilm-{findictedName}/{this.RadicalPath}?page={i}"
+                                     : $"{this.Url}/?page={i}";
+
+                    var test = new AllocineCriticsPageBuilder(this.Driver, newUrl, this._cinema);
+                    test.Build();
+                    // UnionWith uses set equality, not Link, so the same commentator from two
+                    // pages may appear twice.
+                    this.Commentators.UnionWith(test.Commentators);
+                }
+                catch (Exception e)
+                {
+                    Logger.Error($"****error page {this.BatchState.LastSavedIndex} {e.ToString()}");
+                    continue;
+                }
+            }
+        }
+
+        #endregion
+    }
+}

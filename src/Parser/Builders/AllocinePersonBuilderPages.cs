@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Linq;
+using MoreLinq;
+using OpenQA.Selenium;
+
+namespace CineBot.Parser.Builders
+{
+    /// <summary>
+    /// Walks the alphabetical people index letter by letter, page by page.
+    /// </summary>
+    public class AllocinePersonBuilderPages : GenericBuilder
+    {
+        public AllocinePersonBuilderPages(IWebDriver driver, string url)
+            : base(driver, url)
+        {
+        }
+        public override void Build()
+        {
+             LoadPage();
+
+            var aphabetList = new List<string>(){"A", "B" ,"C", "D", "E", "F", "G", "H", "I", "J", "K", "L", "M", "N", "O", "P", "Q", "R", "S", "T", "U", "V", "W", "X", "Y", "Z" };
+            aphabetList.Select((o, i) => new { index = i, obj = o })
+                .ForEach(item =>
+            {
+                // The two settings let a run resume: letters before "person-page-alphabet" are
+                // skipped. If the setting is not a letter, FindIndex returns -1 and no letter is
+                // skipped.
+                var commingNextPersonAlphabet = ConfigurationManager.AppSettings["person-page-alphabet"];
+                var to = aphabetList.FindIndex(a => a == commingNextPersonAlphabet);
+                if (item.index < to) return; // get passed case
+
+                // The start index is read again for every letter, so each remaining letter also
+                // starts at "person-page-index", not at 1; a missing or non-numeric setting makes
+                // int.Parse throw.
+                var i = int.Parse(ConfigurationManager.AppSettings["person-page-index"]);
+                // Always goes up to page 499 whatever the letter holds, and an exception from a
+                // page stops the whole run.
+                for (; i < 500; i++)
+                {
+                    var url = String.Format("{0}/alphabetique-{1}/?page={2}", "http://www.allocine.fr//personne/toutes/", item.obj, i);
+                    var filmoBuilder2 = new AllocinePersonBuilderPage(Driver, url);
+                    filmoBuilder2.Build();
+                }
+
+            });
+        }
+    }
+}

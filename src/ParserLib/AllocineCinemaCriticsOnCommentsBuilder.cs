@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using CineBot.Parser;
+using CineBot.Parser.Builders.EntityFactories.Commentators;
+using CineBot.Persisters;
+using Common.Datas;
+using Common.SharedObject.Cinemas;
+using Common.SharedObject.Critics;
+using Common.SharedObject.PersonBases;
+using Evrifen.Service.Utilities;
+using HtmlAgilityPack;
+using MoreLinq;
+using OpenQA.Selenium;
+
+namespace CineBot.ParserLib
+{
+    public class AllocineCinemaCriticsOnCommentsBuilder : GenericBuilder
+    {
+        private Cinema _cinema;
+        private HashSet<Commentator> _commentators;
+
+        public AllocineCinemaCriticsOnCommentsBuilder(IWebDriver driver, String url, Cinema cinema)
+            : base(driver, url)
+        {
+            _cinema = cinema;
+            _commentators = new HashSet<Commentator>();
+        }
+
+        public override void Build()
+        {
+            LoadPage();
+            // Waits for the embedded comment frame to load before switching into it.
+            Thread.Sleep(5000);
+
+            // The comments live in the named iframe, so the driver must be inside it before
+            // parsing.
+            Driver.SwitchTo().Frame("dsq-app2");
+            SetPageResult();
+            var moreButton = Driver.FindElement(By.XPath("//*[@class='btn load-more__button']"));
+
+            while (moreButton.Displayed)
+            {
+                var nodesTime = PageResult.SelectNodes("//div[@class='post-body']//span[@class='post-meta']//a[@class='time-ago']");
+                // With no timestamps the loop continues without clicking or reloading, so the same
+                // empty result repeats.
+                if (nodesTime == null)
+                    continue;
+
+                var  nodesComment = PageResult.SelectNodes("//div[@class='post-content']");
+                if (nodesComment != null)
+                {
+                    SetUpCommentators(nodesComment );
+                }
+
+                var minDate = GetMinDate(nodesTime);
+                // Stops once the oldest loaded comment predates the release date, since older
+                // comments come before the film came out.
+                if (minDate < _cinema.ReleaseDate || !moreButton.Displayed)
+                    break;
+
+                moreButton.Click();
+                Thread.Sleep(2000);
+                // The button is looked up again after the click, retrying up to 30 times while new
+                // comments load.
+                Utility.TryAction(() =>
+                {
+                   moreButton = Driver.FindElement(By.XPath("//*[@class='btn load-more__button']"));
+                    Thread.Sleep(3000);
+                }, 30);
+
+                // Reparses the page so the next pass sees the newly loaded comments.
+                SetPageResult();
+            }
+
+            if (_commentators.Any())
+            {
+                CriticsFromCommentsFactory _criticsFromAllocineFactory = new CriticsFromCommentsFactory(_commentators, _cinema.Link);
+                _criticsFromAllocineFactory.SetUpCritics();
+                if (_criticsFromAllocineFactory.CriticsFromComments != null &&
+                    _criticsFromAllocineFactory.CriticsFromComments.IsReady())
+                {
+                    _cinema.CriticsFromComments = _criticsFromAllocineFactory.CriticsFromComments;
+                }
+            }
+        }
+
+        private void SetUpCommentators(HtmlNodeCollection commentBlocs)
+        {
+            commentBlocs.ForEach(commentBloc =>
+            {
+                CommentatorFromDisqusFactory _commentatorFactory =
+                     new CommentatorFromDisqusFactory(commentBloc, _cinema.Link);
+                _commentatorFactory.Build();
+                if (_commentatorFactory.Commentator == null)
+                    return;
+
+                // A commentator whose Link is already held is not added again; the first one kept
+                // stays in the set.
+                if (_commentators.All(a => a.Link != _commentatorFactory.Commentator.Link))
+                    _commentators.Add(_commentatorFactory.Commentator);
+                else
+                {
+                    var dummyCommentator = _commentators.SingleOrDefault(a => a.Link == _commentatorFactory.Commentator.Link);
+                    dummyCommentator = _commentatorFactory.Commentator;
+                }
+            });
+        }
+
+        private DateTime GetMinDate(HtmlNodeCollection nodes)
+        {
+            // Timestamps are read from the title attribute as French long dates, e.g. "lundi 3
+            // mars 2014 20:15"; any other format throws.
+            return nodes.Select(a => DateTime.ParseExact(a.Attributes["title"].Value.InnerTextCleaner(), "dddd d MMMM yyyy HH:mm", new CultureInfo("fr-FR"))).Min();
+        }
+        internal bool IsReadyToSave()
+        {
+            return _commentators.Any(a => a.Critics.Any());
+        }
+
+        /// <summary>
+        /// Stores only commentators that have critics, then saves the cinema with its updated
+        /// comment critics.
+        /// </summary>
+        internal void Save()
+        {
+            MongoContext.Instance.CommentatorCollectionFactory.Add(_commentators.Where(a => a.Critics.Any()).ToList());
+            CinemaPersisters _cinemaPersister = new CinemaPersisters(_cinema);
+            _cinemaPersister.Persist();
+        }
+    }
+}
