@@ -2,7 +2,6 @@ using System;
 using Unity;
 using Unity.Resolution;
 using CineBot.Container;
-using CineBot.Data.Container;
 using CineBot.Data.Updaters;
 using CineBot.Parser;
 using CineBot.Parser.Builders;
@@ -45,11 +44,16 @@ namespace CineBot.Container
 			return Container.Value;
 		}
 
+		/// <summary>
+		/// Each registration gets its own InjectionConstructor, so that each of these types is created
+		/// through its constructor taking only an IProviderLogger, resolved from the container.
+		/// </summary>
+		private static InjectionConstructor injectionConstructor => new InjectionConstructor(new ResolvedParameter<IProviderLogger>());
+
 		public static void RegisterTypes(IUnityContainer container)
 		{
-			// One InjectionConstructor is shared so that each of these types is created through
-			// its constructor taking only an IProviderLogger, resolved from the container.
-			var injectionConstructor = new InjectionConstructor(new ResolvedParameter<IProviderLogger>());
+			// The logger used where a resolve passes no "logger" override.
+			container.RegisterInstance<IProviderLogger>(new TeamcityLogger(NLog.LogManager.GetLogger("CineBot")));
 
 			container.RegisterType<IEpisodeWithoutLinkBuilder, EpisodeWithoutLinkBuilder>(injectionConstructor);
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CineBot.Parser.Builders.AllocinePersonBuilders;
-using CineBot.Parser.Builders.Parsers;
 using Common.Containers;
 using Common.SharedObject;
 using Common.SharedObject.Cinemas;

@@ -2,12 +2,12 @@ using Common.Datas;
 using Common.SharedObject.Cinemas;
 using Evrifen.Service.Utilities;
 
-namespace CineBot.Persisters
+namespace Common.Persisters
 {
     /// <summary>
     /// Saves one cinema, choosing between insert and update from the state of its Id.
     /// </summary>
-    public class CinemaPersisters : Persisters
+    public class CinemaPersisters : Persister
     {
         private readonly Cinema  _cinema;
 

@@ -3,9 +3,9 @@ using System.Linq;
 using Common.Datas;
 using Common.SharedObject.ENews;
 
-namespace CineBot.Persisters
+namespace Common.Persisters
 {
-    public class NewsPersister : Persisters
+    public class NewsPersister : Persister
     {
         private readonly List<News> _news;
 

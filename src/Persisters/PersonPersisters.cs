@@ -2,12 +2,12 @@ using Common.Datas;
 using Common.SharedObject.Persons;
 using Evrifen.Service.Utilities;
 
-namespace CineBot.Persisters
+namespace Common.Persisters
 {
     /// <summary>
     /// Persists a single person; IsReady is false when the person is null.
     /// </summary>
-    public class PersonPersisters : Persisters
+    public class PersonPersisters : Persister
     {
         private readonly Person  _person;
 

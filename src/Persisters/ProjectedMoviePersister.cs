@@ -3,9 +3,9 @@ using System.Linq;
 using Common.Datas;
 using Common.SharedObject;
 
-namespace CineBot.Persisters
+namespace Common.Persisters
 {
-    public class ProjectedMoviePersister : Persisters
+    public class ProjectedMoviePersister : Persister
     {
         private readonly List<ProjectedMovie>  _movies;
         private readonly MovieProjectedType _type;

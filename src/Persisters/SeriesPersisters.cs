@@ -2,12 +2,12 @@ using Common.Datas;
 using Common.SharedObject.ESeries;
 using Evrifen.Service.Utilities;
 
-namespace CineBot.Persisters
+namespace Common.Persisters
 {
     /// <summary>
     /// Persists one series; Persist would fail on null, which IsReady reports.
     /// </summary>
-    public class SeriesPersisters : Persisters
+    public class SeriesPersisters : Persister
     {
         private readonly Series _series;
         private string _url;

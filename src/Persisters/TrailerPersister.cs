@@ -2,10 +2,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Common.Datas;
 using Common.SharedObject;
+using Common.SharedObject.Cinemas;
 
-namespace CineBot.Persisters
+namespace Common.Persisters
 {
-    public class TrailerPersister : Persisters
+    public class TrailerPersister : Persister
     {
         private readonly List<Trailer> _trailers;
 

@@ -5,7 +5,7 @@ namespace CineBot.Parser.Builders
     /// <summary>
     /// Base for builders that fill one part of a Series object through the browser session.
     /// </summary>
-    public class AllocineSeriesPartBuilder : GenericBuilder
+    public abstract class AllocineSeriesPartBuilder : GenericBuilder
     {
         protected Series _series;
 

@@ -1,5 +1,6 @@
 using System.Configuration;
 using System.IO;
+using CineBot.Parser.Builders.AllocineCineBuilders;
 
 namespace CineBot.Parser.Builders
 {

@@ -15,7 +15,7 @@ namespace CineBot.Rss.ModelFactory
         public override void Build()
         {
             base.Build();
-            Model = new ProjectedMovie(Link, MovieProjectedType.Display);
+            Model = new ProjectedMovie(Link, MovieProjectedType.always);
         }
     }
 }

@@ -14,7 +14,7 @@ namespace CineBot.Rss.ModelFactory
         public override void Build()
         {
             base.Build();
-            Model = new ProjectedMovie(Link, MovieProjectedType.Now);
+            Model = new ProjectedMovie(Link, MovieProjectedType.thisWeek);
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using CineBot.Parser.Base;
 using Common.SharedObject.Award;
 using Common.SharedObject.PersonBases;
 using Evrifen.Service.Utilities;

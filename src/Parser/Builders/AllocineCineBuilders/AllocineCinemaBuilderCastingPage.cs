@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using CineBot.Parser.Base;
 using CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons;
 using Common.Core.Persons.Builders;
 using Common.Providers.Persons;

@@ -1,6 +1,5 @@
 using System;
 using System.Configuration;
-using Common.Builders;
 using Common.Datas;
 using Common.PageParsers;
 using Common.SharedObject;

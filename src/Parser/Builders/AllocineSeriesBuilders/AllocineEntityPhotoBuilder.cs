@@ -1,8 +1,8 @@
 using System;
-using CineBot.Common.Containers;
-using CineBot.Common.SharedObject;
-using CineBot.Common.SharedObject.ESeries;
-using CineBot.Common.SharedObject.PersonBases;
+using Common.Containers;
+using Common.SharedObject;
+using Common.SharedObject.ESeries;
+using Common.SharedObject.PersonBases;
 using Evrifen.Service.Utilities;
 using Evrifen.Teamcity.Loggers;
 using HtmlAgilityPack;

@@ -1,6 +1,5 @@
-using CineBot.Common;
-using CineBot.Common.SharedObject.ESeries;
-using CineBot.Common.SharedObject.PersonBases;
+using Common.SharedObject.ESeries;
+using Common.SharedObject.PersonBases;
 using MoreLinq;
 using OpenQA.Selenium;
 using CineBot.Container;

@@ -1,4 +1,4 @@
-using CineBot.Common.SharedObject.ESeries;
+using Common.SharedObject.ESeries;
 using Evrifen.Service.Utilities;
 using Evrifen.Teamcity.Loggers;
 using HtmlAgilityPack;

@@ -1,6 +1,6 @@
 using System;
-using CineBot.Common.SharedObject.ESeries;
-using CineBot.Common.SharedObject.PersonBases;
+using Common.SharedObject.ESeries;
+using Common.SharedObject.PersonBases;
 using Evrifen.Teamcity.Loggers;
 using HtmlAgilityPack;
 using OpenQA.Selenium;

@@ -1,6 +1,5 @@
-using CineBot.Common;
-using CineBot.Common.Containers;
-using CineBot.Common.SharedObject.ESeries;
+using Common.Containers;
+using Common.SharedObject.ESeries;
 using CineBot.Parser.Builders.EntityFactories.Directors;
 using Evrifen.Service.Utilities;
 using HtmlAgilityPack;

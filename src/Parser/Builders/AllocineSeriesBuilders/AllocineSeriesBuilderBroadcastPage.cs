@@ -1,5 +1,4 @@
-using CineBot.Common.SeleniumHelper;
-using CineBot.Common.SharedObject.ESeries;
+using Common.SharedObject.ESeries;
 using CineBot.Parser.Builders.EntityFactories;
 using MoreLinq;
 using OpenQA.Selenium;

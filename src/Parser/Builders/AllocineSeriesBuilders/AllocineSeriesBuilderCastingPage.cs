@@ -1,13 +1,12 @@
-using CineBot.Common;
-using CineBot.Common.SharedObject.ESeries;
-using CineBot.Common.SharedObject.PersonBases;
+using Common.SharedObject.ESeries;
+using Common.SharedObject.PersonBases;
 using CineBot.Parser.Builders.EntityFactories;
 using CineBot.Parser.Builders.EntityFactories.Directors;
 using MoreLinq;
 using OpenQA.Selenium;
 using System.Linq;
 using HtmlAgilityPack;
-using CineBot.Common.Containers;
+using Common.Containers;
 using CineBot.Container;
 using CineBot.Parser.Builders.EntityFactories.Actors;
 using CineBot.Parser.Builders.EntityFactories.Producers;

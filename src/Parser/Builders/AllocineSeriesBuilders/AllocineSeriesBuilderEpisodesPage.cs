@@ -1,6 +1,5 @@
-using CineBot.Common;
-using CineBot.Common.Containers;
-using CineBot.Common.SharedObject.ESeries;
+using Common.Containers;
+using Common.SharedObject.ESeries;
 using CineBot.Container;
 using Evrifen.Teamcity.Loggers;
 using HtmlAgilityPack;

@@ -344,7 +344,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
                     {
                         Id = fullPerson.Id,
                         Photo = fullPerson.Photo,
-                        FullName = fullPerson.Name
+                        FullName = fullPerson.FullName
                     });
             });
 

@@ -1,7 +1,6 @@
-using CineBot.Common.Containers;
-using CineBot.Common.SeleniumHelper;
-using CineBot.Common.SharedObject;
-using CineBot.Common.SharedObject.ESeries;
+using Common.Containers;
+using Common.SharedObject;
+using Common.SharedObject.ESeries;
 using CineBot.Container;
 using CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons;
 using OpenQA.Selenium;

@@ -1,8 +1,7 @@
-using CineBot.Common;
-using CineBot.Common.Containers;
-using CineBot.Common.SharedObject;
-using CineBot.Common.SharedObject.ESeries;
-using CineBot.Common.Providers.Persons;
+using Common.Containers;
+using Common.SharedObject;
+using Common.SharedObject.ESeries;
+using Common.Providers.Persons;
 using Evrifen.Service.Utilities;
 using Evrifen.Teamcity.Loggers;
 using HtmlAgilityPack;

@@ -1,4 +1,3 @@
-using CineBot.Common;
 using Evrifen.Service.Utilities;
 using Evrifen.Teamcity.Loggers;
 using OpenQA.Selenium;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common.Containers;
-using Common.Datas.CollectionFactories._Series;
 using Common.Providers._Series;
 using Common.Updaters._Series;
 using CineBot.Container;

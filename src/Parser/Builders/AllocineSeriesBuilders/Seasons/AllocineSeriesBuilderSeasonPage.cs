@@ -2,14 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CineBot.Container;
-using CineBot.Container.UnityConfigs;
-using CineBotCommon.Providers;
 using CineBot.Parser.Builders;
-using CineBot.Parser.MailerLib.BaseClasses;
 using Common.Containers;
 using Common.Datas;
 using Common.PageParsers;
-using Common.Services;
 using Common.SharedObject;
 using Common.SharedObject.ESeries;
 using Common.SharedObject.PersonBases;
@@ -149,7 +145,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
 
             // Each card is wrapped with its index; one failing card is logged and the rest still
             // run.
-            items.Select((o, i) => new f<HtmlNode, int>(o, i)).ForEach(node =>
+            items.Select((o, i) => new { obj = o, index = i }).ForEach(node =>
             {
                 try
                 {

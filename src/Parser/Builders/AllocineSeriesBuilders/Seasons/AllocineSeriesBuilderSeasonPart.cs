@@ -1,8 +1,6 @@
 using CineBot.Parser.Builders.AllocinePersonBuilders;
-using CineBot.Parser.MailerLib.BaseClasses;
 using Common.Containers;
 using Common.Datas;
-using Common.Datas.MongoDB.Factory;
 using Common.SharedObject.ESeries;
 using Common.SharedObject.Persons;
 using Common.Updaters._Series;

@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Linq;
 using CineBot.Container;
-using CineBot.Parser.Builders.AllocineSeriesBuilders.Castings;
 using Common.SharedObject;
 using Common.SharedObject.ESeries;
 using Evrifen.Service.Utilities;

@@ -1,5 +1,5 @@
-using CineBot.Common.SharedObject.ESeries;
-using CineBot.Common.SharedObject.PersonBases;
+using Common.SharedObject.ESeries;
+using Common.SharedObject.PersonBases;
 using HtmlAgilityPack;
 
 namespace CineBot.Parser.Builders.EntityFactories.Actors

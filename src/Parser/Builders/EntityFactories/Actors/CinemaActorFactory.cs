@@ -1,7 +1,7 @@
 using System;
-using CineBot.Common.SharedObject.Cinemas;
-using CineBot.Common.SharedObject.ESeries;
-using CineBot.Common.SharedObject.PersonBases;
+using Common.SharedObject.Cinemas;
+using Common.SharedObject.ESeries;
+using Common.SharedObject.PersonBases;
 using HtmlAgilityPack;
 using System.Linq;
 using Evrifen.Service.Utilities;

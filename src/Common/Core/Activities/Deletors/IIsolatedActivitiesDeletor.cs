@@ -1,0 +1,7 @@
+namespace Common.Core.Activities.Deletors
+{
+    public interface IIsolatedActivitiesDeletor
+    {
+        void Delete();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.Core.PhotoPropagers
+{
+    public interface IPersonPhotoOnFilmsPropager
+    {
+        void InitData();
+        void Propage();
+    }
+}

@@ -1,0 +1,9 @@
+using HtmlAgilityPack;
+
+namespace Common.PageParsers
+{
+    public interface IPageResultProvider
+    {
+        HtmlNode GetPage(string pageSource);
+    }
+}

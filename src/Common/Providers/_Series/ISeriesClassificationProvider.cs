@@ -1,0 +1,7 @@
+namespace Common.Providers._Series
+{
+    public interface ISeriesClassificationProvider
+    {
+        SeriesClassification GetClassificationByType(SeriesClassificationType type);
+    }
+}

@@ -1,0 +1,11 @@
+namespace Common.Providers._Series
+{
+    public enum SeriesClassificationType
+    {
+        SeriesUnknown,
+        SeriesNow,
+        SeriesBest,
+        SeriesNew,
+        SeriesRenewed
+    }
+}

@@ -1,0 +1,10 @@
+namespace Common.SharedObject.Critics
+{
+    public enum MovieOpinionEnum
+    {
+        None,
+        Excellent,
+        JustGood,
+        Bad
+    }
+}

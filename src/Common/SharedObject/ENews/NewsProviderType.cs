@@ -1,0 +1,7 @@
+namespace Common.SharedObject.ENews
+{
+    public enum NewsProviderType
+    {
+        AlloCine
+    }
+}

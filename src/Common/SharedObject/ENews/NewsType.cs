@@ -1,0 +1,12 @@
+namespace Common.SharedObject.ENews
+{
+    public enum NewsType
+    {
+        WithoutCategories,
+        BoxOffice,
+        Insolite,
+        Shootings,
+        Stars,
+        Tv
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.SharedObject.ESeries
+{
+    public class Channel
+    {
+        public string Name { get; set; }
+        public string Logo { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.SharedObject.ESeries
+{
+    public interface IEpisodeFactory
+    {
+        Episode CreatEpisode();
+
+        Episode CreatEpisode(string url);
+    }
+}

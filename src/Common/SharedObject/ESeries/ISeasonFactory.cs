@@ -1,0 +1,7 @@
+namespace Common.SharedObject.ESeries
+{
+    public interface ISeasonFactory
+    {
+        Season Create(string url);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.SharedObject.Filmographies
+{
+    public enum FilmographyChildLabelType
+    {
+        Role,
+        CharacterName,
+        Function
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.SharedObject
+{
+    public interface IPhotoFactory
+    {
+        Photo CreatePhoto();
+    }
+}

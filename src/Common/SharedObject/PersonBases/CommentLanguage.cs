@@ -1,0 +1,7 @@
+namespace Common.SharedObject.PersonBases
+{
+    public enum CommentLanguage
+    {
+        FR
+    }
+}

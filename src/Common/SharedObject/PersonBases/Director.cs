@@ -1,0 +1,13 @@
+namespace Common.SharedObject.PersonBases
+{
+    public class Director : PersonBase
+    {
+        public Director()
+        {
+        }
+
+        public Director(PersonBase person) : base(person)
+        {
+        }
+    }
+}

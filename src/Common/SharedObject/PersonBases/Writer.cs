@@ -1,0 +1,13 @@
+namespace Common.SharedObject.PersonBases
+{
+    public class Writer : PersonBase
+    {
+        public Writer()
+        {
+        }
+
+        public Writer(PersonBase person) : base(person)
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Common.SharedObject
+{
+    public class PhotoObjectFactory : IPhotoFactory
+    {
+        public Photo CreatePhoto()
+        {
+            return new Photo();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.SharedObject
+{
+    public enum PhotoType
+    {
+        Poster,
+        Backdrop
+    }
+}

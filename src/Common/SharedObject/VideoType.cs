@@ -1,0 +1,13 @@
+namespace Common.SharedObject
+{
+    public enum VideoType
+    {
+        None,
+        Trailer,
+        Extract,
+        Extrait,
+        Video,
+        Sequence,
+        Other
+    }
+}

@@ -1,0 +1,9 @@
+using Common.SharedObject.Conversations;
+
+namespace Common.Updaters.Users
+{
+    public interface IUserUpdater
+    {
+        void UpdateUser(UserConversation user);
+    }
+}
