@@ -36,7 +36,8 @@ namespace MongoDB.Stub
         {
             Formatting = Formatting.Indented,
             NullValueHandling = NullValueHandling.Ignore,
-            ObjectCreationHandling = ObjectCreationHandling.Replace
+            ObjectCreationHandling = ObjectCreationHandling.Replace,
+            Converters = { new Newtonsoft.Json.Converters.StringEnumConverter() }
         };
 
         private readonly string _path;

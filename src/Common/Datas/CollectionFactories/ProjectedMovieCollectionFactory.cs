@@ -17,9 +17,7 @@ namespace Common.Datas.CollectionFactories
         public void AddMovies(MovieProjectedType type, List<ProjectedMovie> movies)
         {
             var links = new HashSet<string>(GetItems().Where(a => a.Type == type).Select(a => a.Link));
-            var added = movies.Where(a => a != null && links.Add(a.Link)).ToList();
-            added.ForEach(a => a.Type = type);
-            Add(added);
+            Add(movies.Where(a => a != null && links.Add(a.Link)).ToList());
         }
     }
 }
