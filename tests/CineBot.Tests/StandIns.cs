@@ -16,6 +16,7 @@ namespace CineBot.Tests
     /// </summary>
     public class StandIns : IDisposable
     {
+        public const int Port = 8080;
         public static readonly string Root = FindRoot();
         public static readonly string Work = Path.Combine(Path.GetTempPath(), "cinebot-tests-" + Guid.NewGuid().ToString("N"));
         public static string Data => Path.Combine(Work, "data");
@@ -28,14 +29,14 @@ namespace CineBot.Tests
             Directory.CreateDirectory(Data);
             File.CreateSymbolicLink(Path.Combine(Work, "driver", "chromedriver"), "/usr/bin/chromedriver");
             Environment.CurrentDirectory = Work;
-            Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:8080");
+            Environment.SetEnvironmentVariable("http_proxy", $"http://127.0.0.1:{Port}");
             Environment.SetEnvironmentVariable("no_proxy", "localhost,127.0.0.1");
 
             if (Answers())
                 return;
 
             var dll = Directory.GetFiles(Path.Combine(Root, "stubs", "WebSite", "bin"), "WebSite.dll", SearchOption.AllDirectories).First();
-            _website = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\"") { RedirectStandardOutput = true, RedirectStandardError = true });
+            _website = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --urls http://127.0.0.1:{Port}") { RedirectStandardOutput = true, RedirectStandardError = true });
             _website.OutputDataReceived += (s, e) => { };
             _website.BeginOutputReadLine();
             for (var i = 0; i < 100 && !Answers(); i++)
@@ -58,7 +59,7 @@ namespace CineBot.Tests
             try
             {
                 using (var client = new HttpClient(new HttpClientHandler { UseProxy = false }) { Timeout = TimeSpan.FromSeconds(2) })
-                    client.GetAsync("http://127.0.0.1:8080/").Wait();
+                    client.GetAsync($"http://127.0.0.1:{Port}/").Wait();
                 return true;
             }
             catch (Exception)
