@@ -33,7 +33,8 @@ app.Run(async ctx =>
 
 app.Run();
 
-// Returns the file for host + path + query, or null. Query variants ("<name>_<query>.<ext>") win over the plain file.
+// Returns the file for host + path + query, or null. With a query, only its variant ("<name>_<query>.<ext>") is served,
+// so a crawl that pages past the last page written gets a 404.
 string? Resolve(string host, string path, string query)
 {
     if (host.Length == 0 || host.Contains("..") || host.IndexOfAny(['/', '\\']) >= 0) return null;
@@ -46,7 +47,7 @@ string? Resolve(string host, string path, string query)
     {
         string[] names = ["index.html", "index.xml"];
         if (q.Length > 0) candidates.AddRange(names.Select(n => Path.Combine(full, $"{Path.GetFileNameWithoutExtension(n)}_{q}{Path.GetExtension(n)}")));
-        candidates.AddRange(names.Select(n => Path.Combine(full, n)));
+        else candidates.AddRange(names.Select(n => Path.Combine(full, n)));
     }
     else
     {
@@ -57,7 +58,7 @@ string? Resolve(string host, string path, string query)
             candidates.Add(Path.Combine(dir, $"{stem}_{q}{ext}"));
             if (ext.Length == 0) candidates.AddRange([Path.Combine(dir, $"{stem}_{q}.html"), Path.Combine(dir, $"{stem}_{q}.xml")]);
         }
-        candidates.Add(full);
+        else candidates.Add(full);
     }
     return candidates.FirstOrDefault(File.Exists);
 }
