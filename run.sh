@@ -11,7 +11,7 @@ dotnet build "$root/src/CineBot.csproj" -nologo -v q -clp:ErrorsOnly
 dotnet build "$root/stubs/WebSite/WebSite.csproj" -nologo -v q -clp:ErrorsOnly
 
 if ! curl -s -o /dev/null http://127.0.0.1:8080/; then
-    nohup dotnet "$root/stubs/WebSite/bin/Debug/net10.0/WebSite.dll" > "$root/stubs/WebSite/website.log" 2>&1 &
+    nohup dotnet "$root/stubs/WebSite/bin/Debug/net10.0/WebSite.dll" --urls http://127.0.0.1:8080 > "$root/stubs/WebSite/website.log" 2>&1 &
     for _ in $(seq 50); do curl -s -o /dev/null http://127.0.0.1:8080/ && break; sleep 0.2; done
 fi
 
