@@ -48,9 +48,8 @@ namespace CineBot.Data.Updaters
                     _logger.Info($"Build person {perso.FullName} ... ");
                     allocinePersonBuilder.Build();
                     _logger.Info($"Person person {perso.FullName} ... ");
-                    // The builder fills perso, yet the entity saved here is person, the copy from
-                    // the initial listing.
-                    UnityContainerCommon.GetContainer().Resolve<IPersonUpdater>(EntityUpdaterType.Normal.ToString()).Update(person);
+                    // The builder fills perso, the fresh copy, and that is what is saved.
+                    UnityContainerCommon.GetContainer().Resolve<IPersonUpdater>(EntityUpdaterType.Normal.ToString()).Update(perso);
                 }
                 catch (Exception exception)
                 {

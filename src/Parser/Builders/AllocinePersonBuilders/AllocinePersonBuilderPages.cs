@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Configuration;
 using MoreLinq;
@@ -73,7 +74,16 @@ namespace CineBot.Parser.Builders.AllocinePersonBuilders
                 {
                     string paginationUrl = string.Format("{0}/alphabetique-{1}/?page={2}", "http://www.allocine.fr//personne/toutes/", item.obj, i);
                     var builderPage = new AllocinePersonBuilderPage(Driver,  paginationUrl);
-                    builderPage.Build();
+                    try
+                    {
+                        builderPage.Build();
+                    }
+                    catch (Exception ex)
+                    {
+                        // A page that lists nobody ends this letter; the next letter goes on.
+                        Logger.Info(ex.Message);
+                        break;
+                    }
                 }
             });
 
