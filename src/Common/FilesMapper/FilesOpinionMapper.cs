@@ -2,13 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Common.SharedObject.Critics;
 
 namespace Common.FilesMapper
 {
     /// <summary>
     /// Maps a text to an opinion through the lists of expressions in Files/Opinions, one expression
-    /// a line, written "key//phrase" or "key".
+    /// a line, written "key//phrase" or "key"; the key is a pattern matched, as the commentator
+    /// factories match it, against the lower-cased text with its blanks removed.
     /// </summary>
     public class FilesOpinionMapper
     {
@@ -43,7 +45,7 @@ namespace Common.FilesMapper
 
         private static bool Matches(List<string> expressions, string text)
         {
-            return expressions.Any(a => text.IndexOf(a.Split(new[] { "//" }, StringSplitOptions.None)[0].Trim(), StringComparison.OrdinalIgnoreCase) >= 0);
+            return expressions.Any(a => Regex.IsMatch(Regex.Replace(text, @"\s+", string.Empty).ToLower(), a.Split(new[] { "//" }, StringSplitOptions.None)[0].Trim().ToLower()));
         }
 
         private static List<string> Read(string name)

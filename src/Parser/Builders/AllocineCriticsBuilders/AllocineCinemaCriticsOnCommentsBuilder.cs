@@ -82,9 +82,9 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
                     Driver,
                     By.XPath("//*[@class='btn load-more__button']"));
 
-                // Stops when no "load more" button exists or it is hidden, so a thread with a
-                // single page of comments is read only once.
-                while (loadMoreElement != null && loadMoreElement.Displayed)
+                // Reads the loaded comments, then stops when no "load more" button exists or it is
+                // hidden, so a thread with a single page of comments is read only once.
+                while (true)
                 {
                     try
                     {
@@ -92,10 +92,8 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
                             "//div[@class='post-body']//span[@class='post-meta']//a[@class='time-ago']");
                         if (content == null)
                         {
-                            // With no time stamps found, continue retries without clicking or
-                            // reloading, so the loop repeats on the same page state until the
-                            // button changes.
-                            continue;
+                            // With no time stamps found there is no comment to read.
+                            break;
                         }
 
                         HtmlNodeCollection commentBlocs = this.PageResult.SelectNodes(
@@ -107,7 +105,7 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
 
                         // Once the oldest loaded comment predates the release date, older pages
                         // are not wanted; comments on the current page are still kept above.
-                        if (GetMinDate(content) < this._cinema.ReleaseDate || !loadMoreElement.Displayed)
+                        if (loadMoreElement == null || !loadMoreElement.Displayed || GetMinDate(content) < this._cinema.ReleaseDate)
                         {
                             break;
                         }
@@ -128,20 +126,16 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
                                 },
                             30);
 
-                        if (loadMoreElement == null)
-                        {
-                            break;
-                        }
-
                         // Refreshes the parsed HTML so the next pass sees the newly loaded
                         // comments.
                         SetPageResult();
                     }
                     catch (Exception e)
                     {
-                        // A failing pass is logged and the loop carries on with whatever button
-                        // reference it holds.
+                        // A failing pass is logged and ends the reading; the commentators read so
+                        // far are kept.
                         Logger.Error(e.ToString());
+                        break;
                     }
 
 

@@ -52,8 +52,8 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
             this.LoadPage();
             this.SetMaxIndexPages();
 
-            // Index runs from 0 to MaxIndexPages - 1; e.g. 3 pages requests page=0, 1, 2.
-            for (var i = 0; i < this.MaxIndexPages; i++)
+            // Index runs from 1 to MaxIndexPages; e.g. 3 pages requests page=1, 2, 3.
+            for (var i = 1; i <= this.MaxIndexPages; i++)
             {
                 try
                 {
@@ -71,7 +71,7 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
                 }
                 catch (Exception e)
                 {
-                    Logger.Error($"****error page {this.BatchState.LastSavedIndex} {e.ToString()}");
+                    Logger.Error($"****error page {i} {e.ToString()}");
                     continue;
                 }
             }

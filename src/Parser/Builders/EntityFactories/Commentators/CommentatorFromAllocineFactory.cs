@@ -48,9 +48,7 @@ namespace CineBot.Parser.Builders.EntityFactories.Commentators
                 Commentator.FullName = Utility.InnerTextCleaner(houveUserNameNode.InnerText);
             }
 
-            // This replaces any critics loaded from the database, so the lookup below always
-            // misses and a new critic is created.
-            Commentator.Critics = new System.Collections.Generic.List<EntityCritics>();
+            Commentator.Critics = Commentator.Critics ?? new System.Collections.Generic.List<EntityCritics>();
             Critics = Commentator.Critics.SingleOrDefault(a => a.MovieLink == MovieLink) ?? new EntityCritics { MovieLink = this.MovieLink };
 
             HtmlNode rateAppreciationNode = Node.SelectSingleNode(".//div[@itemprop='reviewRating']");

@@ -52,8 +52,7 @@ namespace CineBot.Parser.Builders.EntityFactories.Commentators
                 Commentator.Critics = new System.Collections.Generic.List<EntityCritics>();
             }
 
-            // "//" searches the whole document, so this may read the time of another comment.
-            HtmlNode timeNode = Node.SelectSingleNode("//span[@class='post-meta']//a[@class='time-ago']");
+            HtmlNode timeNode = Node.SelectSingleNode(".//span[@class='post-meta']//a[@class='time-ago']");
             if (timeNode == null)
                 return;
             // Expects a full French date such as "lundi 3 mars 2014 20:15"; any other form throws.
@@ -66,6 +65,7 @@ namespace CineBot.Parser.Builders.EntityFactories.Commentators
             if (pNode == null)
                 return;
             Critics.Comment = Utility.InnerTextCleaner(pNode.InnerText);
+            Critics.Opinion = Common.FilesMapper.FilesOpinionMapper.Instance.GetOpinion(Critics.Comment);
 
             SetUpCritics();
         }
