@@ -48,7 +48,9 @@ namespace CineBot.Parser.Builders.EntityFactories.Commentators
                 Commentator.FullName = Utility.InnerTextCleaner(houveUserNameNode.InnerText);
             }
 
-            Commentator.Critics = Commentator.Critics ?? new System.Collections.Generic.List<EntityCritics>();
+            // This drops the stored critic of this film, so the lookup below misses and a new critic
+            // is created; the critics of other films are kept.
+            Commentator.Critics = Commentator.Critics.Where(a => a.MovieLink != MovieLink).ToList();
             Critics = Commentator.Critics.SingleOrDefault(a => a.MovieLink == MovieLink) ?? new EntityCritics { MovieLink = this.MovieLink };
 
             HtmlNode rateAppreciationNode = Node.SelectSingleNode(".//div[@itemprop='reviewRating']");
