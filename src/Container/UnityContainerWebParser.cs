@@ -54,6 +54,7 @@ namespace CineBot.Container
 		{
 			// The logger used where a resolve passes no "logger" override.
 			container.RegisterInstance<IProviderLogger>(new TeamcityLogger(NLog.LogManager.GetLogger("CineBot")));
+			container.RegisterInstance<NLog.ILogger>(NLog.LogManager.GetLogger("CineBot"));
 
 			container.RegisterType<IEpisodeWithoutLinkBuilder, EpisodeWithoutLinkBuilder>(injectionConstructor);
 
