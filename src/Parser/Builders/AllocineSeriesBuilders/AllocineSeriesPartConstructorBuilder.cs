@@ -25,7 +25,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
         {
             this.LoadPage ();
             this.BuildHomePage ();
-            if (this.Series.Status == FilmStatus.Cancelled)
+            if (this.Series.Status == FilmStatus.ShutDown)
             {
                 Logger.Info ($"Series {this.Series.Name} cancelled");
                 return;

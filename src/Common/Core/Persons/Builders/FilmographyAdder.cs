@@ -25,9 +25,13 @@ namespace Common.Core.Persons.Builders
             AddSkill(person, new FilmBase { Id = series.Id, Link = series.Link, Name = series.Name }, series.ProductionYear, type, value);
         }
 
+        /// <summary>
+        /// The season's year, or the series' while the season has no date yet (the casting is read
+        /// before the season's date is set).
+        /// </summary>
         public void AddSkilllFromSeason(Person person, Series series, Season season, FilmographyType type, string value)
         {
-            AddSkill(person, new FilmBase { Id = series.Id, Link = series.Link, Name = series.Name }, season.ProductionDate.Year, type, value);
+            AddSkill(person, new FilmBase { Id = series.Id, Link = series.Link, Name = series.Name }, season.ProductionDate == default ? series.ProductionYear : season.ProductionDate.Year, type, value);
         }
 
         private static void AddSkill(Person person, FilmBase film, int year, FilmographyType type, string value)
