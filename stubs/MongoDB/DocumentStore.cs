@@ -68,8 +68,7 @@ namespace MongoDB.Stub
             {
                 foreach (var document in documents)
                 {
-                    if (string.IsNullOrEmpty(GetId(document)))
-                        _id?.SetValue(document, Guid.NewGuid().ToString("N").Substring(0, 24));
+                    GiveId(document);
                     list.Add(document);
                 }
             });
@@ -87,8 +86,7 @@ namespace MongoDB.Stub
                     var index = string.IsNullOrEmpty(GetId(document)) ? -1 : list.FindIndex(a => GetId(a) == GetId(document));
                     if (index < 0)
                     {
-                        if (string.IsNullOrEmpty(GetId(document)))
-                            _id?.SetValue(document, Guid.NewGuid().ToString("N").Substring(0, 24));
+                        GiveId(document);
                         list.Add(document);
                     }
                     else
@@ -107,6 +105,12 @@ namespace MongoDB.Stub
         private string GetId(T document)
         {
             return _id?.GetValue(document) as string;
+        }
+
+        private void GiveId(T document)
+        {
+            if (string.IsNullOrEmpty(GetId(document)))
+                _id?.SetValue(document, Guid.NewGuid().ToString("N").Substring(0, 24));
         }
 
         private void Write(Action<List<T>> change)

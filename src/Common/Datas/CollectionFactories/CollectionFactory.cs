@@ -50,6 +50,15 @@ namespace Common.Datas.CollectionFactories
             Collection.Replace(items);
         }
 
+        /// <summary>
+        /// Adds the items whose link is not stored yet.
+        /// </summary>
+        protected void AddUnstored(IEnumerable<T> items, Func<T, string> link)
+        {
+            var links = new HashSet<string>(GetItems().Select(link));
+            Add(items.Where(a => a != null && !links.Contains(link(a))).ToList());
+        }
+
         public int Delete(Func<T, bool> filter)
         {
             return Collection.Delete(filter);

@@ -16,8 +16,7 @@ namespace Common.Datas.CollectionFactories
         /// </summary>
         public void AddNews(List<News> news)
         {
-            var links = new HashSet<string>(GetItems().Select(a => a.Link));
-            Add(news.Where(a => a != null && !links.Contains(a.Link)).ToList());
+            AddUnstored(news, a => a.Link);
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using Common.SharedObject.Cinemas;
 using MongoDB.Stub;
 
@@ -16,8 +15,7 @@ namespace Common.Datas.CollectionFactories
         /// </summary>
         public void AddTrailers(List<Trailer> trailers)
         {
-            var links = new HashSet<string>(GetItems().Select(a => a.Link));
-            Add(trailers.Where(a => a != null && !links.Contains(a.Link)).ToList());
+            AddUnstored(trailers, a => a.Link);
         }
     }
 }
