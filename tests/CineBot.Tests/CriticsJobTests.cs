@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CineBot.Processors;
 using Common.Datas;
 using Common.FilesMapper;
 using Common.SharedObject.Critics;
 using Common.SharedObject.PersonBases;
 using Xunit;
+using static CineBot.Tests.StandIns;
 
 namespace CineBot.Tests
 {
@@ -18,11 +18,6 @@ namespace CineBot.Tests
         private const string Films = @"[
 {""Id"":""c401"",""Link"":""http://www.allocine.fr//film/fichefilm_gen_cfilm=401.html"",""Name"":""La Maison des dunes"",""ReleaseDate"":""2025-06-04T00:00:00""},
 {""Id"":""c402"",""Link"":""http://www.allocine.fr//film/fichefilm_gen_cfilm=402.html"",""Name"":""Pas encore sorti"",""ReleaseDate"":""2099-01-01T00:00:00""}]";
-
-        private static void Run(string mode)
-        {
-            new AllocineProcessor("http://www.allocine.fr").Process(new[] { "-mode", mode });
-        }
 
         [Fact]
         public void CriticsModeStoresTheCommentatorsOfEveryLoadedCommentAndTheRatingOfReleasedFilms()

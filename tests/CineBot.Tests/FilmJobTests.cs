@@ -1,12 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
-using CineBot.Processors;
 using Common.Datas;
 using Common.SharedObject.Award;
 using Common.SharedObject.Cinemas;
 using Common.SharedObject.Filmographies;
 using Xunit;
+using static CineBot.Tests.StandIns;
 
 namespace CineBot.Tests
 {
@@ -18,11 +18,6 @@ namespace CineBot.Tests
         public const string Film111 = Site + "/film/fichefilm_gen_cfilm=111.html";
         public const string Film112 = Site + "/film/fichefilm_gen_cfilm=112.html";
         public static string PersonLink(int id) => $"{Site}/personne/fichepersonne_gen_cpersonne={id}.html";
-
-        internal static void Run(params string[] param)
-        {
-            new AllocineProcessor("http://www.allocine.fr").Process(new[] { "-mode" }.Concat(param).ToArray());
-        }
 
         internal static Cinema Film(string link)
         {

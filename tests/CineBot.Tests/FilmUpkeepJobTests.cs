@@ -3,6 +3,7 @@ using System.Linq;
 using Common.Datas;
 using Xunit;
 using static CineBot.Tests.FilmJobTests;
+using static CineBot.Tests.StandIns;
 
 namespace CineBot.Tests
 {

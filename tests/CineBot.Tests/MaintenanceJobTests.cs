@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CineBot.Processors;
 using Common.Datas;
 using NLog;
 using NLog.Targets;
 using Xunit;
+using static CineBot.Tests.StandIns;
 
 namespace CineBot.Tests
 {
@@ -27,11 +27,6 @@ namespace CineBot.Tests
             return $@"{{""Id"":""{id}"",""Movies"":{{""Elements"":[{{""Link"":""http://www.allocine.fr//film/fichefilm_gen_cfilm={filmId}.html"",
 ""LocalCritics"":{{""Elements"":[{{""Type"":""Scénario"",""Degree"":{degree},""Comment"":""vu""}}]}},
 ""Roles"":[{{""Person"":{{""Link"":""{Jean}""}},""Degree"":{degree},""Comment"":""juste""}}]}}]}}}}";
-        }
-
-        private static void Run(string mode)
-        {
-            new AllocineProcessor("http://www.allocine.fr").Process(new[] { "-mode", mode });
         }
 
         private static List<string> Logged(string mode)

@@ -1,8 +1,8 @@
 using System.Linq;
-using CineBot.Processors;
 using Common.Datas;
 using Common.SharedObject;
 using Xunit;
+using static CineBot.Tests.StandIns;
 
 namespace CineBot.Tests
 {
@@ -12,11 +12,6 @@ namespace CineBot.Tests
         private const string Films = @"[
 {""Id"":""c101"",""Link"":""http://www.allocine.fr//film/fichefilm_gen_cfilm=101.html"",""Name"":""Le Phare du bout du monde"",""Photo"":""http://www.allocine.fr/img/film101.jpg""},
 {""Id"":""c102"",""Link"":""http://www.allocine.fr//film/fichefilm_gen_cfilm=102.html"",""Name"":""Les Jardins suspendus""}]";
-
-        private static void Run(string mode)
-        {
-            new AllocineProcessor("http://www.allocine.fr").Process(new[] { "-mode", mode });
-        }
 
         [Fact]
         public void TrailerModeStoresATrailerOnlyForFilmsStoredWithAPhoto()

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Threading;
+using CineBot.Processors;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -41,6 +42,14 @@ namespace CineBot.Tests
             _website.BeginOutputReadLine();
             for (var i = 0; i < 100 && !Answers(); i++)
                 Thread.Sleep(200);
+        }
+
+        /// <summary>
+        /// Runs the mode with its arguments, as Main does.
+        /// </summary>
+        public static void Run(params string[] param)
+        {
+            new AllocineProcessor("http://www.allocine.fr").Process(new[] { "-mode" }.Concat(param).ToArray());
         }
 
         /// <summary>
