@@ -2,7 +2,8 @@
 # Runs CineBot against the stand-ins, e.g. ./run.sh -mode news
 # Builds if needed, starts the web stand-in (stubs/WebSite) on 127.0.0.1:8080 when it is not
 # running, and runs the program in the working folder run/ (data/ holds the stored collections,
-# filled from examples/data on the first run; driver/ holds the link to chromedriver).
+# filled from examples/data on the first run; driver/ holds the link to chromedriver), in the
+# site's French culture.
 set -euo pipefail
 root="$(cd "$(dirname "$0")" && pwd)"
 work="$root/run"
@@ -21,6 +22,6 @@ for file in "$root"/examples/data/*.json; do
     [ -e "$work/data/$(basename "$file")" ] || cp "$file" "$work/data/"
 done
 
-export http_proxy=http://127.0.0.1:8080 no_proxy=localhost,127.0.0.1
+export http_proxy=http://127.0.0.1:8080 no_proxy=localhost,127.0.0.1 LC_ALL=fr_FR.UTF-8
 cd "$work"
 exec dotnet "$root/src/bin/Debug/net10.0/CineBot.dll" "$@"

@@ -215,7 +215,7 @@ namespace CineBot.Processors
                                     {
                                         if (movieFinded.Actors != null)
                                         {
-                                            foreach (var person in movieFinded.Actors)
+                                            foreach (var person in movieFinded.Actors.Where(a => a.GetLink() == itemr.Person?.GetLink()))
                                             {
                                                 try
                                                 {
@@ -354,7 +354,7 @@ namespace CineBot.Processors
                 {
                     int indexInochoate = int.Parse(param[3]);
                     int countInchoate = int.Parse(param[5]);
-                    (((CollectionFactory<Cinema>)MongoContext.Instance.CinemaFactory).GetItems().Where(a => a.Awards == null || !a.Awards.Any()).ToList()).Select((c, i) => new { Cinema = c, index = i }).ForEach(item =>
+                    (((CollectionFactory<Cinema>)MongoContext.Instance.CinemaFactory).GetItems().Where(a => a.Awards == null || !a.Awards.Any()).ToList()).Skip(indexInochoate).Take(countInchoate).Select((c, i) => new { Cinema = c, index = i }).ForEach(item =>
                     {
                         try
                         {

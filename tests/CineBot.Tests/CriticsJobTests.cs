@@ -44,11 +44,12 @@ namespace CineBot.Tests
             Run("spectators-critics");
 
             var film = MongoContext.Instance.CinemaFactory.GetItems().Single(a => a.Id == "c401");
-            Assert.Equal(new[] { (1, 25.0, 1), (5, 50.0, 2) }, film.SpectatorCritics.Notes.Select(a => (a.Note, a.VotersCountPourcent, a.VotersCount)));
+            Assert.Equal(new[] { (1, 15.4, 1), (5, 50.0, 2) }, film.SpectatorCritics.Notes.Select(a => (a.Note, a.VotersCountPourcent, a.VotersCount)));
             Assert.Equal(3.7, film.SpectatorCritics.CriticsFromComments.Note);
             var reviewers = MongoContext.Instance.CommentatorCollectionFactory.GetItems().OrderBy(a => a.Link).ToList();
             Assert.Equal(new[] { "Paul D.", "Lise", "Marc" }, reviewers.Select(a => a.FullName));
             Assert.Equal(2, reviewers[0].Critics.Count);
+            Assert.Equal(4.5, reviewers[1].Critics.Single().Note);
             var critic = reviewers[2].Critics.Single();
             Assert.Equal((Film, 1.0, MovieOpinionEnum.Bad, new DateTime(2025, 7, 3), "Trop long, je me suis ennuyé."), (critic.MovieLink, critic.Note, critic.Opinion, critic.Date, critic.Comment));
             Assert.Null(MongoContext.Instance.CinemaFactory.GetItems().Single(a => a.Id == "c402").SpectatorCritics);

@@ -41,16 +41,16 @@ namespace CineBot.Tests
         }
 
         [Fact]
-        public void CompleteAwardsModeCompletesEveryFilmWithoutAwards()
+        public void CompleteAwardsModeCompletesTheFilmsWithoutAwardsFromTheIndex()
         {
             StandIns.SetData(("cinemas", Films), ("persons", $@"[{{""Id"":""p11"",""Link"":""{PersonLink(11)}"",""FullName"":""Anne Lefort""}}]"));
 
-            Run("complete-awards", "-index", "0", "-count", "0");
+            Run("complete-awards", "-index", "1", "-count", "1");
 
-            Assert.Equal(new[] { Film112, Film110 }, Links());
+            Assert.Equal(new[] { Film110 }, Links());
             var award = Assert.Single(Film(Film110).Awards);
             Assert.Equal("p11", Assert.Single(award.Items[1].Persons).Id);
-            Assert.Empty(Film(Film112).Awards);
+            Assert.Null(Film(Film112).Awards);
             Assert.Equal("Prix du public", Film(Film111).Awards.Single().Name);
         }
 

@@ -14,19 +14,21 @@ namespace CineBot.Tests
     {
         private const string Jean = "http://www.allocine.fr/personne/fichepersonne_gen_cpersonne=1.html";
 
+        private const string Noe = "http://www.allocine.fr/personne/fichepersonne_gen_cpersonne=3.html";
+
         private const string Persons = @"[{""Id"":""p1"",""Link"":""" + Jean + @""",""FullName"":""Jean Dupont"",""Photo"":""http://www.allocine.fr/img/person1.jpg""}]";
 
         private static string Film(string id, DateTime releaseDate, string actorLink = Jean)
         {
             return $@"{{""Id"":""{id}"",""Link"":""http://www.allocine.fr//film/fichefilm_gen_cfilm={id}.html"",""Name"":""Film {id}"",""ReleaseDate"":""{releaseDate:s}"",
-""Actors"":[{{""Link"":""{actorLink}"",""FullName"":""Jean Dupont""}}]}}";
+""Actors"":[{{""Link"":""{actorLink}"",""FullName"":""Jean Dupont""}},{{""Link"":""{Noe}"",""FullName"":""Noé Garnier""}}]}}";
         }
 
         private static string User(string id, string filmId, double degree)
         {
             return $@"{{""Id"":""{id}"",""Movies"":{{""Elements"":[{{""Link"":""http://www.allocine.fr//film/fichefilm_gen_cfilm={filmId}.html"",
 ""LocalCritics"":{{""Elements"":[{{""Type"":""Scénario"",""Degree"":{degree},""Comment"":""vu""}}]}},
-""Roles"":[{{""Person"":{{""Link"":""{Jean}""}},""Degree"":{degree},""Comment"":""juste""}}]}}]}}}}";
+""Roles"":[{{""Person"":{{""Link"":""{Jean}""}},""Degree"":{degree},""Comment"":""juste""}},{{""Person"":{{""Link"":""{Noe}""}},""Degree"":{5 - degree}}}]}}]}}}}";
         }
 
         private static List<string> Logged(string mode)
@@ -99,7 +101,7 @@ namespace CineBot.Tests
         }
 
         [Fact]
-        public void FixInchoateCriticismMoviesCopiesEachUsersNoteOnce()
+        public void FixInchoateCriticismMoviesCopiesEachUsersNotesOnceToTheirActors()
         {
             StandIns.SetData(("cinemas", $"[{Film("1", DateTime.Now)}]"), ("userConversations", $"[{User("u1", "1", 4)},{User("u2", "1", 2)}]"));
 
@@ -110,7 +112,8 @@ namespace CineBot.Tests
             var element = Assert.Single(film.LocalCritics.EvaluateElements);
             Assert.Equal("Scénario", element.Type);
             Assert.Equal(new[] { ("u1", 4.0), ("u2", 2.0) }, element.Items.Select(a => (a.Noter, a.Note)));
-            Assert.Equal(new[] { "u1", "u2" }, film.Actors[0].EvaluateElement.Items.Select(a => a.Noter));
+            Assert.Equal(new[] { ("u1", 4.0), ("u2", 2.0) }, film.Actors[0].EvaluateElement.Items.Select(a => (a.Noter, a.Note)));
+            Assert.Equal(new[] { ("u1", 1.0), ("u2", 3.0) }, film.Actors[1].EvaluateElement.Items.Select(a => (a.Noter, a.Note)));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -32,6 +33,7 @@ namespace CineBot.Tests
             Environment.CurrentDirectory = Work;
             Environment.SetEnvironmentVariable("http_proxy", $"http://127.0.0.1:{Port}");
             Environment.SetEnvironmentVariable("no_proxy", "localhost,127.0.0.1");
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("fr-FR");
 
             if (Answers())
                 return;
