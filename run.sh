@@ -22,6 +22,6 @@ for file in "$root"/examples/data/*.json; do
     [ -e "$work/data/$(basename "$file")" ] || cp "$file" "$work/data/"
 done
 
-export http_proxy=http://127.0.0.1:8080 no_proxy=localhost,127.0.0.1 LC_ALL=fr_FR.UTF-8
+export http_proxy=http://127.0.0.1:8080 no_proxy=localhost,127.0.0.1
 cd "$work"
-exec dotnet "$root/src/bin/Debug/net10.0/CineBot.dll" "$@"
+exec env LC_ALL=fr_FR.UTF-8 dotnet "$root/src/bin/Debug/net10.0/CineBot.dll" "$@"

@@ -1,5 +1,10 @@
-// Stand-in for the outside geocoding library (GoogleApiLib.Geocode): the geocoding service is not
-// reachable here, so it logs the address and finds no location.
+// Stand-in for the outside geocoding library (GoogleApiLib.Geocode): asks the geocoding service at
+// the URL of the setting "geocode-url" for the address and reads lat/lng from its JSON answer; an
+// address the service does not know (any answer but 200) leaves Location null.
+using System.Configuration;
+using System.Net;
+using System.Net.Http;
+using Newtonsoft.Json;
 using NLog;
 
 namespace GoogleApiLib.Geocode
@@ -25,7 +30,17 @@ namespace GoogleApiLib.Geocode
 
         public void SetLocation()
         {
-            Logger.Info($"geocoding stand-in asked for '{_address}': no location");
+            var url = $"{ConfigurationManager.AppSettings["geocode-url"]}?address={WebUtility.UrlEncode(_address)}";
+            Logger.Info($"geocoding stand-in: GET {url}");
+            using (var client = new HttpClient())
+            {
+                var response = client.GetAsync(url).Result;
+                Logger.Info($"geocoding stand-in: '{_address}' answered {(int)response.StatusCode}");
+                if (response.IsSuccessStatusCode)
+                {
+                    Location = JsonConvert.DeserializeObject<GeocodeLocation>(response.Content.ReadAsStringAsync().Result);
+                }
+            }
         }
     }
 }

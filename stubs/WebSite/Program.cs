@@ -38,6 +38,8 @@ app.Run();
 string? Resolve(string host, string path, string query)
 {
     if (host.Length == 0 || host.Contains("..") || host.IndexOfAny(['/', '\\']) >= 0) return null;
+    // Today's showtimes ("/date-2026-12-14") are written once, under "/date-today".
+    path = path.Replace($"/date-{DateTime.Now:yyyy-MM-dd}", "/date-today");
     var full = Path.GetFullPath(Path.Combine(sitesRoot, host, path.TrimStart('/')));
     if (!full.StartsWith(sitesRoot, StringComparison.Ordinal)) return null;
 

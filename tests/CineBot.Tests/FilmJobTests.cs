@@ -65,14 +65,23 @@ namespace CineBot.Tests
         }
 
         [Fact]
-        public void CinemaAlwaysShowingModeReplacesTheStoredFilmAndStoresAFilmWithoutTabs()
+        public void CinemaAlwaysShowingModeStoresTheWeekOfShowtimesAndTheRecentCriticsAndReplacesTheStoredFilm()
         {
             StandIns.SetData(("cinemas", $@"[{{""Id"":""c110"",""Link"":""{Film110}"",""Name"":""Ancien titre""}}]"));
 
             Run("cinemaalwaysshowing");
 
             var films = MongoContext.Instance.CinemaFactory.GetItems();
-            Assert.Equal(2, films.Count);
+            Assert.Equal(3, films.Count);
+            var showing = Film(Site + "/film/fichefilm_gen_cfilm=113.html");
+            Assert.Equal(Enumerable.Range(0, 7).Select(a => DateTime.Today.AddDays(a)), showing.ProjectingDays.Select(a => a.Date));
+            var rooms = showing.ProjectingDays[6].Rooms;
+            Assert.Equal(new[] { ("UGC Ciné Cité Les Halles", "UGC", "48.8625"), ("Le Grand Rex", null, null), ("Pathé Wepler", "Pathé", null) }, rooms.Select(a => (a.Name, a.Tags.SingleOrDefault(), a.Lat)));
+            Assert.Equal(new[] { ("VF", "14:00 20:30"), ("VOST", "17:15") }, rooms[0].Formats.Select(a => (a.Name, string.Join(" ", a.Seances.Select(b => b.Time)))));
+            var room = Assert.Single(MongoContext.Instance.ProjectionRoom.GetItems());
+            Assert.Equal(("UGC Ciné Cité Les Halles", "48.8625", "2.3457"), (room.Name, room.Lat, room.Long));
+            Assert.Equal((4, 100.0), showing.SpectatorCritics.Notes.Select(a => (a.Note, a.VotersCountPourcent)).Single());
+            Assert.Equal("Nina", MongoContext.Instance.CommentatorCollectionFactory.GetItems().Single().FullName);
             var film = Film(Film110);
             Assert.Equal(("c110", "Le Grand Voyage", 2), (film.Id, film.Name, film.Actors.Count));
             Assert.Empty(film.Videos);

@@ -34,6 +34,7 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders
             Logger.Info("Build award page");
             BuildAwardsPage();
             Logger.Info("Build seance page");
+            BuildSeancePage();
             Logger.Info("Build photo page ");
             BuildPhotosPage();
             Logger.Info("Build homepage ");
@@ -43,6 +44,7 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders
             Logger.Info("Build casting page ");
             BuildCastingPage();           
             Logger.Info("Build critics page ");
+            BuildCriticsPage();
             Logger.Info("Build vod page");
             BuidVodPage();
             Cinema.ParsedDate = DateTime.Now;
@@ -118,7 +120,7 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders
 
         private void BuildAwardsPage()
         {
-            var awards = GetCurrentUrl("Récompenses");
+            var awards = GetCurrentUrl("palmares");
             if (IsValidatedUrl(awards) == false)
             {
                 Logger.Warning("Not palmares page...");
