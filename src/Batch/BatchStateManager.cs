@@ -21,11 +21,12 @@ namespace CineBot.Batch
         /// </summary>
         public BatchStateManager()
         {
-            // Falls back to the C drive when the D drive folder is missing; the fallback folder
-            // itself is not created here.
+            // Falls back to the C drive when the D drive folder is missing, and creates the fallback
+            // folder when it is missing too.
             if (!Directory.Exists(_directory))
             {
                 _directory = @"C:\CineBotData\Batch\";
+                Directory.CreateDirectory(_directory);
             }
         }
 
@@ -56,6 +57,7 @@ namespace CineBot.Batch
             {
                 result = new BatchStateModel();
                 result.BatchType = type;
+                result.LimitPageIndex = limitIndexPage;
             }
 
             // Begin is reset on every load, so it records the start of this run, not of the first

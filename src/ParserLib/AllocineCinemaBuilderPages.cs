@@ -86,8 +86,8 @@ namespace CineBot.ParserLib
                 return;
             }
 
-            // LastSavedIndex only moves on after a page builds without error, so a page that keeps
-            // failing is retried forever.
+            // LastSavedIndex moves on after each page, failed ones included, so a page that keeps
+            // failing is skipped rather than retried forever.
             while (BatchState.LastSavedIndex < _limitPageIndex)
             {
                 try
@@ -101,6 +101,7 @@ namespace CineBot.ParserLib
                 catch (Exception exception)
                 {
                     Logger.Error(string.Format("****error page {0} {1}", BatchState.LastSavedIndex, exception));
+                    BatchState.LastSavedIndex++;
                 }
                 finally
                 {
@@ -117,8 +118,7 @@ namespace CineBot.ParserLib
             HashSet<string>  urls = new HashSet<string>();
             var index = 0;
 
-            // As in the main loop, index only advances on success, so a failing page loops without
-            // end.
+            // Index moves on after each page, failed ones included, as in the main loop.
             while (index < MaxIndexPages)
             {
                 try
@@ -133,6 +133,7 @@ namespace CineBot.ParserLib
                 catch (Exception exception)
                 {
                     Logger.Error(string.Format("****error page {0} {1}", BatchState.LastSavedIndex, exception.ToString()));
+                    index++;
                 }
             }
 

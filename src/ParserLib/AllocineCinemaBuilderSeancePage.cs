@@ -27,10 +27,9 @@ namespace CineBot.ParserLib
         
         public override void Build()
         {
-            // The part after "|" has no leading "//", so it is evaluated relative to the context
-            // node; from PageResult, which is the document root, it only matches a span at top
-            // level.
-            const string pagesPattern = "//nav[contains(@class,'pagination cf')]//a[contains(@class,'button')] | span[contains(@class,'button')]";
+            // Both parts search inside the pagination nav, so the current page's span is counted
+            // with the links.
+            const string pagesPattern = "//nav[contains(@class,'pagination cf')]//a[contains(@class,'button')] | //nav[contains(@class,'pagination cf')]//span[contains(@class,'button')]";
 
             this.LoadPage();
 
@@ -126,7 +125,7 @@ namespace CineBot.ParserLib
                                         {
                                             string ff =
                                                 string.Format(
-                                                    "{0}pres-de-{1}/date-{2:yyyy-MM-dd}/?page={3}",
+                                                    "http://{0}pres-de-{1}/date-{2:yyyy-MM-dd}/?page={3}",
                                                     baseurl,
                                                     townid,
                                                     DateTime.Now.Date,

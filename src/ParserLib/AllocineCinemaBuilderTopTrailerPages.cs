@@ -30,8 +30,11 @@ namespace CineBot.ParserLib
 
             var paginationNodes = PageResult.SelectNodes(pagerPattern);
 
-            // The pager is walked in reverse; a null result when the page has no pager makes
-            // Reverse throw.
+            // A list without a pager has one page, built from its own URL.
+            if (paginationNodes == null)
+                paginationNodes = new HtmlNodeCollection(PageResult) { HtmlNode.CreateNode("<li></li>") };
+
+            // The pager is walked in reverse.
             paginationNodes.Reverse().Select((b, i) => new {ba = b, i})
                 .ForEach(ba =>
                 {

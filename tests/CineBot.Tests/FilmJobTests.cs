@@ -17,6 +17,7 @@ namespace CineBot.Tests
         public const string Film110 = Site + "/film/fichefilm_gen_cfilm=110.html";
         public const string Film111 = Site + "/film/fichefilm_gen_cfilm=111.html";
         public const string Film112 = Site + "/film/fichefilm_gen_cfilm=112.html";
+        public const string Film113 = Site + "/film/fichefilm_gen_cfilm=113.html";
         public static string PersonLink(int id) => $"{Site}/personne/fichepersonne_gen_cpersonne={id}.html";
 
         internal static Cinema Film(string link)
@@ -67,17 +68,23 @@ namespace CineBot.Tests
         [Fact]
         public void CinemaAlwaysShowingModeStoresTheWeekOfShowtimesAndTheRecentCriticsAndReplacesTheStoredFilm()
         {
-            StandIns.SetData(("cinemas", $@"[{{""Id"":""c110"",""Link"":""{Film110}"",""Name"":""Ancien titre""}}]"));
+            string Day(int days, string room, string time, string formats = "") => $@"{{""Date"":""{DateTime.Today.AddDays(days):s}"",""Rooms"":[{{""Name"":""{room}"",
+""Formats"":[{{""Name"":""VF"",""Seances"":[{{""Time"":""{time}"",""DateRecorded"":""{DateTime.Now.AddHours(-3):s}""}}]}}{formats}]}}]}}";
+            StandIns.SetData(("cinemas", $@"[{{""Id"":""c110"",""Link"":""{Film110}"",""Name"":""Ancien titre""}},
+{{""Id"":""c113"",""Link"":""{Film113}"",""ProjectingDays"":[{Day(-1, "Pathé Wepler", "18:45")},{Day(1, "UGC Ciné Cité Les Halles", "14:00", @",{""Name"":""3D""}")}]}}]"));
 
             Run("cinemaalwaysshowing");
 
             var films = MongoContext.Instance.CinemaFactory.GetItems();
             Assert.Equal(3, films.Count);
-            var showing = Film(Site + "/film/fichefilm_gen_cfilm=113.html");
-            Assert.Equal(Enumerable.Range(0, 7).Select(a => DateTime.Today.AddDays(a)), showing.ProjectingDays.Select(a => a.Date));
-            var rooms = showing.ProjectingDays[6].Rooms;
-            Assert.Equal(new[] { ("UGC Ciné Cité Les Halles", "UGC", "48.8625"), ("Le Grand Rex", null, null), ("Pathé Wepler", "Pathé", null) }, rooms.Select(a => (a.Name, a.Tags.SingleOrDefault(), a.Lat)));
-            Assert.Equal(new[] { ("VF", "14:00 20:30"), ("VOST", "17:15") }, rooms[0].Formats.Select(a => (a.Name, string.Join(" ", a.Seances.Select(b => b.Time)))));
+            var showing = Film(Film113);
+            Assert.Equal(Enumerable.Range(-1, 8).Select(a => DateTime.Today.AddDays(a)), showing.ProjectingDays.Select(a => a.Date).OrderBy(a => a));
+            var tomorrow = showing.ProjectingDays.Single(a => a.Date == DateTime.Today.AddDays(1)).Rooms;
+            Assert.Equal((3, "VF"), (tomorrow.Count, Assert.Single(tomorrow[0].Formats).Name));
+            var rooms = showing.ProjectingDays.Single(a => a.Date == DateTime.Today.AddDays(6)).Rooms;
+            Assert.Equal(new[] { ("Pathé Wepler", "Pathé", null), ("UGC Ciné Cité Les Halles", "UGC", "48.8625"), ("Le Grand Rex", null, null) }, rooms.Select(a => (a.Name, a.Tags.SingleOrDefault(), a.Lat)));
+            Assert.Equal("18:45", Assert.Single(Assert.Single(rooms[0].Formats).Seances).Time);
+            Assert.Equal(new[] { ("VF", "14:00 20:30"), ("VOST", "17:15") }, rooms[1].Formats.Select(a => (a.Name, string.Join(" ", a.Seances.Select(b => b.Time)))));
             var room = Assert.Single(MongoContext.Instance.ProjectionRoom.GetItems());
             Assert.Equal(("UGC Ciné Cité Les Halles", "48.8625", "2.3457"), (room.Name, room.Lat, room.Long));
             Assert.Equal((4, 100.0), showing.SpectatorCritics.Notes.Select(a => (a.Note, a.VotersCountPourcent)).Single());

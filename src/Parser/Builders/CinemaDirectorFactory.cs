@@ -29,13 +29,12 @@ namespace CineBot.Parser.Builders
 
             Director.Photo = imgNode.Attributes["src"].Value;
 
-            // These "//" paths search the whole document, so they return the first match on the
-            // page, not one inside this card.
-            var textSliderNode = root.SelectSingleNode("//div[contains(@class,'meta')]");
+            // The name is read from this card's own meta block.
+            var textSliderNode = Node.SelectSingleNode(".//div[contains(@class,'meta')]");
 
             if (textSliderNode == null) return;
 
-            var actorNameNode = textSliderNode.SelectSingleNode("//strong[contains(@class,'meta-title')]//a[contains(@class,'meta-title-link')]");
+            var actorNameNode = textSliderNode.SelectSingleNode(".//strong[contains(@class,'meta-title')]//a[contains(@class,'meta-title-link')]");
 
             if (actorNameNode == null) return;
 

@@ -28,7 +28,7 @@ namespace CineBot.Parser.Builders
             _projectingDay = projectingDay;
             // The tag list is downloaded once per factory, so every room block means one more HTTP
             // request; a network failure throws from the constructor.
-            _roomTagsFile = wc.DownloadString("http://bot.service.example/Files/MovieTheaters.txt").Split(new string[] { "\r\n" }, StringSplitOptions.None).ToList(); 
+            _roomTagsFile = wc.DownloadString("http://bot.service.example/Files/MovieTheaters.txt").Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).ToList(); 
         }
         public override void Build()
         {

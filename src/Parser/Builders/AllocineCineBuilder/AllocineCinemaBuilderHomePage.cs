@@ -126,7 +126,7 @@ namespace CineBot.Parser.Builders.AllocineCineBuilder
             // Captures the numeric file name before ".jpg", e.g. ".../12345.jpg" gives "12345".
             var photoIdPattern = "s*.+\\/(?<value>[0-9]+).jpg";
 
-            if (!Regex.IsMatch(photoNode.Attributes["src"].Value, photoIdPattern))
+            if (photoNode.Attributes["src"] == null || !Regex.IsMatch(photoNode.Attributes["src"].Value, photoIdPattern))
                 return;
 
             var thumnailId = Regex.Match(photoNode.Attributes["src"].Value, photoIdPattern).Groups["value"].Value;
@@ -134,9 +134,9 @@ namespace CineBot.Parser.Builders.AllocineCineBuilder
             // The pattern is rebuilt around that id to find the same image among the known photos.
             photoIdPattern = $"s*.+\\/(?<value>{thumnailId}).jpg";
 
-            // SingleOrDefault throws if two photos match the id, and Photos must not be null.
+            // The first photo matching the id is used; with no Photos there is none.
             var photo =
-                _cinema.Photos.SingleOrDefault(a => Regex.IsMatch(a.Image, photoIdPattern));
+                _cinema.Photos?.FirstOrDefault(a => Regex.IsMatch(a.Image, photoIdPattern));
 
             if (photo == null)
                 return;
@@ -338,9 +338,8 @@ namespace CineBot.Parser.Builders.AllocineCineBuilder
                 if (genre == null)
                     return;
 
-                // This strips "\n\r", not "\r\n", so a label is only matched when its text equals
-                // the argument exactly.
-                var key = genre.InnerText.Replace("\n\r", string.Empty);
+                // Line breaks and surrounding whitespace are cleaned before the label is compared.
+                var key = genre.InnerText.InnerTextCleaner();
 
                 if (key != label)
                     return;

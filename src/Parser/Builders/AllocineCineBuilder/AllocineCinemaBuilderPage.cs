@@ -24,8 +24,8 @@ namespace CineBot.Parser.Builders.AllocineCineBuilder
         private void SetSeriesPagesPack()
         {
             var xpath = GetPattern();
-            // An unrecognised PagesRadicalPath leaves _moviePagesPack null, and both Build and
-            // GetCinemaUrls then fail when they iterate it.
+            // An unrecognised PagesRadicalPath leaves _moviePagesPack null, so Build processes
+            // nothing and GetCinemaUrls returns an empty list.
             if (xpath == null) return;
             _moviePagesPack = PageResult.SelectNodes(xpath);
             // An empty match is treated as a page-layout change and raised rather than silently
@@ -38,7 +38,7 @@ namespace CineBot.Parser.Builders.AllocineCineBuilder
         {
             LoadPage();
             SetSeriesPagesPack();
-            _moviePagesPack.ForEach(item =>
+            _moviePagesPack?.ForEach(item =>
             {
                 // Each link is processed in its own try block so one failing record is logged and
                 // the loop continues.
@@ -73,14 +73,14 @@ namespace CineBot.Parser.Builders.AllocineCineBuilder
             LoadPage();
             SetSeriesPagesPack();
             return _moviePagesPack
-                .Select(item =>
+                ?.Select(item =>
                 {
                     var urlAttribute = item.Attributes["href"];
                     // Links without href yield an empty string, so the list keeps one entry per
                     // matched node.
                     if (urlAttribute == null) return string.Empty;
                     return "http://www.allocine.fr/" + urlAttribute.Value;
-                }).ToList();
+                }).ToList() ?? new List<string>();
         }
 
         private string GetPattern()

@@ -84,9 +84,9 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders
             Container.Resolve<IPersonsProvider>()
                 .GetPersonsByIds(fillPersonIds).ForEach(fullPerson =>
                 {
-                    // The role is read from the stored Cinema.Actors rather than the parsed list,
-                    // so the actor must be present there after the merge.
-                    var actor = Cinema.Actors.FirstOrDefault(a => a.Id == fullPerson.Id);
+                    // The role is read from the parsed list, which holds every id asked for, even
+                    // when the merge was skipped.
+                    var actor = actors.FirstOrDefault(a => a.Id == fullPerson.Id);
                     Container.Resolve<IFilmographyAdder>()
                         .AddSkillFromMovie(fullPerson, Cinema, FilmographyType.Actor, actor.Role);
                 });

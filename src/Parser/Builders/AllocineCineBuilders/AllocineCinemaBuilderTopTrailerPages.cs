@@ -26,6 +26,9 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders
             LoadPage();
             const string Pattern = "//div[@id='col_main']//div[contains(@class,'pager pager')]//ul//li";
             var navigatorNodes = PageResult.SelectNodes(Pattern);
+            // A listing without a pager has one page, built from its own URL.
+            if (navigatorNodes == null)
+                navigatorNodes = new HtmlNodeCollection(PageResult) { HtmlNode.CreateNode("<li></li>") };
 
             navigatorNodes.Reverse().Select((b, i) => new { b, i })
                 .ForEach(ba =>

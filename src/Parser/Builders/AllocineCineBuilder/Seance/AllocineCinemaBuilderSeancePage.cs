@@ -123,7 +123,7 @@ namespace CineBot.Parser.Builders.AllocineCineBuilder.Seance
 
                 pageNodes.Select((o, i) => new {i, o}).ForEach(a =>
                 {
-                    var pattern = "{0}pres-de-{1}/date-{2:yyyy-MM-dd}/?page={3}";
+                    var pattern = "http://{0}pres-de-{1}/date-{2:yyyy-MM-dd}/?page={3}";
                     // Page numbers are 1-based: the n-th pagination node maps to page=n.
                     var url = string.Format(pattern, baseurl, townid, DateTime.Now.Date, a.i + 1);
 

@@ -99,7 +99,7 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders.Seances
                 uri = new Uri(Url);
                 LoadPage();
                 Logger.Info($"parse seance for town: {townid}");
-                const string pageNumberPattern = @"//nav[contains(@class,'pagination cf')]//a[contains(@class,'button')] | span[contains(@class,'button')]";
+                const string pageNumberPattern = @"//nav[contains(@class,'pagination cf')]//a[contains(@class,'button')] | //nav[contains(@class,'pagination cf')]//span[contains(@class,'button')]";
                 HtmlNodeCollection nbPages = PageResult.SelectNodes(pageNumberPattern);
                 // No pagination means a single page, parsed directly from the current URL.
                 if (nbPages == null)
@@ -145,9 +145,9 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders.Seances
                     }
                     else
                     {
-                        // Looks up the entry matching the parsed day's date, not the loop date,
-                        // and throws if none or several match; the catch then skips that day.
-                        var ending = Cinema.ProjectingDays.Single(a => a.Date.Date == projectingDay.Date.Date);
+                        // Looks up the entry of the loop date, and throws if several match; the
+                        // catch then skips that day.
+                        var ending = Cinema.ProjectingDays.Single(a => a.Date.Date == localDate.Date);
                         foreach (var room in projectingDay.Rooms)
                         {
                             var endingRoom = ending.Rooms.SingleOrDefault(a => a.Name == room.Name);

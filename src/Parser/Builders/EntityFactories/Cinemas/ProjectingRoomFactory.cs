@@ -22,13 +22,14 @@ namespace CineBot.Parser.Builders.EntityFactories.Cinemas
         private readonly List<string> _roomTagsFile;
 
         /// <summary>
-        /// The tag list is fetched once for each factory, with one tag on each CRLF-separated line.
+        /// The tag list is fetched once for each factory, with one tag on each CRLF-separated line;
+        /// empty lines are skipped.
         /// </summary>
         public ProjectingRoomFactory (HtmlNode node, ProjectingDay projectingDay) : base(node)
         {
             WebClient wc = new WebClient ();
             this._projectingDay = projectingDay;
-            this._roomTagsFile = wc.DownloadString ("http://bot.service.example/Files/MovieTheaters.txt").Split (new [] {"\r\n"}, StringSplitOptions.None).ToList ();
+            this._roomTagsFile = wc.DownloadString ("http://bot.service.example/Files/MovieTheaters.txt").Split (new [] {"\r\n"}, StringSplitOptions.RemoveEmptyEntries).ToList ();
         }
 
         public override void Build ()
@@ -114,12 +115,16 @@ namespace CineBot.Parser.Builders.EntityFactories.Cinemas
                         DateRecorded = DateTime.Now
                     };
 
-                    // "Réserver" is a booking label, not a time, and a time already recorded keeps
-                    // its original DateRecorded.
+                    // "Réserver" is a booking label, not a time, and a time already recorded gets
+                    // this run's DateRecorded.
                     if (seance.Time != "Réserver" && format.Seances.All (a => a.Time != seance.Time))
                     {
                         format.Seances.Add (seance);
                     } 
+                    else
+                    {
+                        format.Seances.Where (a => a.Time == seance.Time).ForEach (a => a.DateRecorded = seance.DateRecorded);
+                    }
                 });
 
                 // Seances without a seat total copy the total and the link from the first seance

@@ -52,9 +52,8 @@ namespace CineBot.Parser.Builders.EntityFactories.Directors
             if (hrefNode.Element("img") == null)
                 return;
 
-            // These XPaths start with "//", so they search the whole document rather than this
-            // node, and may return another person's name.
-            HtmlNode creatorNode = image.SelectSingleNode("//div[contains(@class,'meta')]")?.SelectSingleNode("//strong[contains(@class,'meta-title')]//a[contains(@class,'meta-title-link')]");
+            // The name is read from this card's own meta block.
+            HtmlNode creatorNode = Node.SelectSingleNode(".//div[contains(@class,'meta')]")?.SelectSingleNode(".//strong[contains(@class,'meta-title')]//a[contains(@class,'meta-title-link')]");
             if (creatorNode == null)
                 return;
             // ReSharper disable once PossibleNullReferenceException

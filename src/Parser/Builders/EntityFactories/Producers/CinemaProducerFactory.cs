@@ -21,9 +21,8 @@ namespace CineBot.Parser.Builders.EntityFactories.Producers
             //prends le lien du producteur
             HtmlNode linkNode = Node.SelectSingleNode(".//a[contains(@class,'link')]");
             if (linkNode == null) return;
-            // The href is stored exactly as found, without the site prefix that the series builder
-            // adds.
-            Producer.Link = linkNode.Attributes["href"].Value;
+            // The href gets the site prefix, as in the series builder.
+            Producer.Link = "http://www.allocine.fr/" + linkNode.Attributes["href"].Value;
 
             HtmlNode personNode = linkNode.SelectSingleNode(".//span[contains(@itemprop,'name')]");
             if (personNode == null) return;
