@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
 using CineBot.Processors;
 using Common.Containers;
@@ -26,12 +27,28 @@ namespace CineBot.Tests
 
         private static Person Person(string id) => MongoContext.Instance.PersonFactory.GetItems().Single(a => a.Id == id);
 
+        private static void SetPersonPageIndex(string index)
+        {
+            var config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            config.AppSettings.Settings["person-page-index"].Value = index;
+            config.Save();
+            ConfigurationManager.RefreshSection("appSettings");
+        }
+
         [Fact]
-        public void PersonModeBuildsTheListedPeopleLetterByLetterUntilTheFirstEmptyPage()
+        public void PersonModeBuildsTheListedPeopleFromTheConfiguredPageOfItsLetterUntilEachLettersFirstEmptyPage()
         {
             StandIns.SetData(("cinemas", Films), ("persons", $@"[{{""Id"":""p21"",""Link"":""{Page}21.html"",""FullName"":""Y. Yvon""}}]"));
 
-            new AllocineProcessor("http://www.allocine.fr").Process(new[] { "-mode", "person" });
+            SetPersonPageIndex("2");
+            try
+            {
+                new AllocineProcessor("http://www.allocine.fr").Process(new[] { "-mode", "person" });
+            }
+            finally
+            {
+                SetPersonPageIndex("1");
+            }
 
             var people = MongoContext.Instance.PersonFactory.GetItems();
             Assert.Equal(new[] { "Yves Yvon", "Zoé Zeller" }, people.Select(a => a.FullName));
@@ -40,6 +57,7 @@ namespace CineBot.Tests
             Assert.Equal("Lyon, France", yves.BirthLocation);
             Assert.Equal(new[] { "Acteur", "Réalisateur" }, yves.Crafts);
             Assert.Equal(new[] { "c120", null }, yves.Filmography.SelectMany(a => a.Children).Select(a => a.Film.Id));
+            Assert.Equal(2, yves.FilmographyCount);
             Assert.Equal(3.5, yves.Filmography[0].Children[0].Note);
             Assert.Equal((4, 3), (yves.PromotionalPhotos.Single().Width, yves.PromotionalPhotos.Single().Height));
             Assert.StartsWith("Yves Yvon grandit à Lyon", yves.Biography);
@@ -90,7 +108,7 @@ namespace CineBot.Tests
         [Fact]
         public void TransfertPersonIdGivesTheStoredPeoplesIdsToTheEntriesThatLinkThemWithoutId()
         {
-            StandIns.SetData(("cinemas", Films), ("userConversations", Users("u1")),
+            StandIns.SetData(("cinemas", Films), ("userConversations", Users("u1").Replace(@"""Roles"":[", @"""Roles"":[{},")),
                 ("persons", $@"[{{""Id"":""p23"",""Link"":""{Page}23.html""}},{{""Id"":""p24"",""Link"":""{Page}24.html""}}]"),
                 ("news", $@"[{{""Id"":""n1"",""Link"":""n1"",""Persons"":[{{""Link"":""/personne/fichepersonne_gen_cpersonne=24.html""}},{{""Link"":""{Page}2.html""}}]}}]"));
 
@@ -98,7 +116,7 @@ namespace CineBot.Tests
 
             var film = MongoContext.Instance.CinemaFactory.GetItems().Single();
             Assert.Equal(new[] { "p23", null, "p9" }, film.GetAllParticipants().Select(a => a.Id));
-            Assert.Equal("p23", MongoContext.Instance.UserConversationFactory.GetItems().Single().Movies.Elements[0].Roles[0].Person.Id);
+            Assert.Equal("p23", MongoContext.Instance.UserConversationFactory.GetItems().Single().Movies.Elements[0].Roles[1].Person.Id);
             Assert.Equal(new[] { "p24", null }, MongoContext.Instance.NewsCollectionFactory.GetItems().Single().Persons.Select(a => a.Id));
         }
 

@@ -134,8 +134,9 @@ namespace CineBot.Data.Updaters
 
                         local.Movies?.Elements?.ForEach(movie => movie.GetRoles().ForEach(role =>
                         {
-                            // Roles without a link cannot be matched and are left unchanged.
-                            if(role.Person.Link.IsNullOrEmpty()) return;
+                            // Roles without a person or a link cannot be matched and are left
+                            // unchanged.
+                            if(role.Person == null || role.Person.Link.IsNullOrEmpty()) return;
                             // A match is an equal link, or a stored link contained in the person's
                             // link, so a shorter or relative link still matches.
                             if (role.Person.Link == person.Link || person.Link.Contains(role.Person.Link))

@@ -55,9 +55,9 @@ namespace CineBot.Parser.Builders
                 // Calls the private GetType(string) overload below, not object.GetType().
                 filmographyItem.Type = GetType(name);
 
-                // SelectNodes returns null when a section has no rows, so this call depends on
-                // every titled section containing a table body.
-                node.SelectNodes(".//tbody//tr").ForEach(tr =>
+                // SelectNodes returns null when a section has no rows, so such a section is added
+                // with no children.
+                node.SelectNodes(".//tbody//tr")?.ForEach(tr =>
                 {
                     // A failure on one row is logged and only that row is lost; the rest of the
                     // section continues.
@@ -87,18 +87,18 @@ namespace CineBot.Parser.Builders
 
                         var noteNode = tr.SelectSingleNode(noteSelect);
 
-                        // Rows without a rating are dropped from Children even though their film
-                        // and value were already read.
+                        // Rows without a rating are still added to Children, with no note.
                         if (noteNode == null)
                         {
                             Logger.Warning(string.Format("pattern {0} doesn't match", noteSelect));
-                            return;
                         }
-
-                        // The comma is replaced first so a French-style rating like "3,5" parses
-                        // as 3.5 under a dot-decimal culture; the raw text is tried if that fails.
-                        try { filmographyItemChild.Note = double.Parse(Utility.InnerTextCleaner(noteNode.InnerText).Replace(",", ".")); }
-                        catch (Exception) { filmographyItemChild.Note = double.Parse(Utility.InnerTextCleaner(noteNode.InnerText)); }
+                        else
+                        {
+                            // The comma is replaced first so a French-style rating like "3,5" parses
+                            // as 3.5 under a dot-decimal culture; the raw text is tried if that fails.
+                            try { filmographyItemChild.Note = double.Parse(Utility.InnerTextCleaner(noteNode.InnerText).Replace(",", ".")); }
+                            catch (Exception) { filmographyItemChild.Note = double.Parse(Utility.InnerTextCleaner(noteNode.InnerText)); }
+                        }
                         
                         filmographyItem.Children.Add(filmographyItemChild);
                     }

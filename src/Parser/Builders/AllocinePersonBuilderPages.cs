@@ -31,17 +31,25 @@ namespace CineBot.Parser.Builders
                 var to = aphabetList.FindIndex(a => a == commingNextPersonAlphabet);
                 if (item.index < to) return; // get passed case
 
-                // The start index is read again for every letter, so each remaining letter also
-                // starts at "person-page-index", not at 1; a missing or non-numeric setting makes
+                // "person-page-index" applies to the "person-page-alphabet" letter only; the other
+                // letters start at page 1. For that letter a missing or non-numeric setting makes
                 // int.Parse throw.
-                var i = int.Parse(ConfigurationManager.AppSettings["person-page-index"]);
-                // Always goes up to page 499 whatever the letter holds, and an exception from a
-                // page stops the whole run.
+                var i = item.obj == commingNextPersonAlphabet ? int.Parse(ConfigurationManager.AppSettings["person-page-index"]) : 1;
+                // Goes up to page 499 at most; a page that lists nobody ends this letter and the
+                // next letter goes on.
                 for (; i < 500; i++)
                 {
                     var url = String.Format("{0}/alphabetique-{1}/?page={2}", "http://www.allocine.fr//personne/toutes/", item.obj, i);
                     var filmoBuilder2 = new AllocinePersonBuilderPage(Driver, url);
-                    filmoBuilder2.Build();
+                    try
+                    {
+                        filmoBuilder2.Build();
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.Info(ex.Message);
+                        break;
+                    }
                 }
 
             });

@@ -85,8 +85,8 @@ namespace CineBot.Parser.Builders.AllocinePersonBuilders
                     new FilmographyItem { Type = GetType(filmographyTitle) };
 
                 // Each table row is one work: td[1] year, td[2] title link, td[3] character or
-                // role, td[4] rating.
-                node.SelectNodes(".//tbody//tr").ForEach(tr =>
+                // role, td[4] rating. A section without rows adds no work.
+                node.SelectNodes(".//tbody//tr")?.ForEach(tr =>
                 {
                     // A failing row is logged and skipped so one malformed row does not stop the
                     // rest of the section.
@@ -166,9 +166,9 @@ namespace CineBot.Parser.Builders.AllocinePersonBuilders
                         {
                             filmographyChild.Year = int.Parse(tr.SelectSingleNode(".//td[1]").InnerText.InnerTextCleaner());
                         }
-                        // Only the "Acteur" section stores a character name; every other title,
-                        // including "Actrice", is labelled as a role.
-                        filmographyChild.LabelType = filmographyTitle == "Acteur" ? FilmographyChildLabelType.CharacterName : FilmographyChildLabelType.Role;
+                        // Only the acting section, "Acteur" or "Actrice", stores a character name;
+                        // every other title is labelled as a role.
+                        filmographyChild.LabelType = GetType(filmographyTitle) == FilmographyType.Acting ? FilmographyChildLabelType.CharacterName : FilmographyChildLabelType.Role;
                         filmographyChild.Value = tr.SelectSingleNode(".//td[3]").InnerText.InnerTextCleaner();
                         var noteNode = tr.SelectSingleNode(".//td[4]//span[contains(@class,'stareval-note')]");
                         if (noteNode != null)

@@ -67,9 +67,9 @@ namespace CineBot.Parser.Builders.AllocinePersonBuilders
                 {
                     return;
                 }
-                // The configured start page applies to every letter, not just the first, and pages
-                // run up to 499.
-                int paginationNumber = int.Parse(ConfigurationManager.AppSettings["person-page-index"]);
+                // The configured start page applies to the configured letter only; the others start
+                // at page 1, and pages run up to 499.
+                int paginationNumber = item.obj == paginationAlphabet ? int.Parse(ConfigurationManager.AppSettings["person-page-index"]) : 1;
                 for (int i = paginationNumber; i < 500; i++)
                 {
                     string paginationUrl = string.Format("{0}/alphabetique-{1}/?page={2}", "http://www.allocine.fr//personne/toutes/", item.obj, i);
