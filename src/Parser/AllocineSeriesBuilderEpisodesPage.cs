@@ -84,7 +84,7 @@ namespace CineBot.Parser
             // link.
             Season season = this.Series.Seasons.SingleOrDefault(a => a.Link == this._seasonUrl);
 
-            if (season != null)
+            if (season != null && this._episodes.Any())
             {
                 season.Episodes = this._episodes;
             }

@@ -31,8 +31,8 @@ namespace CineBot.Parser
 
             if (seasonNodes != null)
             {
-                // The reversed list is numbered from 0, so the last tab on the page gets position
-                // 0. The fallback branch instead uses position 1.
+                // The reversed list is numbered from 1, so the last tab on the page gets position
+                // 1, as in the fallback branch.
                 seasonNodes.Reverse().Select((o, i) => new { obj = o, index = i })
                     .ToList()
                     .ForEach(seasonNode =>
@@ -47,7 +47,7 @@ namespace CineBot.Parser
                         // adds the same season twice.
                         if (Series.Seasons.All(a => a.Link != linkValue))
                         {
-                            this.Series.Seasons.Add(new Season { Link = linkValue, Position = seasonNode.index });
+                            this.Series.Seasons.Add(new Season { Link = linkValue, Position = seasonNode.index + 1 });
                         }
                     });
             }

@@ -57,7 +57,7 @@ namespace CineBot.Tests
             Assert.Equal((VideoType.Trailer, TimeSpan.FromSeconds(105)), (video.Type, video.Time));
             Assert.Equal(VideoType.Sequence, Assert.Single(first.Seasons[1].Videos).Type);
 
-            Assert.Equal(new[] { (1, "La relève"), (2, " La nuit du feu") }, season.Episodes.Select(a => (a.Position, a.Name)));
+            Assert.Equal(new[] { (1, "La relève - partie 1"), (2, " La nuit du feu") }, season.Episodes.Select(a => (a.Position, a.Name)));
             var episode = season.Episodes[0];
             Assert.Equal(new DateTime(2021, 3, 5), episode.BroadcastDate);
             Assert.Equal(people["Marc Aubert"], Assert.Single(episode.Directors).Id);
@@ -69,7 +69,7 @@ namespace CineBot.Tests
             Assert.Equal((2, 3), (season.Episodes[1].Photos[0].Height, season.Episodes[1].Photos[0].Width));
 
             var second = series["302.html"];
-            Assert.Equal((FilmStatus.Finished, 2020, "http://www.allocine.fr/img/serie302.jpg"), (second.Status, second.ProductionYear, second.Photo));
+            Assert.Equal((FilmStatus.Finished, 2020, "http://www.allocine.fr/img/serie302.jpg", 0.0), (second.Status, second.ProductionYear, second.Photo, second.PressNote));
             Assert.Equal(people["Marc Aubert"], Assert.Single(second.Creators).Id);
             Assert.Equal(people["Inès Garnier"], Assert.Single(Assert.Single(Assert.Single(second.Seasons).Episodes).Photos).Persons.Single());
 

@@ -23,8 +23,8 @@ namespace CineBot.Parser.Builders
 
         public override void Build()
         {
-            // Element("a") returning null throws before this check runs.
-            var link = Node.Element("a").Element("img");
+            // A card without a link or image is skipped.
+            var link = Node.Element("a")?.Element("img");
             if (link == null)
                 return;
             _creator.Photo = link.Attributes["src"].Value;
@@ -40,10 +40,10 @@ namespace CineBot.Parser.Builders
             // The name is in a span when one exists, else in the link text.
             if (controlNode == null) controlNode = perfomerNode;
 
-            // A name needs at least two words, or reading the last name throws.
+            // A single-word name leaves the last name empty.
             var values = controlNode.InnerText.Trim().Replace("\r\n", string.Empty).Split(' ');
             _creator.FirstName = values[0];
-            _creator.LastName = values[1];
+            _creator.LastName = values.Length > 1 ? values[1] : string.Empty;
         }
     }
 }

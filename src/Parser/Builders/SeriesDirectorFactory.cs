@@ -26,12 +26,12 @@ namespace CineBot.Parser.Builders
 
             Director.Link = href;
 
-            // Assumes a name of at least two words: "Jean Dupont" gives first "Jean", last
-            // "Dupont"; a single word throws.
+            // "Jean Dupont" gives first "Jean", last "Dupont"; a single word leaves the last name
+            // empty.
             var values = link.InnerText.Trim().Replace("\r\n", string.Empty).Split(' ');
 
             Director.FirstName = values[0];
-            Director.LastName = values[1];
+            Director.LastName = values.Length > 1 ? values[1] : string.Empty;
         }
     }
 }

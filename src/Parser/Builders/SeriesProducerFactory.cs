@@ -34,11 +34,11 @@ namespace CineBot.Parser.Builders
 
             Producer.Link = href;
 
-            // A name needs at least two words, or reading the last name throws.
+            // A single-word name leaves the last name empty.
             var values = link.InnerText.Trim().Replace("\r\n", string.Empty).Split(' ');
 
             Producer.FirstName = values[0];
-            Producer.LastName = values[1];
+            Producer.LastName = values.Length > 1 ? values[1] : string.Empty;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using CineBot.Parser.Builders.AllocineSeriesBuilders;
@@ -70,11 +71,11 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilder
             var noteNode = PageResult.SelectSingleNode("//div[@id='col_main']//span[@class='note']");
             if (noteNode == null)
                 return;
-            // The rating uses a French decimal comma, so "3,8" becomes "3.8" before parsing;
-            // parsing still follows the current culture.
+            // The rating uses a French decimal comma, so "3,8" becomes "3.8" before parsing with
+            // the invariant culture.
             var note = noteNode.InnerText.Replace("\r\n", string.Empty).Replace(",", ".");
             if (!string.IsNullOrEmpty(note))
-                _season.Note = double.Parse(note);
+                _season.Note = double.Parse(note, CultureInfo.InvariantCulture);
         }
 
         private void BuildNotant()

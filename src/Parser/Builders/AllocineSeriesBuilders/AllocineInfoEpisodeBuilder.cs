@@ -45,8 +45,8 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
             }
 
             // The name is the text after the first " - ". For example "S01E03 - Pilot" gives
-            // "Pilot".
-            var sentence = Regex.Match(title.Trim(), @"s*.+ - (?<sentence>s*.+)");
+            // "Pilot", and "S01E04 - Pilot - Part 2" gives "Pilot - Part 2".
+            var sentence = Regex.Match(title.Trim(), @"s*.+? - (?<sentence>s*.+)");
             if (sentence.Groups["sentence"] != null && !Utility.IsNullOrEmpty(sentence.Groups["sentence"].Value))
             {
                 episode.Name = sentence.Groups["sentence"].Value;

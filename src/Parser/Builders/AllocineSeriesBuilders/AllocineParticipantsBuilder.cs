@@ -39,7 +39,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
             _logger.Info("Build writers...");
             // The role labels are the site's French headings and must match the page text exactly.
             var writters = _personsEpisodeBuilder.Build(driver, node, url, "Scénariste");
-            if (writters.Any())
+            if (writters?.Any() == true)
             {
                 if (writters.All(a => a.IsComplete()))
                 {
@@ -50,7 +50,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
 
             _logger.Info("Build Directors...");
             var directors = _personsEpisodeBuilder.Build(driver, node, url, "Réalisateur");
-            if (directors.Any())
+            if (directors?.Any() == true)
             {
                 if (directors.All(a => a.IsComplete()))
                 {

@@ -96,9 +96,8 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
 
         private void BuildCastingEpisodes()
         {
-            // Throws when the season has no episodes and none were found, because Episodes is then
-            // null.
-            foreach (var seriesEpisode in _season.Episodes)
+            // A season with no episodes stored and none found has a null list, and nothing to do.
+            foreach (var seriesEpisode in _season.Episodes ?? Enumerable.Empty<Episode>())
             {
                 _episodeCastingBuilder.Build(Driver, Series, _season, seriesEpisode);
             }

@@ -201,10 +201,10 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
             var rawNote = rateNode.InnerText.InnerTextCleaner().Trim();
 
             // French culture is used because the page writes decimals with a comma, so "3,8"
-            // parses as 3.8.
-            return string.IsNullOrEmpty(rawNote)
-                ? 0.0
-                : double.Parse(rawNote, new CultureInfo("fr-FR"));
+            // parses as 3.8; an empty note or a placeholder such as "--" gives 0.
+            return double.TryParse(rawNote, NumberStyles.Float, new CultureInfo("fr-FR"), out var note)
+                ? note
+                : 0.0;
         }
 
         protected override void SetPressNote()

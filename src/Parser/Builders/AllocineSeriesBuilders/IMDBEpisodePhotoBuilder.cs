@@ -117,10 +117,9 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
                             pa.Id = person.Id;
                         }
 
-                        if (!Utility.IsNullOrEmpty(pa.Id))
+                        if (!Utility.IsNullOrEmpty(pa.Id) && !photoInEntity.Persons.Contains(pa.Id))
                         {
-                            // Persons is not deduplicated, so the same Id is added once per
-                            // caption link that matches it.
+                            // An Id already on the photo is not added again.
                             photoInEntity.Persons.Add(pa.Id);
                         }
 

@@ -52,9 +52,8 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                 return;
             }
 
-            // contains() also matches longer numbers, e.g. position 1 matches "Saison 10" too, and
-            // the first such link wins.
-            var pattern = $".//ul[contains(@class,'list')]//li//a[contains(text(),'Saison {Season.Position}')]";
+            // The link text must be the season's own, so position 1 does not match "Saison 10".
+            var pattern = $".//ul[contains(@class,'list')]//li//a[normalize-space(text())='Saison {Season.Position}']";
             var seasonLink = seasonCastingNode.SelectSingleNode(pattern)?.Attributes["href"]?.Value;
             if (seasonLink.IsNullOrEmpty())
             {

@@ -113,11 +113,11 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                 if (image.IsNullOrEmpty() || !image.IsImageUrl())
                 {
                     Logger.Error($"Impossible to match page with pattern {"//main//*[contains(@class,'header-season')]//figure//img[contains(@class,'thumbnail-img')]"}");
+                    return;
                 }
             }
 
-            // Assigned even when both attempts fail, so Photo can be set to null or a non-image
-            // value.
+            // Assigned only when one attempt gives an image, so a stored photo is kept otherwise.
             _season.Photo = image;
         }
 
@@ -240,7 +240,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                         + "//div[contains(@class,'section-videos')]"
                         + "//div[contains(@class,'season-title')]"
                         + "//h2"
-                        + "//a[contains(text(),'Vidéos de la saison " + _season.Position + "')]";
+                        + "//a[normalize-space(text())='Vidéos de la saison " + _season.Position + "']";
             // Climbs three levels from the link to reach the container holding the video sections;
             // this depends on the page's exact nesting.
             var node = PageResult.SelectSingleNode(xpath)?.ParentNode?.ParentNode?.ParentNode;
@@ -252,7 +252,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                         + "//div[contains(@class,'section-videos')]"
                         + "//div[contains(@class,'season-title')]"
                         + "//h2"
-                        + "//a[contains(text(),'Vidéo de la saison " + _season.Position + "')]";
+                        + "//a[normalize-space(text())='Vidéo de la saison " + _season.Position + "']";
                 node = PageResult.SelectSingleNode(xpath)?.ParentNode?.ParentNode?.ParentNode;
                 if (node == null)
                 {

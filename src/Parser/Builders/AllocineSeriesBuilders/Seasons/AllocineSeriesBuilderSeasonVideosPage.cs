@@ -82,7 +82,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
 
         private void BuildVideos(HtmlAgilityPack.HtmlNode node)
         {
-              node.SelectNodes(".//article//figure").ForEach(videoNode =>
+              node.SelectNodes(".//article//figure")?.ForEach(videoNode =>
               {
                   var factory = EntityFactoryFabric.Instance.Get(typeof (SeriesVideoBuilder), videoNode, Season) as VideoBuilder;
                   if (factory != null)

@@ -55,11 +55,11 @@ namespace CineBot.Parser.Builders.EntityFactories.Directors
             if (!IsValidatedUrl(url)) return;
             Director.Link = url;
 
-            // The name is split on spaces: the first word is the first name and the second the
-            // last; a single word throws.
+            // The name is split on spaces: the first word is the first name and the others the
+            // last, empty for a single word.
             string[] creator = hrefNode.InnerText.Trim().Replace("\r\n", string.Empty).Split(' ');
             Director.FirstName = creator[0];
-            Director.LastName = creator[1];
+            Director.LastName = string.Join(" ", creator.Skip(1));
         }
     }
 }

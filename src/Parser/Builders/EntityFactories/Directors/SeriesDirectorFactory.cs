@@ -54,10 +54,10 @@ namespace CineBot.Parser.Builders.EntityFactories.Directors
             Director.Link = link;
 
             // The name is split on spaces: "Jean Dupont" gives first name Jean and last name
-            // Dupont. A single word throws, and words past the second are dropped.
+            // Dupont. The words past the first make the last name, empty for a single word.
             var names = aNodes.InnerText.Trim().Replace("\r\n",string.Empty).Split(' ');
             Director.FirstName = names[0];
-            Director.LastName = names[1];
+            Director.LastName = string.Join(" ", names.Skip(1));
 
         }
     }

@@ -44,10 +44,10 @@ namespace CineBot.Parser.Builders.EntityFactories.Producers
 
             Producer.Link = url;
             // The name is split on single spaces: "Jean Dupont" gives first "Jean" and last
-            // "Dupont". A one-word name throws, and any words after the second are dropped.
+            // "Dupont"; the words after the first make the last name, empty for a one-word name.
             string[] creator = linkNode.InnerText.Trim().Replace("\r\n", string.Empty).Split(' ');
             Producer.FirstName = creator[0];
-            Producer.LastName = creator[1];
+            Producer.LastName = string.Join(" ", creator.Skip(1));
         }
     }
 }
