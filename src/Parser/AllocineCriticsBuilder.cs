@@ -60,7 +60,11 @@ namespace CineBot.Parser
             {
                 var starsNode = notesNode.SelectSingleNode(string.Format(".//span[@class='item-unit']//span[@class='stareval-stars n{0}0']", note));
                 if (starsNode != null)
-                    Cinema.SpectatorCritics.Notes.Add(GetCriticsNote(starsNode.ParentNode.ParentNode.ParentNode, note));
+                {
+                    var criticNote = GetCriticsNote(starsNode.ParentNode.ParentNode.ParentNode, note);
+                    if (criticNote != null)
+                        Cinema.SpectatorCritics.Notes.Add(criticNote);
+                }
             }
         }
 
@@ -77,12 +81,13 @@ namespace CineBot.Parser
 
                 var countNode = node.SelectSingleNode(".//span[@class='item-unit']//span[@class='nb']");
                 if (countNode != null)
-                    criticNote.VotersCount = Int32.Parse(countNode.InnerText.InnerTextCleaner().Replace(" critiques", string.Empty));
+                    criticNote.VotersCount = Int32.Parse(Utility.RemoveBlankSpace(countNode.InnerText.InnerTextCleaner().Replace(" critiques", string.Empty).Replace(" critique", string.Empty)));
 
                 return criticNote;
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Logger.Error(String.Format("\n****error**** {0}", e));
                 return null;
             }
         }

@@ -41,13 +41,12 @@ namespace CineBot.ParserLib
             SetPageResult();
             var moreButton = Driver.FindElement(By.XPath("//*[@class='btn load-more__button']"));
 
-            while (moreButton.Displayed)
+            while (true)
             {
                 var nodesTime = PageResult.SelectNodes("//div[@class='post-body']//span[@class='post-meta']//a[@class='time-ago']");
-                // With no timestamps the loop continues without clicking or reloading, so the same
-                // empty result repeats.
+                // With no timestamps there is no comment to read, so the loop ends.
                 if (nodesTime == null)
-                    continue;
+                    break;
 
                 var  nodesComment = PageResult.SelectNodes("//div[@class='post-content']");
                 if (nodesComment != null)

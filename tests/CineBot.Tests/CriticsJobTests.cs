@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Common.Datas;
 using Common.FilesMapper;
@@ -37,11 +38,20 @@ namespace CineBot.Tests
         }
 
         [Fact]
-        public void SpectatorsCriticsModeStoresTheStarBreakdownAndTheReviewersOfEveryPageKeepingTheirOtherCritics()
+        public void SpectatorsCriticsModeStoresTheStarBreakdownAndTheReviewersOfEveryPageKeepingTheirOtherCriticsWhateverTheCulture()
         {
             StandIns.SetData(("cinemas", Films), ("commentators", @"[{""Id"":""m401"",""Link"":""http://www.allocine.fr//membre-401/"",""FullName"":""Paul"",""Critics"":[{""MovieLink"":""http://www.allocine.fr//film/fichefilm_gen_cfilm=409.html"",""Comment"":""Beau.""}]}]"));
 
-            Run("spectators-critics");
+            var culture = CultureInfo.DefaultThreadCurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                Run("spectators-critics");
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = culture;
+            }
 
             var film = MongoContext.Instance.CinemaFactory.GetItems().Single(a => a.Id == "c401");
             Assert.Equal(new[] { (1, 15.4, 1), (5, 50.0, 2) }, film.SpectatorCritics.Notes.Select(a => (a.Note, a.VotersCountPourcent, a.VotersCount)));

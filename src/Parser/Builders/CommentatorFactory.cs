@@ -62,7 +62,7 @@ namespace CineBot.Parser.Builders
                     if (c == null)
                         Commentator.Critics.Add(Critics);
                     else
-                        c = Critics;
+                        Commentator.Critics[Commentator.Critics.IndexOf(c)] = Critics;
                 }
             }
             catch (Exception ex)

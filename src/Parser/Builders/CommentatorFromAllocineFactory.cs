@@ -28,9 +28,9 @@ namespace CineBot.Parser.Builders
             var authorLink = "http://www.allocine.fr/" + authorNode.Attributes["href"].Value;
             // Looks the author up by link first so repeat reviewers map to one Commentator.
             Commentator = Proxy.GetCommentatorByLink(authorLink) ?? new Commentator {Link = authorLink, FullName = authorNode.InnerText.InnerTextCleaner()};
-            // Critics is replaced by an empty list, so a fetched commentator's earlier critics are
-            // not used below.
-            Commentator.Critics = new System.Collections.Generic.List<EntityCritics>();
+            // Critics is set to an empty list only when missing, so a fetched commentator's earlier
+            // critics are kept and used below.
+            Commentator.Critics = Commentator.Critics ?? new System.Collections.Generic.List<EntityCritics>();
             var authorNamePattern = ".//div[@class='meta-title']//a//span";
             var authorNameNode2 = Node.SelectSingleNode(authorNamePattern);
             if (authorNameNode2 != null)
@@ -48,7 +48,7 @@ namespace CineBot.Parser.Builders
             var noteNode = Node.SelectSingleNode(".//span[contains(@class,'stareval-medium')]//span[@class='stareval-note']");
             // A "?" in the note means no rating, so Note stays unset.
             if (noteNode != null && !noteNode.InnerText.Contains("?"))
-                Critics.Note = double.Parse(noteNode.InnerText.InnerTextCleaner());
+                Critics.Note = double.Parse(noteNode.InnerText.InnerTextCleaner(), new CultureInfo("fr-FR"));
             var critiqueNode = Node.SelectSingleNode(".//span[@class='light']");
             if (critiqueNode != null)
             {

@@ -52,9 +52,8 @@ namespace CineBot.Parser.Builders
             if (Commentator.Critics == null)
                 Commentator.Critics = new List<EntityCritics>();
 
-            // This path starts with "//", so it searches the whole document, not only this comment
-            // block, and takes the first match.
-            var dateNode = Node.SelectSingleNode("//span[@class='post-meta']//a[@class='time-ago']");
+            // This path starts with ".//", so it searches only this comment block.
+            var dateNode = Node.SelectSingleNode(".//span[@class='post-meta']//a[@class='time-ago']");
             if (dateNode == null) return;
 
             // Parsed with the French culture, so day and month names must be French; text in any

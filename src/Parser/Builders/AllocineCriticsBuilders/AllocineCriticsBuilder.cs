@@ -2,6 +2,7 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Linq;
 
     using Common.Datas;
@@ -106,8 +107,11 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
 
                 if (noteBlocs != null)
                 {
-                    // The counts sit three levels above the star element.
-                    this.Cinema.SpectatorCritics.Notes.Add(GetCriticsNote(noteBlocs.ParentNode.ParentNode.ParentNode, i));
+                    // The counts sit three levels above the star element; a level that fails to
+                    // parse is left out.
+                    var criticNote = GetCriticsNote(noteBlocs.ParentNode.ParentNode.ParentNode, i);
+                    if (criticNote != null)
+                        this.Cinema.SpectatorCritics.Notes.Add(criticNote);
                 }
             }
         }
@@ -121,22 +125,22 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
                 if (votersCountPourcent != null)
                 {
                     criticNote.VotersCountPourcent =
-                        double.Parse(Utility.InnerTextCleaner(votersCountPourcent.InnerText).Replace("%", string.Empty));
+                        double.Parse(Utility.InnerTextCleaner(votersCountPourcent.InnerText).Replace("%", string.Empty), new CultureInfo("fr-FR"));
                 }
 
                 var votersCount = node.SelectSingleNode(".//span[@class='item-unit']//span[@class='nb']");
                 if (votersCount != null)
                 {
                     criticNote.VotersCount =
-                        int.Parse(Utility.InnerTextCleaner(votersCount.InnerText).Replace(" critiques", string.Empty));
+                        int.Parse(Utility.InnerTextCleaner(votersCount.InnerText).Replace(" critiques", string.Empty).Replace(" critique", string.Empty));
                 }
 
                 return criticNote;
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                // Any parse failure yields null, and that null is still added to Notes by the
-                // caller.
+                // Any parse failure is logged and yields null, which the caller leaves out.
+                Logger.Error(e.ToString());
                 return null;
             }
         }

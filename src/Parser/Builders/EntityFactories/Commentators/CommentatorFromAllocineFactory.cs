@@ -57,12 +57,12 @@ namespace CineBot.Parser.Builders.EntityFactories.Commentators
             if (rateAppreciationNode == null)
                 return;
 
-            // A grade containing "?" is skipped; grades are on a base of 5. double.Parse uses the
-            // current culture, so a decimal comma depends on it.
+            // A grade containing "?" is skipped; grades are on a base of 5 and written with a
+            // decimal comma.
             HtmlNode noteNode = Node.SelectSingleNode(".//span[@class='stareval-note']");
             if (noteNode != null && !noteNode.InnerText.Contains("?"))
             {
-                Critics.Note = double.Parse(Utility.InnerTextCleaner(noteNode.InnerText));
+                Critics.Note = double.Parse(Utility.InnerTextCleaner(noteNode.InnerText), new CultureInfo("fr-FR"));
                 Critics.NoteBase = 5;
             }
             HtmlNode opinionNode = Node.SelectSingleNode(".//span[@class='light']");
