@@ -64,13 +64,13 @@ namespace CineBot.Parser.Builders
                     if (!Utility.IsNullOrEmpty(formatedDate))
                     {
                         DateTime newsDate;
-                        // If parsing fails, TryParseExact returns DateTime.MinValue and that value
-                        // still replaces the default date.
-                        DateTime.TryParseExact(formatedDate,
-                            ("dd MMM. yyyy"),
-                            (CultureInfo.CurrentCulture), DateTimeStyles.None,
-                            out newsDate);
-                        News.Date = newsDate;
+                        // The date is read in French, e.g. "12 janv. 2017"; if parsing fails the
+                        // default date is kept.
+                        if (DateTime.TryParseExact(formatedDate,
+                            ("dd MMM yyyy"),
+                            (new CultureInfo("fr-FR")), DateTimeStyles.None,
+                            out newsDate))
+                            News.Date = newsDate;
                     }
                 }
             }
@@ -122,7 +122,7 @@ namespace CineBot.Parser.Builders
             News.Content = articleNode.InnerHtml;
 
             // Extract all the persons involved in the current news
-            articleNode.SelectNodes(".//a").Where(
+            (articleNode.SelectNodes(".//a") ?? Enumerable.Empty<HtmlNode>()).Where(
                 a =>
                     a.Attributes["title"] != null
             ).Where(a =>
@@ -164,7 +164,7 @@ namespace CineBot.Parser.Builders
                 "Romance"
             };
 
-            articleNode.SelectNodes(".//a").Where(
+            (articleNode.SelectNodes(".//a") ?? Enumerable.Empty<HtmlNode>()).Where(
                 a =>
                     a.Attributes["title"] != null
             )

@@ -1,4 +1,5 @@
 using Evrifen.Rss.Parser;
+using Evrifen.Teamcity.Loggers;
 using System;
 using System.Collections.Generic;
 
@@ -6,13 +7,15 @@ namespace CineBot.Rss.Parser
 {
     public class RssPraserFabric : Dictionary<RssParserType, Func<RssParser>>
     {
+        private static readonly IProviderLogger Logger = new TeamcityLogger(NLog.LogManager.GetCurrentClassLogger());
+
         private RssPraserFabric()
         {
             // Add throws on a duplicate key, so each RssParserType can be registered only once.
-            Add(RssParserType.news,() => new AllocineNewsRssParser());
-            Add(RssParserType.trailer, () => new AllocineTrailerRssParser());
-            Add(RssParserType.moviesThisWeek, () => new AllocineMoviesThisWeekRssParser());
-            Add(RssParserType.moviesAlwaysProjected, () => new AllocineMoviesAlwaysProjectedRssParser());
+            Add(RssParserType.news,() => new AllocineNewsRssParser(Logger));
+            Add(RssParserType.trailer, () => new AllocineTrailerRssParser(Logger));
+            Add(RssParserType.moviesThisWeek, () => new AllocineMoviesThisWeekRssParser(Logger));
+            Add(RssParserType.moviesAlwaysProjected, () => new AllocineMoviesAlwaysProjectedRssParser(Logger));
         }
 
         public RssParser Get(RssParserType type)

@@ -64,11 +64,10 @@ namespace CineBot.Parser.Builders.EntityFactories
                     var dateText = Regex.Match(subTitleNode.InnerText.InnerTextCleaner(), datePattern).Groups["date"].Value;
                     if (!dateText.IsNullOrEmpty())
                     {
-                        // The parse uses the machine's current culture, so French month names only
-                        // parse under a French culture. When the parse fails, Date becomes
-                        // DateTime.MinValue rather than staying as now.
-                        DateTime.TryParseExact(dateText, "dd MMM. yyyy", CultureInfo.CurrentCulture, DateTimeStyles.None, out var dateResult);
-                        News.Date = dateResult;
+                        // French month names are read in the French culture, whose abbreviations
+                        // carry their own dot. When the parse fails, Date stays as now.
+                        if (DateTime.TryParseExact(dateText, "dd MMM yyyy", new CultureInfo("fr-FR"), DateTimeStyles.None, out var dateResult))
+                            News.Date = dateResult;
                     }
                 }
             }
@@ -117,7 +116,7 @@ namespace CineBot.Parser.Builders.EntityFactories
 
             // People are linked only when the title attribute names a role and the link is already
             // known to the persons provider. Unknown people are skipped.
-            contentDivNode.SelectNodes(".//a")
+            (contentDivNode.SelectNodes(".//a") ?? Enumerable.Empty<HtmlNode>())
                 .Where(a => a.Attributes["title"] != null)
                 .Where(a => a.Attributes["title"].Value.Contains("Acteur") ||
                             a.Attributes["title"].Value.Contains("Producteur") ||
@@ -171,7 +170,7 @@ namespace CineBot.Parser.Builders.EntityFactories
                 "Policier",
                 "Romance"
             };
-            contentDivNode.SelectNodes(".//a")
+            (contentDivNode.SelectNodes(".//a") ?? Enumerable.Empty<HtmlNode>())
                 .Where(a => a.Attributes["title"] != null)
                 .Where(a => categoriesList.Any(b => a.Attributes["title"].Value.Contains(b)))
                 .ForEach(filmNode =>

@@ -58,11 +58,10 @@ namespace CineBot.Parser.Builders.EntityFactories
                     if (!date.IsNullOrEmpty())
                     {
                         DateTime newsDate;
-                        // If parsing fails newsDate is DateTime.MinValue and that value is still
-                        // stored; the month abbreviation is read in the current culture.
-                        DateTime.TryParseExact(date, "dd MMM. yyyy", CultureInfo.CurrentCulture, DateTimeStyles.None, out newsDate);
-
-                        News.Date = newsDate;
+                        // The month abbreviation is read in the French culture, whose abbreviations
+                        // carry their own dot; if parsing fails the default date is kept.
+                        if (DateTime.TryParseExact(date, "dd MMM yyyy", new CultureInfo("fr-FR"), DateTimeStyles.None, out newsDate))
+                            News.Date = newsDate;
                     }
                 }
             }
