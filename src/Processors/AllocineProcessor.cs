@@ -87,10 +87,10 @@ namespace CineBot.Processors
             // is resolved; otherwise it falls through to the later checks.
             if (param[0] == "-mode" && Enum.GetValues(typeof(RssParserType)).Cast<RssParserType>().Any(a =>a.ToString() == param[1]))
             {
-                var type = _container.Resolve<IRssParser>(param[1], _loggerOverride);
-                if (type != null)
+                var parser = _container.Resolve<IRssParser>(param[1], _loggerOverride);
+                if (parser != null)
                 {
-                    type.Parse();
+                    parser.Parse();
                     return;
                 }
             }
@@ -211,11 +211,11 @@ namespace CineBot.Processors
                                         }
                                     }
 
-                                    foreach (var itemr in movieLiked.GetRoles())
+                                    foreach (var role in movieLiked.GetRoles())
                                     {
                                         if (movieFinded.Actors != null)
                                         {
-                                            foreach (var person in movieFinded.Actors.Where(a => a.GetLink() == itemr.Person?.GetLink()))
+                                            foreach (var person in movieFinded.Actors.Where(a => a.GetLink() == role.Person?.GetLink()))
                                             {
                                                 try
                                                 {
@@ -232,9 +232,9 @@ namespace CineBot.Processors
                                                         hasChanged = true;
                                                         person.EvaluateElement.Items.Add(new EvaluatedItem()
                                                         {
-                                                            Note = itemr.Degree,
+                                                            Note = role.Degree,
                                                             Noter = user.Id,
-                                                            Comment = itemr.Comment
+                                                            Comment = role.Comment
                                                         });
                                                     }
                                                 }
@@ -299,8 +299,8 @@ namespace CineBot.Processors
                 }
                 else if (param[0] == "-mode" && param[1] == "person")
                 {
-                    var cinemaBuilderPages = new AllocinePersonBuilderPages(driver, Url);
-                    cinemaBuilderPages.Build();
+                    var personBuilderPages = new AllocinePersonBuilderPages(driver, Url);
+                    personBuilderPages.Build();
                 }
                 else if (param[0] == "-mode" && param[1] == "trailer")
                 {
