@@ -20,7 +20,6 @@ using Common.Updaters;
 using Common.Updaters.Movies;
 using Common.Updaters._Series;
 using Common.Datas;
-using Common.Datas.CollectionFactories;
 using MoreLinq;
 using OpenQA.Selenium.Chrome;
 
@@ -112,7 +111,7 @@ namespace CineBot.Processors
             {
                 // The window runs from three months before now to six months after, both ends
                 // excluded. A film released eight months ago is left out.
-                _container.Resolve<ICriticsToTagsBuilder>().Build((((CollectionFactory<Cinema>)MongoContext.Instance.CinemaFactory).GetCollectionQuery().Where(a => a.ReleaseDate > DateTime.Now.AddMonths(-3) && a.ReleaseDate < DateTime.Now.AddMonths(6))).ToList());
+                _container.Resolve<ICriticsToTagsBuilder>().Build((MongoContext.Instance.CinemaFactory.GetCollectionQuery().Where(a => a.ReleaseDate > DateTime.Now.AddMonths(-3) && a.ReleaseDate < DateTime.Now.AddMonths(6))).ToList());
             }
            
 
@@ -130,7 +129,7 @@ namespace CineBot.Processors
                 Logger.Info($"request : {param[1]}");
                 // Only films released within the last 50 years or the next 10 are loaded. Films
                 // with no ReleaseDate fall outside both bounds.
-                var listFilm = (((CollectionFactory<Cinema>)MongoContext.Instance.CinemaFactory).GetCollectionQuery().Where(a => a.ReleaseDate > DateTime.Now.AddYears(-50) && a.ReleaseDate < DateTime.Now.AddYears(10))).ToList();
+                var listFilm = (MongoContext.Instance.CinemaFactory.GetCollectionQuery().Where(a => a.ReleaseDate > DateTime.Now.AddYears(-50) && a.ReleaseDate < DateTime.Now.AddYears(10))).ToList();
                 var listUserConversations = MongoContext.Instance.UserConversationFactory.GetItems();
                 var propager = UnityContainerCommon.GetContainer().Resolve<IPersonProfilPhotoPropagerFactory>().GetPersonProfilPhotoPropager(listUserConversations.Select(a => a.Id).ToList(), listFilm.Cast<Film>().ToList());
                 // Participants are made distinct by link before the lookup, so each person is
@@ -330,7 +329,7 @@ namespace CineBot.Processors
                     // and handle the next 50.
                     int indexInochoate = int.Parse(param[3]);
                     int countInchoate = int.Parse(param[5]);
-                    (((CollectionFactory<Cinema>)MongoContext.Instance.CinemaFactory).GetCollectionQuery().Where(a => a.Photo == null).ToList()).Skip(indexInochoate).Take(countInchoate).Select((c, i) => new { Cinema = c, index = i }).ForEach(item =>
+                    (MongoContext.Instance.CinemaFactory.GetCollectionQuery().Where(a => a.Photo == null).ToList()).Skip(indexInochoate).Take(countInchoate).Select((c, i) => new { Cinema = c, index = i }).ForEach(item =>
                     {
                         // Each film's failure is logged and the loop continues, so one bad page
                         // does not stop the batch.
@@ -354,7 +353,7 @@ namespace CineBot.Processors
                 {
                     int indexInochoate = int.Parse(param[3]);
                     int countInchoate = int.Parse(param[5]);
-                    (((CollectionFactory<Cinema>)MongoContext.Instance.CinemaFactory).GetItems().Where(a => a.Awards == null || !a.Awards.Any()).ToList()).Skip(indexInochoate).Take(countInchoate).Select((c, i) => new { Cinema = c, index = i }).ForEach(item =>
+                    (MongoContext.Instance.CinemaFactory.GetItems().Where(a => a.Awards == null || !a.Awards.Any()).ToList()).Skip(indexInochoate).Take(countInchoate).Select((c, i) => new { Cinema = c, index = i }).ForEach(item =>
                     {
                         try
                         {
