@@ -15,7 +15,7 @@ namespace CineBot.Rss.Parser
         public AllocineMoviesThisWeekRssParser(IProviderLogger logger) : base(logger) { }
 
         /// <summary>
-        /// Builds every entry as a film with projection type Now.
+        /// Builds every entry as a film with projection type thisWeek.
         /// </summary>
         public override void Parse()
         {
