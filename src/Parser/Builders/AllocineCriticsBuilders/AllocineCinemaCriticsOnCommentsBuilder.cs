@@ -88,9 +88,9 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
                 {
                     try
                     {
-                        HtmlNodeCollection content = this.PageResult.SelectNodes(
+                        HtmlNodeCollection timeNodes = this.PageResult.SelectNodes(
                             "//div[@class='post-body']//span[@class='post-meta']//a[@class='time-ago']");
-                        if (content == null)
+                        if (timeNodes == null)
                         {
                             // With no time stamps found there is no comment to read.
                             break;
@@ -105,7 +105,7 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
 
                         // Once the oldest loaded comment predates the release date, older pages
                         // are not wanted; comments on the current page are still kept above.
-                        if (loadMoreElement == null || !loadMoreElement.Displayed || GetMinDate(content) < this._cinema.ReleaseDate)
+                        if (loadMoreElement == null || !loadMoreElement.Displayed || GetMinDate(timeNodes) < this._cinema.ReleaseDate)
                         {
                             break;
                         }
@@ -148,14 +148,14 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
                     return;
                 }
 
-                var commentatorsFromCommentsFactory =
+                var criticsFromCommentsFactory =
                     new CriticsFromCommentsFactory(this._commentators, this._cinema.Link);
-                commentatorsFromCommentsFactory.SetUpCritics();
+                criticsFromCommentsFactory.SetUpCritics();
                 // Only a non-null, ready summary overwrites the existing one on the cinema.
-                if (commentatorsFromCommentsFactory.CriticsFromComments != null
-                    && commentatorsFromCommentsFactory.CriticsFromComments.IsReady())
+                if (criticsFromCommentsFactory.CriticsFromComments != null
+                    && criticsFromCommentsFactory.CriticsFromComments.IsReady())
                 {
-                    this._cinema.CriticsFromComments = commentatorsFromCommentsFactory.CriticsFromComments;
+                    this._cinema.CriticsFromComments = criticsFromCommentsFactory.CriticsFromComments;
                 }
             }
             catch (Exception e)
@@ -215,8 +215,8 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
         {
             // Only commentators with critics are stored before the cinema is updated.
             MongoContext.Instance.CommentatorCollectionFactory.Add(this._commentators.Where(a => a.Critics.Any()).ToList());
-            var mongoContext = this.Container.Resolve<IMovieUpdater>(EntityUpdaterType.Cinema.ToString());
-            mongoContext.Update(this._cinema);
+            var movieUpdater = this.Container.Resolve<IMovieUpdater>(EntityUpdaterType.Cinema.ToString());
+            movieUpdater.Update(this._cinema);
         }
 
         #endregion

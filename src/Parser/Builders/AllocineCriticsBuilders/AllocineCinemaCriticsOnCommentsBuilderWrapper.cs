@@ -41,9 +41,7 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
                     .Where(a => a.ReleaseDate.Date < DateTime.Now.Date)
                     .ToList();
 
-            int degreeOfParallelism = 0;
-
-            degreeOfParallelism = 3;
+            int degreeOfParallelism = 3;
             // Up to three films at once, each with its own Chrome instance.
             Parallel.ForEach(
                 movies,
@@ -65,17 +63,17 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
                         ChromeOptionsProvider.GetChromeOptions())
                     )
                 {
-                    var test = new AllocineCinemaCriticsOnCommentsBuilder(driver, movie.Link, movie);
+                    var builder = new AllocineCinemaCriticsOnCommentsBuilder(driver, movie.Link, movie);
 
-                    test.Build();
+                    builder.Build();
                     // Films with no commentators holding critics are neither saved nor logged as
                     // saved.
-                    if (!test.IsReadyToSave())
+                    if (!builder.IsReadyToSave())
                     {
                         return;
                     }
 
-                    test.Save();
+                    builder.Save();
 
                     Logger.Info($@"movie {movie.GetLink()}  - {movie.GetName()} saved ");
                 }

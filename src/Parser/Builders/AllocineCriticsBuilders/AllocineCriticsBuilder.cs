@@ -166,8 +166,8 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
         internal void Save()
         {
             this.SaveComments();
-            var mongoContext = Container.Resolve<IMovieUpdater>(EntityUpdaterType.Cinema.ToString());
-            mongoContext.Update(this.Cinema);
+            var movieUpdater = Container.Resolve<IMovieUpdater>(EntityUpdaterType.Cinema.ToString());
+            movieUpdater.Update(this.Cinema);
         }
     }
 }

@@ -39,16 +39,16 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
                 return;
             }
 
-            var commentatorsFromCommentsFactory = new CriticsFromCommentsFactory(
+            var criticsFromCommentsFactory = new CriticsFromCommentsFactory(
                 this.AllocinePagesBuilder.Commentators,
                 this.Cinema.Link);
-            commentatorsFromCommentsFactory.SetUpCritics();
-            if (commentatorsFromCommentsFactory.CriticsFromComments != null
-                && commentatorsFromCommentsFactory.CriticsFromComments.IsReady())
+            criticsFromCommentsFactory.SetUpCritics();
+            if (criticsFromCommentsFactory.CriticsFromComments != null
+                && criticsFromCommentsFactory.CriticsFromComments.IsReady())
             {
                 // Stored under SpectatorCritics, unlike the comments builder which sets it on the
                 // cinema itself.
-                this.Cinema.SpectatorCritics.CriticsFromComments = commentatorsFromCommentsFactory.CriticsFromComments;
+                this.Cinema.SpectatorCritics.CriticsFromComments = criticsFromCommentsFactory.CriticsFromComments;
             }
         }
     }

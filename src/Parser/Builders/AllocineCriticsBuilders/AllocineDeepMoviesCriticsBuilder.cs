@@ -36,9 +36,7 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
                     .OrderBy(a => a.CriticsParseDate)
                     .Where(a => a.ReleaseDate.Date < DateTime.Now.Date);
 
-            int degreeOfParallelism = 0;
-
-            degreeOfParallelism = 3;
+            int degreeOfParallelism = 3;
             Parallel.ForEach(
                 movies,
                 new ParallelOptions { MaxDegreeOfParallelism = degreeOfParallelism },
@@ -58,10 +56,10 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
                     Logger.Info($@"parse movie : {movie.Name}");
                     // Keeps only the film id from an old-style link; a link in another form passes
                     // through unchanged and yields a wrong URL.
-                    var findictedName = movie.Link.Replace(
+                    var filmId = movie.Link.Replace(
                         "http://www.allocine.fr//film/fichefilm_gen_cfilm=",
                         string.Empty).Replace(".html", string.Empty);
-                    var newUrl = $"{"http://www.allocine.fr/"}film/fichefilm-{findictedName}{"/critiques/spectateurs/"}";
+                    var newUrl = $"{"http://www.allocine.fr/"}film/fichefilm-{filmId}{"/critiques/spectateurs/"}";
 
                     var builder = new AllocineDeepCriticsBuilder(driver, newUrl, movie);
 

@@ -57,17 +57,17 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
             {
                 try
                 {
-                    var pipo = $"{"http://www.allocine.fr/"}/film/fichefilm_gen_cfilm=";
-                    var findictedName = this.Url.Replace(pipo, string.Empty).Replace(".html", string.Empty);
-                    var newUrl = this.Url.Contains(pipo)
-                                     ? $"{"http://www.allocine.fr/"}/film/fichefilm-{findictedName}/{this.RadicalPath}?page={i}"
+                    var oldLinkPrefix = $"{"http://www.allocine.fr/"}/film/fichefilm_gen_cfilm=";
+                    var filmId = this.Url.Replace(oldLinkPrefix, string.Empty).Replace(".html", string.Empty);
+                    var newUrl = this.Url.Contains(oldLinkPrefix)
+                                     ? $"{"http://www.allocine.fr/"}/film/fichefilm-{filmId}/{this.RadicalPath}?page={i}"
                                      : $"{this.Url}/?page={i}";
 
-                    var test = new AllocineCriticsPageBuilder(this.Driver, newUrl, this._cinema);
-                    test.Build();
+                    var pageBuilder = new AllocineCriticsPageBuilder(this.Driver, newUrl, this._cinema);
+                    pageBuilder.Build();
                     // UnionWith uses set equality, not Link, so the same commentator from two
                     // pages may appear twice.
-                    this.Commentators.UnionWith(test.Commentators);
+                    this.Commentators.UnionWith(pageBuilder.Commentators);
                 }
                 catch (Exception e)
                 {
