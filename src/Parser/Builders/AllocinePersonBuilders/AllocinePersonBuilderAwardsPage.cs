@@ -35,8 +35,8 @@ namespace CineBot.Parser.Builders.AllocinePersonBuilders
 
             // Each matched table is one award edition; the header holds name and year, and each
             // body row holds one nomination or win.
-            var trMainNodes = PageResult.SelectNodes("//main[@id='content-layout']//section//table[contains(@class,'rewards-table responsive-table')]");
-            if (trMainNodes == null)
+            var tableNodes = PageResult.SelectNodes("//main[@id='content-layout']//section//table[contains(@class,'rewards-table responsive-table')]");
+            if (tableNodes == null)
             {
                 Logger.Info(string.Format("pattern {0} doesn't match", "//main[@id='content-layout']//section//table[contains(@class,'rewards-table responsive-table')]"));
                 return;
@@ -45,7 +45,7 @@ namespace CineBot.Parser.Builders.AllocinePersonBuilders
             if (_person.Awards == null)
                 _person.Awards = new System.Collections.Generic.List<AwardForPerson>();
 
-            trMainNodes.ForEach(node =>
+            tableNodes.ForEach(node =>
             {
                 try
                 {
@@ -94,11 +94,11 @@ namespace CineBot.Parser.Builders.AllocinePersonBuilders
                                 : AwardType.Won
                         };
 
-                        var tempNode = trNode.SelectSingleNode(".//td[2]");
+                        var categoryNode = trNode.SelectSingleNode(".//td[2]");
                         // Only the text before the first colon is kept as the category value.
-                        awardItem.Value = tempNode.InnerText.InnerTextCleaner().Split(':')[0];
+                        awardItem.Value = categoryNode.InnerText.InnerTextCleaner().Split(':')[0];
 
-                        var filmNode = tempNode.SelectSingleNode(".//a");
+                        var filmNode = categoryNode.SelectSingleNode(".//a");
                         if (filmNode != null)
                         {
                             var filmUrl = AllocinePrefixUrl + filmNode.Attributes["href"].Value;

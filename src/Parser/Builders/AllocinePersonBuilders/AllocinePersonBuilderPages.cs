@@ -56,7 +56,7 @@ namespace CineBot.Parser.Builders.AllocinePersonBuilders
                 "Z"
             };
 
-            aphabetList.Select((o, i) => new { index = i, obj = o }).ForEach(item =>
+            aphabetList.Select((o, i) => new { index = i, letter = o }).ForEach(item =>
             {
                 var paginationAlphabet = ConfigurationManager.AppSettings["person-page-alphabet"];
                 // If the configured letter is not in the list the index is -1 and every letter is
@@ -69,10 +69,10 @@ namespace CineBot.Parser.Builders.AllocinePersonBuilders
                 }
                 // The configured start page applies to the configured letter only; the others start
                 // at page 1, and pages run up to 499.
-                int paginationNumber = item.obj == paginationAlphabet ? int.Parse(ConfigurationManager.AppSettings["person-page-index"]) : 1;
+                int paginationNumber = item.letter == paginationAlphabet ? int.Parse(ConfigurationManager.AppSettings["person-page-index"]) : 1;
                 for (int i = paginationNumber; i < 500; i++)
                 {
-                    string paginationUrl = string.Format("{0}/alphabetique-{1}/?page={2}", "http://www.allocine.fr//personne/toutes/", item.obj, i);
+                    string paginationUrl = string.Format("{0}/alphabetique-{1}/?page={2}", "http://www.allocine.fr//personne/toutes/", item.letter, i);
                     var builderPage = new AllocinePersonBuilderPage(Driver,  paginationUrl);
                     try
                     {

@@ -44,8 +44,8 @@ namespace CineBot.Parser.Builders.AllocinePersonBuilders
         private void BuildHomePage()
         {
 
-            var persondata = new AllocinePersonBuilderHomePage(Driver, Url, Person);
-            persondata.Build();
+            var homePage = new AllocinePersonBuilderHomePage(Driver, Url, Person);
+            homePage.Build();
         }
 
         private void BuildBibliographyPage()
@@ -94,29 +94,29 @@ namespace CineBot.Parser.Builders.AllocinePersonBuilders
         private void BuildAwardsPage()
         {
             string pattern = "palmares";
-            string patternPhotoLink = GetCurrentUrl(pattern);
-            if (string.IsNullOrEmpty(patternPhotoLink))
+            string patternAwardsLink = GetCurrentUrl(pattern);
+            if (string.IsNullOrEmpty(patternAwardsLink))
             {
 
                 return;
             }
 
-            var awardPage = new AllocinePersonBuilderAwardsPage(Driver, patternPhotoLink, Person);
+            var awardPage = new AllocinePersonBuilderAwardsPage(Driver, patternAwardsLink, Person);
             awardPage.Build();
         }
 
         private void BuildVideosPage()
         {
             string pattern = "videos";
-            string patternPhotoLink = GetCurrentUrl(pattern);
-            if (string.IsNullOrEmpty(patternPhotoLink))
+            string patternVideosLink = GetCurrentUrl(pattern);
+            if (string.IsNullOrEmpty(patternVideosLink))
             {
 
                 return;
             }
 
-            var awardPage = new AllocinePersonBuilderVideoPage(Driver, patternPhotoLink, Person);
-            awardPage.Build();
+            var videoPage = new AllocinePersonBuilderVideoPage(Driver, patternVideosLink, Person);
+            videoPage.Build();
         }
 
         /// <summary>
@@ -124,7 +124,7 @@ namespace CineBot.Parser.Builders.AllocinePersonBuilders
         /// building the absolute URL, and null is returned when there is no match or the URL does
         /// not validate.
         /// </summary>
-        private string GetCurrentUrl(string index)
+        private string GetCurrentUrl(string hrefPart)
         {
             string pattern = "//nav[contains(@class,'third-nav third-nav-tab js-third-nav')]//a[contains(@class,'item')]";
             var liNodes = PageResult.SelectNodes(pattern);
@@ -135,7 +135,7 @@ namespace CineBot.Parser.Builders.AllocinePersonBuilders
             }
 
             var hrefAttribute = liNodes.FirstOrDefault(a => a.Attributes["href"]!=null 
-            && a.Attributes["href"].Value.Contains(index))?.Attributes["href"];
+            && a.Attributes["href"].Value.Contains(hrefPart))?.Attributes["href"];
 
             if (hrefAttribute == null)
             {
