@@ -44,14 +44,12 @@ namespace CineBot.Fixers
             // conversations and every movie cast to Film, so all workers share one snapshot.
             _photoPropager = UnityContainerCommon.GetContainer().Resolve<IPersonProfilPhotoPropagerFactory>()
                 .GetPersonProfilPhotoPropager(users.Select(a=>a.Id).ToList(), movies.Cast<Film>().ToList());
-            int count = 0;
-            
-            count = 8;
+            int count = 8;
             // Eight people are processed at a time, and each task opens its own Chrome; the driver
             // passed to the constructor is not used here.
             Utility.LaunchMultiTask(_query, count, a =>
             {
-                Fix(a as Person);
+                Fix(a);
             });
         }
 

@@ -1,7 +1,7 @@
 namespace CineBot.Data.Updaters
 {
     /// <summary>
-    /// Contract for passing person ids on; its spelling must match implementers.
+    /// Contract for passing person ids on.
     /// </summary>
     public interface IPersonIdTransmetor
     {

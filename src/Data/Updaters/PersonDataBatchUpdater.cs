@@ -93,7 +93,7 @@ namespace CineBot.Data.Updaters
         /// </summary>
         public void Trasmet()
         {
-            var  builder = new CineBot.Parser.Builders.PersonIdCastingCompletor();
+            var  completor = new CineBot.Parser.Builders.PersonIdCastingCompletor();
             var persons = Common.Datas.MongoContext.Instance.PersonFactory.GetItems();
             var movies = Common.Datas.MongoContext.Instance.CinemaFactory.GetItems();
             var users = Common.Datas.MongoContext.Instance.UserConversationFactory.GetItems();
@@ -109,7 +109,7 @@ namespace CineBot.Data.Updaters
                         if (!movie.GetAllParticipants().Any(a => a.Id.IsNullOrEmpty())) continue;
                         var local = _moviesProvider.GetMovieById(movie.Id);
 
-                        if (builder.Complete(person, local))
+                        if (completor.Complete(person, local))
                         {
                             _movieUpdater.Update(local);
                             _providerLogger.Info($"update to movie {local.Name}");
@@ -163,12 +163,12 @@ namespace CineBot.Data.Updaters
                 // News items are changed in memory and the whole news collection is written at
                 // most once per person.
                 var updateNews = false;
-                foreach (var news1 in news)
+                foreach (var newsItem in news)
                 {
                     try
                     {
-                        if (news1.Persons?.Any(a => a.Id.IsNullOrEmpty()) != true) continue;
-                        news1.Persons?.ForEach(localPerson =>
+                        if (newsItem.Persons?.Any(a => a.Id.IsNullOrEmpty()) != true) continue;
+                        newsItem.Persons?.ForEach(localPerson =>
                         {
                             if(localPerson.Link.IsNullOrEmpty()) return;
                             if (localPerson.Link == person.Link || person.Link.Contains(localPerson.Link))
