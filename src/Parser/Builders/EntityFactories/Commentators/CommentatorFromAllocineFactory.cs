@@ -78,8 +78,8 @@ namespace CineBot.Parser.Builders.EntityFactories.Commentators
             {
                 // The node is found by "Publié" but the removed prefix is "Publiée le"; any other
                 // wording makes ParseExact throw, which is not caught.
-                string parse = Utility.InnerTextCleaner(dateNode.InnerText).Replace("Publiée le", string.Empty).Trim();
-                Critics.Date = DateTime.ParseExact(parse, "dd/MM/yyyy", new CultureInfo("fr-FR"));
+                string dateText = Utility.InnerTextCleaner(dateNode.InnerText).Replace("Publiée le", string.Empty).Trim();
+                Critics.Date = DateTime.ParseExact(dateText, "dd/MM/yyyy", new CultureInfo("fr-FR"));
             }
             HtmlNode commentNode = rateAppreciationNode.SelectSingleNode(".//p[@itemprop='description']");
             if (commentNode != null)

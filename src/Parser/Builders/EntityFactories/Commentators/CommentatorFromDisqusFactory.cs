@@ -35,11 +35,11 @@ namespace CineBot.Parser.Builders.EntityFactories.Commentators
                 new Common.SharedObject.PersonBases.Commentator(uri.Host, Common.SharedObject.PersonBases.CommentLanguage.FR) { Link = userLink, FullName = Utility.InnerTextCleaner(aUsername.InnerText) };
 
             //check si l'user possede deja une photo
-            HtmlNode getUserPicture = Node.SelectSingleNode(".//div[contains(@class,'avatar')]//img");
+            HtmlNode userPictureNode = Node.SelectSingleNode(".//div[contains(@class,'avatar')]//img");
             // An existing photo is kept; the avatar only fills an empty one.
-            if (getUserPicture != null && Utility.IsNullOrEmpty(Commentator.Photo))
+            if (userPictureNode != null && Utility.IsNullOrEmpty(Commentator.Photo))
             {
-                Commentator.Photo = getUserPicture.Attributes["src"].Value;
+                Commentator.Photo = userPictureNode.Attributes["src"].Value;
             }
 
             //on recupere le commentaire
