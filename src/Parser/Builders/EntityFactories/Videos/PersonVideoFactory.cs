@@ -54,9 +54,9 @@ namespace CineBot.Parser.Builders.EntityFactories.Videos
             // TimeSpan, the second into seconds; "2:30" gives 2 minutes 30 seconds. A text without
             // ':' throws here, since nothing catches it.
             string[] splitDetails = Utility.InnerTextCleaner(detailsNode.InnerText).Split(':');
-            int heurs = int.Parse(splitDetails[0]);
-            int minutes = int.Parse(splitDetails[1]);
-            Video.Time = new TimeSpan(0, heurs, minutes);
+            int minutes = int.Parse(splitDetails[0]);
+            int seconds = int.Parse(splitDetails[1]);
+            Video.Time = new TimeSpan(0, minutes, seconds);
 
             //Node qui contient le titre du film ainsi que le lien qui pointe sur la video
             HtmlNode linkNode = Node.SelectSingleNode(".//div[contains(@class,'meta-title')]//a");

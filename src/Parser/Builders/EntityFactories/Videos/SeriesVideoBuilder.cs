@@ -24,10 +24,10 @@ namespace CineBot.Parser.Builders.EntityFactories.Videos
             try
             {
                 //div composé du lien = lien de la video, image =image miniature de la video, durée de la video 
-                HtmlNode createurVideo = Node.SelectSingleNode(".//div[contains(@class,'thumbs')]");
+                HtmlNode thumbsNode = Node.SelectSingleNode(".//div[contains(@class,'thumbs')]");
                 // The first direct anchor under the thumbs block holds both the link and the
                 // thumbnail image.
-                HtmlNode linkNode = createurVideo?.Element("a");
+                HtmlNode linkNode = thumbsNode?.Element("a");
                 //recupere le lien de la bande annonce
                 if (linkNode == null) return;
                 Video.Link = $"http://www.allocine.fr/{linkNode.Attributes["href"].Value}";
@@ -39,14 +39,14 @@ namespace CineBot.Parser.Builders.EntityFactories.Videos
                 Video.Image = imageNode.Attributes["src"].Value;
 
                 //div composé de la duree de la video
-                HtmlNode detailNode = createurVideo.SelectSingleNode(".//div[@class='time-watchPlaylist']//time");
+                HtmlNode detailNode = thumbsNode.SelectSingleNode(".//div[@class='time-watchPlaylist']//time");
                 if (detailNode == null) return;
                 // As in the person builder, the first part is read as minutes and the second as
                 // seconds; "1:05" gives 65 seconds.
                 string[] detailsTime = detailNode.InnerText.Replace("\r\n", string.Empty).Split(':');
-                int heurs = int.Parse(detailsTime[0]);
-                int minutes = int.Parse(detailsTime[1]);
-                Video.Time = new TimeSpan(0, heurs, minutes);
+                int minutes = int.Parse(detailsTime[0]);
+                int seconds = int.Parse(detailsTime[1]);
+                Video.Time = new TimeSpan(0, minutes, seconds);
 
                 // The figcaption must be a direct child of the card node, not a deeper descendant.
                 HtmlNode figureInfo = Node.Element("figcaption");
