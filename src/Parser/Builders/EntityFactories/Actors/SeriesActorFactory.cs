@@ -28,14 +28,14 @@ namespace CineBot.Parser.Builders.EntityFactories.Actors
                     return;
                 }
 
-                var htmlNode = this.Node.Element ("p")?.Element ("a");
+                var linkNode = this.Node.Element ("p")?.Element ("a");
 
-                if (htmlNode == null)
+                if (linkNode == null)
                 {
                     return;
                 }
 
-                string url = "http://www.allocine.fr/" + htmlNode.Attributes ["href"].Value;
+                string url = "http://www.allocine.fr/" + linkNode.Attributes ["href"].Value;
                 // The actor is assigned before URL validation, so the caller sees the match even
                 // when validation fails.
                 this.Actor = this._series.Actors.FirstOrDefault (a => a.GetLink () == url) ?? new Actor { Link = url };
@@ -45,10 +45,10 @@ namespace CineBot.Parser.Builders.EntityFactories.Actors
                     return;
                 }
                 this.Actor.Link = url;
-                var personName = htmlNode.Element ("span") ?? htmlNode;
+                var personNameNode = linkNode.Element ("span") ?? linkNode;
                 // Only the first two space-separated words are used, so "Jean Paul Dupont" gives
                 // first name "Jean" and last name "Paul".
-                var fullname = personName.InnerText.Trim ()
+                var fullname = personNameNode.InnerText.Trim ()
                     .Split (' ');
                 this.Actor.FirstName = fullname[0];
                 this.Actor.LastName = fullname[1];

@@ -37,8 +37,8 @@ namespace CineBot.Parser.Builders.EntityFactories.Directors
 
         public override void Build()
         {
-            HtmlNode image = Node.SelectSingleNode(".//figure[contains(@class,'thumbnail')]");
-            HtmlNode hrefNode = image?.SelectSingleNode(".//a");
+            HtmlNode figureNode = Node.SelectSingleNode(".//figure[contains(@class,'thumbnail')]");
+            HtmlNode hrefNode = figureNode?.SelectSingleNode(".//a");
             if (hrefNode == null)
                 return;
             string link = "http://www.allocine.fr/" + hrefNode.Attributes["href"].Value;

@@ -57,9 +57,9 @@ namespace CineBot.Parser.Builders.EntityFactories.Directors
 
             // The name is split on spaces: the first word is the first name and the others the
             // last, empty for a single word.
-            string[] creator = hrefNode.InnerText.Trim().Replace("\r\n", string.Empty).Split(' ');
-            Director.FirstName = creator[0];
-            Director.LastName = string.Join(" ", creator.Skip(1));
+            string[] names = hrefNode.InnerText.Trim().Replace("\r\n", string.Empty).Split(' ');
+            Director.FirstName = names[0];
+            Director.LastName = string.Join(" ", names.Skip(1));
         }
     }
 }

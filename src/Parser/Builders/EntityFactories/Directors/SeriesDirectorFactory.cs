@@ -29,24 +29,22 @@ namespace CineBot.Parser.Builders.EntityFactories.Directors
         {
             // The link is read from the third cell of the row; a row with fewer than three cells
             // throws.
-            var aNodes = Node
+            var aNode = Node
                 .Elements("td")
                 .ElementAt(2)
                 .Element("a");
 
-            if(aNodes == null)
+            if(aNode == null)
                 return;
 
-            var link = "http://www.allocine.fr/" + aNodes.Attributes["href"].Value;
+            var link = "http://www.allocine.fr/" + aNode.Attributes["href"].Value;
 
             // Director is set before the URL check, so callers get a Director carrying the link
             // even when the check rejects it.
-            var director = _series.Directors.FirstOrDefault(a => a.GetLink() == link) ?? new Director
+            Director = _series.Directors.FirstOrDefault(a => a.GetLink() == link) ?? new Director
             {
                 Link = link
             };
-
-            Director = director;
 
             if (!IsValidatedUrl(link))
                 return;
@@ -55,7 +53,7 @@ namespace CineBot.Parser.Builders.EntityFactories.Directors
 
             // The name is split on spaces: "Jean Dupont" gives first name Jean and last name
             // Dupont. The words past the first make the last name, empty for a single word.
-            var names = aNodes.InnerText.Trim().Replace("\r\n",string.Empty).Split(' ');
+            var names = aNode.InnerText.Trim().Replace("\r\n",string.Empty).Split(' ');
             Director.FirstName = names[0];
             Director.LastName = string.Join(" ", names.Skip(1));
 

@@ -25,18 +25,18 @@ namespace CineBot.Parser.Builders.EntityFactories.Producers
         {
             // The name sits in the third cell, or in the fourth when the third is empty; a row
             // with fewer cells throws.
-            HtmlNode producerCreator;
+            HtmlNode producerCell;
             //prends le lien du realisateur
             if (Node.Elements("td").ElementAt(2).HasChildNodes)
             {
-                producerCreator = Node.Elements("td").ElementAt(2);
+                producerCell = Node.Elements("td").ElementAt(2);
             }
             else
             {
-                producerCreator = Node.Elements("td").ElementAt(3);
+                producerCell = Node.Elements("td").ElementAt(3);
             }
             //prends lien du producteur
-            HtmlNode linkNode = producerCreator.Element("a");
+            HtmlNode linkNode = producerCell.Element("a");
             if (linkNode == null) return;
 
             string url = $"http://www.allocine.fr/{linkNode.Attributes["href"].Value}";
@@ -45,9 +45,9 @@ namespace CineBot.Parser.Builders.EntityFactories.Producers
             Producer.Link = url;
             // The name is split on single spaces: "Jean Dupont" gives first "Jean" and last
             // "Dupont"; the words after the first make the last name, empty for a one-word name.
-            string[] creator = linkNode.InnerText.Trim().Replace("\r\n", string.Empty).Split(' ');
-            Producer.FirstName = creator[0];
-            Producer.LastName = string.Join(" ", creator.Skip(1));
+            string[] names = linkNode.InnerText.Trim().Replace("\r\n", string.Empty).Split(' ');
+            Producer.FirstName = names[0];
+            Producer.LastName = string.Join(" ", names.Skip(1));
         }
     }
 }
