@@ -26,8 +26,8 @@ namespace CineBot.Parser.Builders.EntityFactories.Photos
             // The node itself must be the anchor carrying the href; a missing href throws.
             Photo.Link = "http://www.allocine.fr/" + Node.Attributes["href"].Value;
 
-            var check = Node.SelectSingleNode(".//img");
-            if (check == null)
+            var imgNode = Node.SelectSingleNode(".//img");
+            if (imgNode == null)
                 return;
 
             //check html element corresponded
