@@ -57,8 +57,8 @@ namespace CineBot.ParserLib
 
 			if( param[ 0 ] == "-mode" && param[ 1 ] == "ping" )
 			{
-				BotWakefulHandler handle = new BotWakefulHandler();
-				handle.Ping();
+				BotWakefulHandler handler = new BotWakefulHandler();
+				handler.Ping();
 
 				return;
 			}
@@ -273,24 +273,24 @@ namespace CineBot.ParserLib
 
 							allMovies.Where( a => a.Producers.Any() && a.Producers.Any( b => b.Link == item.Person.Link ) ).ForEach( movie =>
 							{
-								var actor = movie.Producers.FirstOrDefault( a => a.Link == item.Person.Link );
-								actor.Photo = item.Person.Photo;
+								var producer = movie.Producers.FirstOrDefault( a => a.Link == item.Person.Link );
+								producer.Photo = item.Person.Photo;
 
 								MongoContext.Instance.CinemaFactory.Update( movie );
 							} );
 
 							allMovies.Where( a => a.Writers.Any() && a.Writers.Any( b => b.Link == item.Person.Link ) ).ForEach( movie =>
 							{
-								var actor = movie.Writers.FirstOrDefault( a => a.Link == item.Person.Link );
-								actor.Photo = item.Person.Photo;
+								var writer = movie.Writers.FirstOrDefault( a => a.Link == item.Person.Link );
+								writer.Photo = item.Person.Photo;
 
 								MongoContext.Instance.CinemaFactory.Update( movie );
 							} );
 
 							allMovies.Where( a => a.Directors.Any() && a.Directors.Any( b => b.Link == item.Person.Link ) ).ForEach( movie =>
 							{
-								var actor = movie.Directors.FirstOrDefault( a => a.Link == item.Person.Link );
-								actor.Photo = item.Person.Photo;
+								var director = movie.Directors.FirstOrDefault( a => a.Link == item.Person.Link );
+								director.Photo = item.Person.Photo;
 
 								MongoContext.Instance.CinemaFactory.Update( movie );
 							} );
