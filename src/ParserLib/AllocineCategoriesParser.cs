@@ -36,9 +36,9 @@ namespace CineBot.ParserLib
 
             // Only the first matching menu block is read; an empty block leaves SelectNodes null
             // and ToList then throws outside the per-item catch.
-            var test = categoriesPagesResults[0].SelectNodes(".//ul//li");
+            var categoryNodes = categoriesPagesResults[0].SelectNodes(".//ul//li");
 
-            test.ToList().ForEach(categoryPack =>
+            categoryNodes.ToList().ForEach(categoryPack =>
             {
                 // A failing entry is logged and skipped so the other categories are still
                 // collected.

@@ -108,11 +108,11 @@ namespace CineBot.ParserLib
                                     
                                     LoadPage();
 
-                                    var list = this.PageResult.SelectNodes(pagesPattern);
+                                    var pageNodes = this.PageResult.SelectNodes(pagesPattern);
 
                                     // No pagination links found: the single loaded page is parsed
                                     // directly by its URL.
-                                    if (list == null)
+                                    if (pageNodes == null)
                                     {
                                         GetRooms(Url).ForEach(day.Rooms.Add); //at least there's a page
                                         Console.WriteLine(string.Format("pattern {0} doesn't match", pagesPattern));
@@ -120,10 +120,10 @@ namespace CineBot.ParserLib
                                         return;
                                     }
 
-                                    list.Select((o, j) => new { o, index = j }).ForEach(
+                                    pageNodes.Select((o, j) => new { o, index = j }).ForEach(
                                         a =>
                                         {
-                                            string ff =
+                                            string pageUrl =
                                                 string.Format(
                                                     "http://{0}pres-de-{1}/date-{2:yyyy-MM-dd}/?page={3}",
                                                     baseurl,
@@ -131,7 +131,7 @@ namespace CineBot.ParserLib
                                                     DateTime.Now.Date,
                                                     a.index + 1);
 
-                                            GetRooms(ff).ForEach(day.Rooms.Add);
+                                            GetRooms(pageUrl).ForEach(day.Rooms.Add);
                                         });
                                 });
 

@@ -35,18 +35,18 @@ namespace CineBot.ParserLib
          public override void Build()
          {
              LoadPage();
-             var villains = "//section[contains(@class,'media-meta-list')]//article//figure//a";
+             var trailerPattern = "//section[contains(@class,'media-meta-list')]//article//figure//a";
 
              // The pattern is a literal, so this check never returns.
-             if (villains == null)
+             if (trailerPattern == null)
                  return;
 
-             var villainPageNodes = PageResult.SelectNodes(villains);
+             var trailerNodes = PageResult.SelectNodes(trailerPattern);
 
-             if (villainPageNodes == null)
+             if (trailerNodes == null)
                  return;
 
-             villainPageNodes.ForEach(baNode =>
+             trailerNodes.ForEach(baNode =>
              {
 
                  var trailer = new Trailer {Date = DateTime.Now};

@@ -57,12 +57,12 @@ namespace CineBot.ParserLib
                     if (!IsValidatedUrl(link))
                         return;
 
-                    var cinemaPages = new AllocineCinemaBuilderTopTrailerPage(Driver, link);
-                    cinemaPages.Build();
+                    var trailerPage = new AllocineCinemaBuilderTopTrailerPage(Driver, link);
+                    trailerPage.Build();
 
                     // Each page is persisted right away, so an error on a later page does not lose
                     // earlier pages.
-                    var persister = new TrailerPersister(cinemaPages.Trailers);
+                    var persister = new TrailerPersister(trailerPage.Trailers);
 
                     if (persister.IsReady())
                         persister.Persist();

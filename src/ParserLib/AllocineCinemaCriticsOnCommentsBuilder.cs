@@ -76,12 +76,12 @@ namespace CineBot.ParserLib
 
             if (_commentators.Any())
             {
-                CriticsFromCommentsFactory _criticsFromAllocineFactory = new CriticsFromCommentsFactory(_commentators, _cinema.Link);
-                _criticsFromAllocineFactory.SetUpCritics();
-                if (_criticsFromAllocineFactory.CriticsFromComments != null &&
-                    _criticsFromAllocineFactory.CriticsFromComments.IsReady())
+                CriticsFromCommentsFactory criticsFromCommentsFactory = new CriticsFromCommentsFactory(_commentators, _cinema.Link);
+                criticsFromCommentsFactory.SetUpCritics();
+                if (criticsFromCommentsFactory.CriticsFromComments != null &&
+                    criticsFromCommentsFactory.CriticsFromComments.IsReady())
                 {
-                    _cinema.CriticsFromComments = _criticsFromAllocineFactory.CriticsFromComments;
+                    _cinema.CriticsFromComments = criticsFromCommentsFactory.CriticsFromComments;
                 }
             }
         }
@@ -90,20 +90,20 @@ namespace CineBot.ParserLib
         {
             commentBlocs.ForEach(commentBloc =>
             {
-                CommentatorFromDisqusFactory _commentatorFactory =
+                CommentatorFromDisqusFactory commentatorFactory =
                      new CommentatorFromDisqusFactory(commentBloc, _cinema.Link);
-                _commentatorFactory.Build();
-                if (_commentatorFactory.Commentator == null)
+                commentatorFactory.Build();
+                if (commentatorFactory.Commentator == null)
                     return;
 
                 // A commentator whose Link is already held is not added again; the first one kept
                 // stays in the set.
-                if (_commentators.All(a => a.Link != _commentatorFactory.Commentator.Link))
-                    _commentators.Add(_commentatorFactory.Commentator);
+                if (_commentators.All(a => a.Link != commentatorFactory.Commentator.Link))
+                    _commentators.Add(commentatorFactory.Commentator);
                 else
                 {
-                    var dummyCommentator = _commentators.SingleOrDefault(a => a.Link == _commentatorFactory.Commentator.Link);
-                    dummyCommentator = _commentatorFactory.Commentator;
+                    var dummyCommentator = _commentators.SingleOrDefault(a => a.Link == commentatorFactory.Commentator.Link);
+                    dummyCommentator = commentatorFactory.Commentator;
                 }
             });
         }
@@ -126,8 +126,8 @@ namespace CineBot.ParserLib
         internal void Save()
         {
             MongoContext.Instance.CommentatorCollectionFactory.Add(_commentators.Where(a => a.Critics.Any()).ToList());
-            CinemaPersisters _cinemaPersister = new CinemaPersisters(_cinema);
-            _cinemaPersister.Persist();
+            CinemaPersisters cinemaPersister = new CinemaPersisters(_cinema);
+            cinemaPersister.Persist();
         }
     }
 }

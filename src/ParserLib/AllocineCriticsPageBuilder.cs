@@ -58,20 +58,20 @@ namespace CineBot.ParserLib
             {
                 try
                 {
-                    CommentatorFromAllocineFactory _commentatorFactory =
+                    CommentatorFromAllocineFactory commentatorFactory =
                         new CommentatorFromAllocineFactory(item, _cinema.Link);
-                    _commentatorFactory.Build();
-                    if (_commentatorFactory.Commentator == null)
+                    commentatorFactory.Build();
+                    if (commentatorFactory.Commentator == null)
                         return;
 
                     // Duplicates are detected by Link; the commentator already in the set is the
                     // one kept.
-                    if (Commentators.All(a => a.Link != _commentatorFactory.Commentator.Link))
-                        Commentators.Add(_commentatorFactory.Commentator);
+                    if (Commentators.All(a => a.Link != commentatorFactory.Commentator.Link))
+                        Commentators.Add(commentatorFactory.Commentator);
                     else
                     {
-                        var dummyCommentator = Commentators.SingleOrDefault(a => a.Link == _commentatorFactory.Commentator.Link);
-                        dummyCommentator = _commentatorFactory.Commentator;
+                        var dummyCommentator = Commentators.SingleOrDefault(a => a.Link == commentatorFactory.Commentator.Link);
+                        dummyCommentator = commentatorFactory.Commentator;
                     }
                 }
                 catch (Exception ex)

@@ -29,8 +29,8 @@ namespace CineBot.ParserLib
                 // The root already ends with "/", so the page URL has a double slash before
                 // "series-tv".
                 var pageUrl = string.Format("{0}/series-tv/?page={1}", "http://www.allocine.fr/", seriesPageIndex);
-                var result = new AllocineSeriesBuilderPage(Driver, pageUrl);
-                result.Build();
+                var pageBuilder = new AllocineSeriesBuilderPage(Driver, pageUrl);
+                pageBuilder.Build();
                 seriesPageIndex++;
             }
         }

@@ -99,12 +99,12 @@ namespace CineBot.ParserLib
             doc.LoadHtml(html);
             if (doc.DocumentNode != null)
             {
-                var resultNode1 = doc.DocumentNode.SelectSingleNode("//body");
-                if (resultNode1 != null)
+                var bodyNode = doc.DocumentNode.SelectSingleNode("//body");
+                if (bodyNode != null)
                 {
                     // resultNode is computed but never used; PageResult is always the document
                     // root.
-                    resultNode = resultNode1.ParentNode;
+                    resultNode = bodyNode.ParentNode;
                 }
 
                 this.PageResult = doc.DocumentNode;
