@@ -20,7 +20,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
     {
         private readonly IProviderLogger _logger;
         private readonly IParticipantBuilder _tableRowParticipantBuilder;
-        private readonly IParticipantBuilder cardParticipantBuilder;
+        private readonly IParticipantBuilder _cardParticipantBuilder;
 
 
         public AllocineGlobalParticipantsBuilder(IProviderLogger logger)
@@ -32,7 +32,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
             _tableRowParticipantBuilder = UnityContainerWebParser.GetContainer()
                 .Resolve<IParticipantBuilder>(ParticipantBuilderType.TableRow.ToString(), options);
 
-            cardParticipantBuilder = UnityContainerWebParser.GetContainer()
+            _cardParticipantBuilder = UnityContainerWebParser.GetContainer()
                 .Resolve<IParticipantBuilder>(ParticipantBuilderType.Card.ToString(), options);
         }
 
@@ -73,9 +73,9 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                 }
                 else
                 {
-                    foreach (var htmlNode1 in items)
+                    foreach (var section in items)
                     {
-                        var titlebarNode = htmlNode1.SelectSingleNode(".//*[contains(@class,'titlebar')]//h2");
+                        var titlebarNode = section.SelectSingleNode(".//*[contains(@class,'titlebar')]//h2");
                         // With no heading the section cannot be checked against labels, so it is
                         // kept rather than skipped.
                         if (titlebarNode == null)
@@ -88,7 +88,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                         }
 
 
-                        var cards = htmlNode1.SelectNodes(".//div[contains(@class,'card-person')]");
+                        var cards = section.SelectNodes(".//div[contains(@class,'card-person')]");
                         if (cards == null)
                         {
                             _logger.Warning($"Pattern {".//div[contains(@class,'card-person')]"} cannot match with current page");
@@ -97,7 +97,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                         {
                             foreach (var htmlNode in cards)
                             {
-                                var person = cardParticipantBuilder.Build(driver, htmlNode, labels);
+                                var person = _cardParticipantBuilder.Build(driver, htmlNode, labels);
                                 // Deduplication is by Link, so two people without a link count as
                                 // the same person and only the first is kept; crew found here wins
                                 // over the same person in a later section.
@@ -108,7 +108,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                             }
                         }
 
-                        var trLines = htmlNode1.SelectNodes(".//*[contains(@class, 'md-table-row')]");
+                        var trLines = section.SelectNodes(".//*[contains(@class, 'md-table-row')]");
                         if (trLines == null)
                         {
                             _logger.Warning($"Pattern {".//*[contains(@class, 'md-table-row')]"} cannot match with current page");
@@ -137,9 +137,9 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                 }
                 else
                 {
-                    foreach (var htmlNode1 in nodes)
+                    foreach (var section in nodes)
                     {
-                        var titlebarNode = htmlNode1.SelectSingleNode(".//*[contains(@class,'titlebar')]//h2");
+                        var titlebarNode = section.SelectSingleNode(".//*[contains(@class,'titlebar')]//h2");
                         if (titlebarNode == null)
                         {
                             _logger.Warning($"Pattern {".//*[contains(@class,'titlebar')]//h2"} cannot match current page");
@@ -150,16 +150,16 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                         }
 
 
-                        var tableRowslinkNodesInner = htmlNode1.SelectNodes(".//div[contains(@class,'card-person')]");
-                        if (tableRowslinkNodesInner == null)
+                        var cards = section.SelectNodes(".//div[contains(@class,'card-person')]");
+                        if (cards == null)
                         {
                             _logger.Warning($"Pattern {".//div[contains(@class,'card-person')]"} cannot match with current page");
                         }
                         else
                         {
-                            foreach (var htmlNode in tableRowslinkNodesInner)
+                            foreach (var htmlNode in cards)
                             {
-                                var person = cardParticipantBuilder.Build(driver, htmlNode, labels);
+                                var person = _cardParticipantBuilder.Build(driver, htmlNode, labels);
                                 if (personBases.All(a => a.Link != person.Link))
                                 {
                                     personBases.Add(person);
@@ -167,7 +167,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                             }
                         }
 
-                        var trLines = htmlNode1.SelectNodes(".//*[contains(@class, 'md-table-row')]");
+                        var trLines = section.SelectNodes(".//*[contains(@class, 'md-table-row')]");
                         if (trLines == null)
                         {
                             _logger.Warning($"Pattern {".//*[contains(@class, 'md-table-row')]"} cannot match with current page");

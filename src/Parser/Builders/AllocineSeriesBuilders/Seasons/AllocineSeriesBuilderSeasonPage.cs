@@ -262,14 +262,14 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
 
             }
 
-            var titles = node.SelectNodes($".//*[contains(@class,'section-trailer')]");
-            if (titles == null)
+            var sections = node.SelectNodes($".//*[contains(@class,'section-trailer')]");
+            if (sections == null)
             {
                 Logger.Error($"Pattern {xpath} cannot match this page.");
                 return;
             }
 
-            foreach (var htmlNode in titles)
+            foreach (var htmlNode in sections)
             {
                 var name = htmlNode.SelectSingleNode(".//div[contains(@class,'titlebar')]//span[contains(@class,'titlebar-title')]")?.InnerText?.InnerTextCleaner().Trim();
                 if (name.IsNullOrEmpty())
@@ -363,12 +363,12 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
         /// </summary>
         private string GetCurrentUrl(string name)
         {
-            var url =PageResult.SelectSingleNode($@"//main//nav[contains(@class,'third-nav')]//a//*[contains(text(),'{name}')]")?.ParentNode?.Attributes["href"];
-            if (url == null)
+            var hrefAttribute =PageResult.SelectSingleNode($@"//main//nav[contains(@class,'third-nav')]//a//*[contains(text(),'{name}')]")?.ParentNode?.Attributes["href"];
+            if (hrefAttribute == null)
             {
                 return null;
             }
-            return AllocineBaseUrl + url.Value;
+            return AllocineBaseUrl + hrefAttribute.Value;
         }
 
         public void SetPostion(int position)

@@ -31,8 +31,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                 return;
             }
 
-            var source = new Person { Link = url };
-            person = source;
+            person = new Person { Link = url };
 
             // Fills the new person from its page, then runs the updater that completes missing
             // list data.

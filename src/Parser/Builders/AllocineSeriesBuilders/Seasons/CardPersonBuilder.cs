@@ -29,14 +29,14 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                 return null;
             }
 
-            var urlLinkNode = personLinkNode.Attributes["href"];
-            if (urlLinkNode == null)
+            var personUrlAttribute = personLinkNode.Attributes["href"];
+            if (personUrlAttribute == null)
             {
                 Logger.Error($"there are missing person's link in this html {personLinkNode.InnerHtml}");
                 return null;
             }
 
-            var personLink = "http://www.allocine.fr/" + urlLinkNode.Value;
+            var personLink = "http://www.allocine.fr/" + personUrlAttribute.Value;
             // The person is looked up by absolute link first, so the prefix must match how links
             // are stored.
             var person = PersonsProvider.GetPersonByLink(personLink) ?? PersonAdder.AddNewPerson(driver, personLink);

@@ -61,7 +61,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
             Person person = PersonsProvider.GetPersonByLink(personUrl) ??
                                                             PersonAdder.AddNewPerson(driver, personUrl);
 
-            var ps = new PersonBase
+            var personBase = new PersonBase
             {
                 Id = person.Id,
                 Link = person.Link,
@@ -72,9 +72,9 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
             // Any casting label in titles marks the row as an actor; the role text is kept only in
             // that case, otherwise a plain PersonBase is returned.
             if (titles.Any(a => CastingLabels.Actors.Any(b => b == a)))
-                return new Actor(ps) {Role = role};
+                return new Actor(personBase) {Role = role};
 
-            return ps;
+            return personBase;
         }
 
         #endregion
