@@ -27,11 +27,11 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
         public AllocineEpisodeBuilder(IProviderLogger logger)
         {
             _logger = logger;
-            var iUnityContainer = UnityContainerWebParser.GetContainer();
+            var container = UnityContainerWebParser.GetContainer();
             var loggerParameter = new ParameterOverride("logger", _logger);
-            _infoBuilder = iUnityContainer.Resolve<IItemEpisodeBuilder>(ItemEpisodeType.Info.ToString(), loggerParameter);
-            _particpantsBuilder = iUnityContainer.Resolve<IItemEpisodeBuilder>( ItemEpisodeType.Participants.ToString(), loggerParameter);
-            _pageLoader = iUnityContainer.Resolve<IPageLoader>();
+            _infoBuilder = container.Resolve<IItemEpisodeBuilder>(ItemEpisodeType.Info.ToString(), loggerParameter);
+            _particpantsBuilder = container.Resolve<IItemEpisodeBuilder>( ItemEpisodeType.Participants.ToString(), loggerParameter);
+            _pageLoader = container.Resolve<IPageLoader>();
         }
 
         public void Build(IWebDriver driver, Episode episode, string url)

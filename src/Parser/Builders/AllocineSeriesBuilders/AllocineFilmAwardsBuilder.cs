@@ -36,9 +36,9 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
         /// </summary>
         public AllocineFilmAwardsBuilder()
         {
-            var iUnityContainer = UnityContainerCommon.GetContainer();
-            _personBaseFactory = iUnityContainer.Resolve<IPersonBaseFactory>();
-            _personsProvider = iUnityContainer.Resolve<IPersonsProvider>();
+            var container = UnityContainerCommon.GetContainer();
+            _personBaseFactory = container.Resolve<IPersonBaseFactory>();
+            _personsProvider = container.Resolve<IPersonsProvider>();
             _pageLoader = UnityContainerWebParser.GetContainer().Resolve<IPageLoader>();
         }
 

@@ -20,8 +20,8 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
         {
             _logger = logger;
             var loggerParameter = new ParameterOverride("logger", logger);
-            var iUnityContainer = Container.UnityContainerWebParser.GetContainer();
-            _personsEpisodeBuilder = iUnityContainer.Resolve<IPersonsEpisodeBuilder>(loggerParameter);
+            var container = Container.UnityContainerWebParser.GetContainer();
+            _personsEpisodeBuilder = container.Resolve<IPersonsEpisodeBuilder>(loggerParameter);
         }
 
         /// <summary>

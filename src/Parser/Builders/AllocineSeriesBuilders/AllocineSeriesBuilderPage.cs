@@ -38,7 +38,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
             // One item per task, as set by GetNumbersItem.
             Utility.LaunchMultiTask(nodes, GetNumbersItem(), (node =>
             {
-                Parse(node as HtmlNode);
+                Parse(node);
             }));
         }
 

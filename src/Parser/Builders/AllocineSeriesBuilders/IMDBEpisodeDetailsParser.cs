@@ -31,9 +31,9 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
         public void Parse(IWebDriver driver, string url, IPageLoader loader, Season season, Episode episode)
         {
             _logger.Info($"get html page {url}");
-            var eachNode = loader.LoadPage(driver, $"https://www.imdb.com{url}");
+            var page = loader.LoadPage(driver, $"https://www.imdb.com{url}");
             // Each episode row is paired with its zero-based index in the list.
-            var episodeNodes = eachNode.SelectNodes("//div[@id='episodes_content']//*[contains(@class,'eplist')]//div[contains(@class,'list_item ')]").Select((o, i) => new { obj= o, index=i });
+            var episodeNodes = page.SelectNodes("//div[@id='episodes_content']//*[contains(@class,'eplist')]//div[contains(@class,'list_item ')]").Select((o, i) => new { obj= o, index=i });
             foreach (var episodeNode in episodeNodes)
             {
                 try
@@ -42,18 +42,18 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
                     // selects the first row on the page.
                     if (episode.Position != episodeNode.index)
                         continue;
-                    string actorLink = episodeNode.obj.SelectSingleNode(".//div[contains(@class,'info')]//strong//a").Attributes["href"]?.Value;
-                    if (actorLink.IsNullOrEmpty())
+                    string episodeLink = episodeNode.obj.SelectSingleNode(".//div[contains(@class,'info')]//strong//a").Attributes["href"]?.Value;
+                    if (episodeLink.IsNullOrEmpty())
                     {
                         _logger.Error($"cannot found season in page {url}");
                         continue;
                     }
-                    _logger.Info($"loading page {actorLink}");
-                    driver.Url = $"https://www.imdb.com{actorLink}";
+                    _logger.Info($"loading page {episodeLink}");
+                    driver.Url = $"https://www.imdb.com{episodeLink}";
                     IWebElement moreCastLink = driver.FindElementIfExists(By.XPath("//div[@id='titleCast']//div[contains(@class,'see-more')]//a"));
                     if (moreCastLink == null)
                     {
-                        _logger.Error($"cannot found season in page {actorLink}");
+                        _logger.Error($"cannot found season in page {episodeLink}");
                         continue;
                     }
                     _logger.Info("click on 'more cast'");
@@ -61,10 +61,10 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
                     // page that is loaded and passed to the photo parser.
                     moreCastLink.Click();
                     _logger.Info($"get html page {driver.Url}");
-                    eachNode = loader.LoadPage(driver, driver.Url);
+                    page = loader.LoadPage(driver, driver.Url);
 
                     _logger.Info("Build actors...");
-                    _episodeActorsBuilder.Build(eachNode, season, episode);
+                    _episodeActorsBuilder.Build(page, season, episode);
                     _logger.Info("Build photos...");
                     _episodePhotosParser.Build(driver, driver.Url, loader, episode);
                 }

@@ -29,9 +29,9 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
         /// </summary>
         private IMDBEpisodePhotoBuilder()
         {
-            var iUnityContainer = UnityContainerCommon.GetContainer();
-            _photoFactory = iUnityContainer.Resolve<IPhotoFactory>();
-            _personsProvider = iUnityContainer.Resolve<IPersonsProvider>();
+            var container = UnityContainerCommon.GetContainer();
+            _photoFactory = container.Resolve<IPhotoFactory>();
+            _personsProvider = container.Resolve<IPersonsProvider>();
         }
 
         public IMDBEpisodePhotoBuilder(IProviderLogger logger) : this()

@@ -98,7 +98,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Classifications
                 // Without a readable numeric count only page 1 is read, e.g. a single-page list
                 // with no pager.
                 int count = !countString.IsNullOrEmpty() && countString.IsNumeric()
-                    ? int.Parse(countString.ToString())
+                    ? int.Parse(countString)
                     : 1;
 
                 List<string> allLinks = new List<string>();
@@ -181,7 +181,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Classifications
 
                 // Previous ids are kept to be appended after the fresh ones, so entries missing
                 // from this scrape are not dropped.
-                List<string> oldAllLinks = seriesClassificationData.Series;
+                List<string> oldSeriesIds = seriesClassificationData.Series;
 
                 seriesClassificationData.Series = new List<string>();
 
@@ -209,7 +209,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Classifications
                 }
 
                 // Old ids not found again go to the end, e.g. old [a,b], new [c,a] gives [c,a,b].
-                List<string> remains = oldAllLinks.Where(a => seriesClassificationData.Series.All(b => b != a)).ToList();
+                List<string> remains = oldSeriesIds.Where(a => seriesClassificationData.Series.All(b => b != a)).ToList();
                 if (remains.Any())
                     seriesClassificationData.Series.AddRange(remains);
 
