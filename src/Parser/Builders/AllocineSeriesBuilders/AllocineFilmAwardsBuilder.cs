@@ -165,7 +165,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
                                         // The href is appended after a trailing slash. A
                                         // root-relative href therefore produces a double slash in
                                         // the link.
-                                        var fullLink = $"{"http://www.allocine.fr/"}{ linkPerson }";
+                                        var fullLink = $"{ParsingConsts.AllocineUrl}{ linkPerson }";
                                         var person = _personsProvider.GetPersonByLink(fullLink);
                                         // People are looked up by their full link and deduplicated
                                         // by link, so a person named twice in one row is added

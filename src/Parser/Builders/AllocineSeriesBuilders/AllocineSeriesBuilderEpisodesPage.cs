@@ -65,7 +65,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
                      var attribute = episodePack.obj.Attributes["data-episodelistdetailstoggleurl"];
                      if (attribute != null)
                      {
-                         episode.Link = $"{"http://www.allocine.fr/"}{attribute.Value}";
+                         episode.Link = $"{ParsingConsts.AllocineUrl}{attribute.Value}";
                      }
 
                      episode.Position = episodePack.index + 1;

@@ -316,7 +316,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
                     return;
                 }
 
-                nodeStringHref = $"{"http://www.allocine.fr/"}{nodeStringHref}";
+                nodeStringHref = $"{ParsingConsts.AllocineUrl}{nodeStringHref}";
                 var fullPerson = Container.Resolve<IPersonsProvider>().GetPersonByLink(nodeStringHref);
 
                 if (fullPerson == null)

@@ -25,7 +25,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
                 pageIndex < 300;
                 pageIndex++)
             {
-                var url = $"{"http://www.allocine.fr/"}/series-tv/?page={pageIndex}";
+                var url = $"{ParsingConsts.AllocineUrl}/series-tv/?page={pageIndex}";
                 Logger.Info(string.Format("Pages series : {0}", url));
 
                 new AllocineSeriesBuilderPage(Driver, url).Build();
