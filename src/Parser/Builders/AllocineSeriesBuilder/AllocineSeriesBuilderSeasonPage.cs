@@ -177,10 +177,10 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilder
             if (castingSeasonNode?.Attributes["href"]==null)
                 return;
 
-            var castingTrailerPageUrl =
+            var castingPageUrl =
                 "http://www.allocine.fr/" + castingSeasonNode.Attributes["href"].Value;
 
-            var castingPage = new AllocineSeriesBuilderSeasonCastingPage(Driver, castingTrailerPageUrl, _season);
+            var castingPage = new AllocineSeriesBuilderSeasonCastingPage(Driver, castingPageUrl, _season);
             castingPage.Build();
         }
 

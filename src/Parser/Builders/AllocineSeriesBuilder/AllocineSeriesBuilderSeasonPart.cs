@@ -29,8 +29,8 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilder
 
             // The person is filled from its own page before it is persisted; the builder reuses
             // the shared Driver.
-            var movieConstrutor = new AllocinePersonPartConstructorBuilder(Driver, url, person);
-            movieConstrutor.Build();
+            var personBuilder = new AllocinePersonPartConstructorBuilder(Driver, url, person);
+            personBuilder.Build();
 
             var persister = new PersonPersisters(person);
             persister.Persist();

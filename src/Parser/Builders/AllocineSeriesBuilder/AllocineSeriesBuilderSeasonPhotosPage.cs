@@ -1,5 +1,4 @@
-using CineBot.Common.SeleniumHelper;
-using CineBot.Common.SharedObject.ESeries;
+using Common.SharedObject.ESeries;
 using CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons;
 using CineBot.Parser.Builders.EntityFactories.Photos;
 using MoreLinq;

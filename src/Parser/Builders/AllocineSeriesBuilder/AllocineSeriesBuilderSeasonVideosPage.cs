@@ -45,27 +45,27 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilder
                     {
                         try
                         {
-                            var seasonNodes = videosNode.obj.SelectNodes(".//article//figure");
+                            var videoNodes = videosNode.obj.SelectNodes(".//article//figure");
 
-                            if (seasonNodes == null)
+                            if (videoNodes == null)
                                 return;
-                            var titleLabel = seasonNodes.FirstOrDefault().SelectSingleNode(".//div[contains(@class,'titlebar')]");
+                            var titleLabel = videoNodes.FirstOrDefault().SelectSingleNode(".//div[contains(@class,'titlebar')]");
 
                             if (titleLabel == null)
                                 return;
 
                             // Captures the digits after "saison"; the text must have whitespace
                             // before and after it, and line breaks are removed first.
-                            var seasonPattern = Regex.Match(titleLabel.InnerText.Replace("\r\n", string.Empty), @"\s.*saison(?<value>.*[0-9]+)\s.*");
+                            var seasonMatch = Regex.Match(titleLabel.InnerText.Replace("\r\n", string.Empty), @"\s.*saison(?<value>.*[0-9]+)\s.*");
 
-                            if (seasonPattern != null && seasonPattern.Groups["value"] != null)
+                            if (seasonMatch != null && seasonMatch.Groups["value"] != null)
                             {
-                                if (string.IsNullOrEmpty(seasonPattern.Groups["value"].Value))
+                                if (string.IsNullOrEmpty(seasonMatch.Groups["value"].Value))
                                     return;
 
                                 // A non-numeric capture throws here and is logged by the catch,
                                 // skipping only that section.
-                                var seasonNum = int.Parse(seasonPattern.Groups["value"].Value.Trim());
+                                var seasonNum = int.Parse(seasonMatch.Groups["value"].Value.Trim());
 
                                 if (Season.Position == seasonNum)
                                 {
