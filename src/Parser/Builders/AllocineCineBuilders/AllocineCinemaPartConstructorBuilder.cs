@@ -65,25 +65,25 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders
             {
                 return;
             }
-            var villeo = GetCurrentUrl(@"player_gen_cmedia");
-            if (IsValidatedUrl(villeo) == false)
+            var videosUrl = GetCurrentUrl(@"player_gen_cmedia");
+            if (IsValidatedUrl(videosUrl) == false)
             {
                 Logger.Info("Not videos page...");
                 return;
             }
-            var builderVideosPage = new AllocineCinemaBuilderVideosPage(Driver, villeo, Cinema);
+            var builderVideosPage = new AllocineCinemaBuilderVideosPage(Driver, videosUrl, Cinema);
             builderVideosPage.Build();
         }
 
         private void BuildCastingPage()
         {
-            var casting = GetCurrentUrl("casting");
-            if (IsValidatedUrl(casting) == false)
+            var castingUrl = GetCurrentUrl("casting");
+            if (IsValidatedUrl(castingUrl) == false)
             {
                 Logger.Info("Not casting page...");
                 return;
             }
-            var cinemaPageBuilder = new AllocineCinemaBuilderCastingPage(Driver, casting, Cinema);
+            var cinemaPageBuilder = new AllocineCinemaBuilderCastingPage(Driver, castingUrl, Cinema);
             cinemaPageBuilder.Build();
         }
 
@@ -120,14 +120,14 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders
 
         private void BuildAwardsPage()
         {
-            var awards = GetCurrentUrl("palmares");
-            if (IsValidatedUrl(awards) == false)
+            var awardsUrl = GetCurrentUrl("palmares");
+            if (IsValidatedUrl(awardsUrl) == false)
             {
                 Logger.Warning("Not palmares page...");
                 return;
             }
             Cinema.Awards = UnityContainerWebParser.GetContainer().Resolve<IFilmAwardsBuilder>()
-                .BuildAwards(Driver, awards);
+                .BuildAwards(Driver, awardsUrl);
         }
 
         private void BuidVodPage()
@@ -138,8 +138,8 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders
                 Logger.Warning("Not vod page...");
                 return;
             }
-            var build = new AllocineCinemaVodPartBuilder(Driver, vodUrl, Cinema);
-            build.Build();
+            var vodBuilder = new AllocineCinemaVodPartBuilder(Driver, vodUrl, Cinema);
+            vodBuilder.Build();
         }
 
         protected string GetCurrentUrl(string index)
