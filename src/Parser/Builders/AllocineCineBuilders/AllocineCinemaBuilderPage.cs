@@ -60,18 +60,18 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders
             // The degree of parallelism comes from the subclass; both subclasses return 1.
             _moviePagesPack.LaunchMultiTask(GetNumbersItem(), a =>
             {
-                Build(a as HtmlNode);
+                Build(a);
             });
         }
 
         private void Build(HtmlNode node)
         {
-            var urlAscx = node.Attributes["href"];
+            var hrefAttribute = node.Attributes["href"];
 
-            if (urlAscx == null)
+            if (hrefAttribute == null)
                 return;
 
-            var url = $"http://www.allocine.fr/{urlAscx.Value}";
+            var url = $"http://www.allocine.fr/{hrefAttribute.Value}";
             if (!IsValidatedUrl(url))
                 return;
 
