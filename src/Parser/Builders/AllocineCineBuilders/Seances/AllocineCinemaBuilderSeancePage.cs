@@ -100,9 +100,9 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders.Seances
                 LoadPage();
                 Logger.Info($"parse seance for town: {townid}");
                 const string pageNumberPattern = @"//nav[contains(@class,'pagination cf')]//a[contains(@class,'button')] | //nav[contains(@class,'pagination cf')]//span[contains(@class,'button')]";
-                HtmlNodeCollection nbPages = PageResult.SelectNodes(pageNumberPattern);
+                HtmlNodeCollection pageNodes = PageResult.SelectNodes(pageNumberPattern);
                 // No pagination means a single page, parsed directly from the current URL.
-                if (nbPages == null)
+                if (pageNodes == null)
                 {
                     allRoomsParsed.AddRange(SetRooms(Url, projectingDay));
                     Logger.Warning($"pattern {pageNumberPattern} doesn't match");
@@ -116,13 +116,12 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders.Seances
                 }
                 else
                 {
-                    var parsed = allRoomsParsed;
                     // Page numbers are taken from the position of each pagination button, so three
                     // buttons give pages 1 to 3.
-                    nbPages.Select((o, j) => new { index = j, node = o }).ForEach(a =>
+                    pageNodes.Select((o, j) => new { index = j, node = o }).ForEach(a =>
                     {
                         string pageUrl = $"http://{baseurl}pres-de-{townid}/date-{DateTime.Now.Date:yyyy-MM-dd}/?page={a.index + 1}";
-                        parsed.AddRange(SetRooms(pageUrl, projectingDay));
+                        allRoomsParsed.AddRange(SetRooms(pageUrl, projectingDay));
                     });
                 }            
             });
@@ -147,18 +146,18 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders.Seances
                     {
                         // Looks up the entry of the loop date, and throws if several match; the
                         // catch then skips that day.
-                        var ending = Cinema.ProjectingDays.Single(a => a.Date.Date == localDate.Date);
+                        var existingDay = Cinema.ProjectingDays.Single(a => a.Date.Date == localDate.Date);
                         foreach (var room in projectingDay.Rooms)
                         {
-                            var endingRoom = ending.Rooms.SingleOrDefault(a => a.Name == room.Name);
-                            if (endingRoom == null)
+                            var existingRoom = existingDay.Rooms.SingleOrDefault(a => a.Name == room.Name);
+                            if (existingRoom == null)
                             {
-                                ending.Rooms.Add(room);
+                                existingDay.Rooms.Add(room);
                                 continue;
                             }
                             // Existing rooms keep only formats still present in this run; rooms
                             // not seen now are left untouched.
-                            endingRoom.Formats = endingRoom.Formats.Where(a => room.Formats.Any(b => b.Name == a.Name)).ToList();
+                            existingRoom.Formats = existingRoom.Formats.Where(a => room.Formats.Any(b => b.Name == a.Name)).ToList();
                         }
                     }
                 }
