@@ -52,7 +52,7 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders
                     // The French label is the skill name recorded in the filmography for this
                     // role.
                     Container.Resolve<IFilmographyAdder>()
-                        .AddSkillFromMovie(fullPerson, Cinema, FilmographyType.Director, "Réalisateur");
+                        .AddSkillFromMovie(fullPerson, Cinema, FilmographyType.Director, CastingSkillLabels.Director);
                 });
 
         }
@@ -115,7 +115,7 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders
                 .GetPersonsByIds(fillPersonIds).ForEach(fullPerson =>
                 {
                     Container.Resolve<IFilmographyAdder>()
-                        .AddSkillFromMovie(fullPerson, Cinema, FilmographyType.Producer, "Producteur");
+                        .AddSkillFromMovie(fullPerson, Cinema, FilmographyType.Producer, CastingSkillLabels.Proucer);
                 });
         }
 
@@ -143,7 +143,7 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders
             personList.ForEach(fullPerson =>
             {
                 Container.Resolve<IFilmographyAdder>()
-                    .AddSkillFromMovie(fullPerson, Cinema, FilmographyType.Writer, "Scénariste");
+                    .AddSkillFromMovie(fullPerson, Cinema, FilmographyType.Writer, CastingSkillLabels.Writer);
             });
         }
 
