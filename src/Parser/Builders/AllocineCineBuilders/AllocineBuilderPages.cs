@@ -28,7 +28,7 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders
         {
             this.RadicalPath = radicalPath;
             // Subclasses may replace this default first-page URL.
-            this.Url = $"{"http://www.allocine.fr/"}{this.RadicalPath}?page={1}";
+            this.Url = $"{ParsingConsts.AllocineUrl}{this.RadicalPath}?page=1";
         }
 
         #endregion
