@@ -42,10 +42,10 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders
                         url = Url;
                     }
 
-                    var hrefNode = urlNode?.Attributes["href"].Value;
+                    var href = urlNode?.Attributes["href"].Value;
                     if (string.IsNullOrEmpty(url))
                     {
-                        url = $"http://www.allocine.fr/{hrefNode}";
+                        url = $"http://www.allocine.fr/{href}";
                     }
 
                     if (!IsValidatedUrl(url))

@@ -42,14 +42,14 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders
                 return;
             }
 
-            newsNodes.ForEach(news =>
+            newsNodes.ForEach(tabNode =>
             {
                 // Url is overwritten per tab so LoadPage loads that tab; after the loop it holds
                 // the last tab URL.
-                Url = $"http://www.allocine.fr/{news.Attributes["href"].Value}";
+                Url = $"http://www.allocine.fr/{tabNode.Attributes["href"].Value}";
                 if (!IsValidatedUrl(Url))
                     return;
-                if (Utility.IsNullOrEmpty(news.InnerText.InnerTextCleaner()))
+                if (Utility.IsNullOrEmpty(tabNode.InnerText.InnerTextCleaner()))
                 {
                     return;
                 }
@@ -81,7 +81,7 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders
                     if (newsBuilder.News != null)
                     {
                         // The news type is derived from the tab label the article was found under.
-                        var newsTypeFactory = new NewsTypeFactory(news.InnerText.InnerTextCleaner());
+                        var newsTypeFactory = new NewsTypeFactory(tabNode.InnerText.InnerTextCleaner());
                         newsBuilder.News.Type = newsTypeFactory.Type;
                         _news.Add(newsBuilder.News);
                     }
