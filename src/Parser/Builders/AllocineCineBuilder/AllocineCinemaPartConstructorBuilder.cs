@@ -44,8 +44,8 @@ namespace CineBot.Parser.Builders.AllocineCineBuilder
         {
             var url = GetCurrentUrl("seance");
             if (!IsValidatedUrl(url)) return;
-            var movieHomePageBuilder = new AllocineCinemaBuilderSeancePage(Driver, url, Cinema);
-            movieHomePageBuilder.Build();
+            var movieSeancePageBuilder = new AllocineCinemaBuilderSeancePage(Driver, url, Cinema);
+            movieSeancePageBuilder.Build();
         }
 
         private void BuildHomePage()
@@ -64,8 +64,8 @@ namespace CineBot.Parser.Builders.AllocineCineBuilder
                 Logger.Info("Not videos page...");
                 return;
             }
-            var moviewBuilder = new AllocineCinemaBuilderVideosPage(Driver, url, Cinema);
-            moviewBuilder.Build();
+            var movieVideosPageBuilder = new AllocineCinemaBuilderVideosPage(Driver, url, Cinema);
+            movieVideosPageBuilder.Build();
         }
 
         private void BuildCastingPage()
