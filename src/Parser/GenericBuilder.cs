@@ -102,11 +102,11 @@ namespace CineBot.Parser
 
             // Inserts a closing tr after each row that runs into the next row, tbody or table end,
             // so HtmlAgilityPack keeps rows as siblings instead of nesting them.
-            var title = Regex.Replace(Driver.PageSource,
+            var html = Regex.Replace(Driver.PageSource,
                                       "<tr[^>]*>(?:(?!</?tr>|</tbody>|</table>).)*?(?=<tr[^>]*>|</tbody>|</table>)", "$&</tr>",
                                       RegexOptions.Singleline | RegexOptions.IgnoreCase);
 
-            htmlDoc.LoadHtml(title);
+            htmlDoc.LoadHtml(html);
 
             if (htmlDoc.DocumentNode == null)
                 return;

@@ -25,11 +25,11 @@ namespace CineBot.Parser
 
             // Same row-closing rewrite as GenericBuilder.SetPageResult; keep both in step so pages
             // parse alike.
-            var title = Regex.Replace(driver.PageSource,
+            var html = Regex.Replace(driver.PageSource,
                                       "<tr[^>]*>(?:(?!</?tr>|</tbody>|</table>).)*?(?=<tr[^>]*>|</tbody>|</table>)", "$&</tr>",
                                       RegexOptions.Singleline | RegexOptions.IgnoreCase);
 
-            htmlDoc.LoadHtml(title);
+            htmlDoc.LoadHtml(html);
 
             if (htmlDoc.DocumentNode == null)
                 return null;
