@@ -88,20 +88,20 @@ namespace CineBot.Parser.Builders.EntityFactories
                         return;
                 }
 
-                var subTitle = Node.SelectSingleNode(
+                var descriptionNode = Node.SelectSingleNode(
                     ".//main[@id='content-layout']//article[@class='article-container']//p[@class='article-lead']");
-                if(subTitle != null)
-                    News.Description = subTitle.InnerText.InnerTextCleaner();
+                if(descriptionNode != null)
+                    News.Description = descriptionNode.InnerText.InnerTextCleaner();
             }
 
             // The generic description paragraph is only used when the article lead did not already
             // set one.
             if (string.IsNullOrEmpty(News.Description))
             {
-                var subTitle = Node.SelectSingleNode(
+                var descriptionNode = Node.SelectSingleNode(
                     ".//p[@class='description']");
-                if(subTitle != null)
-                    News.Description = subTitle.InnerText.InnerTextCleaner();
+                if(descriptionNode != null)
+                    News.Description = descriptionNode.InnerText.InnerTextCleaner();
             }
 
             News.Images.Add(imageNode.Attributes["src"].Value);

@@ -23,30 +23,29 @@ namespace CineBot.Parser.Builders.EntityFactories
         public Creator Creator { get; private set; }
         public override void Build()
         {
-            var el = Node.Element("a");
-            if (el == null)
+            var linkNode = Node.Element("a");
+            if (linkNode == null)
                 return;
             // The href is made absolute on the fixed site root. GetLink on stored creators must
             // produce the same form for the reuse lookup to match.
-            var link = "http://www.allocine.fr/" + el.Attributes["href"].Value;
+            var link = "http://www.allocine.fr/" + linkNode.Attributes["href"].Value;
 
 
-            var actor = _series.Creators.FirstOrDefault(a => a.GetLink() == link) ?? new Creator {Link = link};
-            Creator = actor;
+            Creator = _series.Creators.FirstOrDefault(a => a.GetLink() == link) ?? new Creator {Link = link};
             // The creator is already assigned by this point. Cards without an image or name return
             // it with its name unchanged.
             if (Node.Element("a").Element("img") == null)
                 return;
-            var name = Node.Element("p").Element("a");
-            if (name == null)
+            var nameLinkNode = Node.Element("p").Element("a");
+            if (nameLinkNode == null)
                 return;
-            var fullName = name.Element("span") ?? name;
+            var nameNode = nameLinkNode.Element("span") ?? nameLinkNode;
             // Only the first two space-separated words are used. For example, "Jean Pierre Dupont"
             // gives FirstName "Jean" and LastName "Pierre".
-            var counterNames = fullName.InnerText.Trim().Replace("\r\n", string.Empty).Split(' ');
-            Creator.FirstName = counterNames[0];
-            if (counterNames.Length > 1)
-                Creator.LastName = counterNames[1];
+            var names = nameNode.InnerText.Trim().Replace("\r\n", string.Empty).Split(' ');
+            Creator.FirstName = names[0];
+            if (names.Length > 1)
+                Creator.LastName = names[1];
         }
     }
 }
