@@ -27,7 +27,7 @@ namespace CineBot.Parser.Builders.EntityFactories
                 return false;
             }
 
-            return !url.Contains("javascript:void"); ;
+            return !url.Contains("javascript:void");
         }
     }
 }
