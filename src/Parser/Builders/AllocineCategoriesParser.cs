@@ -32,27 +32,27 @@ namespace CineBot.Parser.Builders
         /// </summary>
         public override void Build()
         {
-            var source = PageResult.SelectNodes(CategoriePattern);
+            var categoryNodes = PageResult.SelectNodes(CategoriePattern);
 
-            if (source == null)
+            if (categoryNodes == null)
             {
                 throw new Exception(string.Format("SelectNodes return null with this pattern {0}", CategoriePattern));
             }
 
-            source.ToList().ForEach(categoryPack =>
+            categoryNodes.ToList().ForEach(categoryNode =>
             {
                 try
                 {
-                    var element = categoryPack.Element("a");
-                    var pNumber = categoryPack.Element("span");
-                    if (element != null && pNumber != null)
+                    var linkNode = categoryNode.Element("a");
+                    var countNode = categoryNode.Element("span");
+                    if (linkNode != null && countNode != null)
                     {
                         _categories.Add(new CategoryResum
                         {
                             Date = DateTime.Now,
-                            Name = element.InnerText,
-                            ElementsNumber = pNumber.InnerText.Replace("(", string.Empty).Replace(")", string.Empty).Trim().ToNumber<long>() ?? 0,
-                            Link = "http://www.allocine.fr/" + element.Attributes["href"].Value
+                            Name = linkNode.InnerText,
+                            ElementsNumber = countNode.InnerText.Replace("(", string.Empty).Replace(")", string.Empty).Trim().ToNumber<long>() ?? 0,
+                            Link = "http://www.allocine.fr/" + linkNode.Attributes["href"].Value
                         });
                     }
                 }

@@ -37,15 +37,15 @@ namespace CineBot.Parser.Builders
             }
             // Each section is handled inside its own try block. A failure in one category is
             // logged and the other sections still run.
-            sectionNodes.Select((o, i) => new { obj = o, index = i}).ForEach(
-                divNode =>
+            sectionNodes.Select((o, i) => new { node = o, index = i}).ForEach(
+                sectionPack =>
                     {
                         try
                         {
                             // A section with no video cards is left out without logging an error.
                             // Its category set keeps whatever it held before.
                             const string cardsPattern = ".//div[contains(@class,'card card-video')]";
-                            var cardNodes = divNode.obj.SelectNodes(cardsPattern);
+                            var cardNodes = sectionPack.node.SelectNodes(cardsPattern);
                             if (cardNodes == null)
                             {
                                 Logger.Info($"pattern {cardsPattern} doesn't match");
@@ -73,7 +73,7 @@ namespace CineBot.Parser.Builders
                                 // Every section with cards is assumed to have a titlebar. Its text
                                 // decides the category by substring match, checked in this order.
                                 const string detailPattern = ".//div[contains(@class,'titlebar')]";
-                                var detailsNode = divNode.obj.SelectSingleNode(detailPattern);
+                                var detailsNode = sectionPack.node.SelectSingleNode(detailPattern);
                                 string title = detailsNode.InnerText;
                                 if (title.Contains("Interviews"))
                                 {
