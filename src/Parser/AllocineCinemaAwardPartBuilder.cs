@@ -36,45 +36,45 @@ namespace CineBot.Parser
         {
             LoadPage();
 
-            HtmlNodeCollection node = PageResult.SelectNodes(Pattern);
+            HtmlNodeCollection awardNodes = PageResult.SelectNodes(Pattern);
 
-            if (node == null)
+            if (awardNodes == null)
             {
                  // A film with no awards section is logged and skipped without error.
                  Logger.Info(String.Format("ERROR xpath: pattern {0} no match", Pattern));
                 return;
             }
            
-                node.ForEach(foo =>
+                awardNodes.ForEach(awardBlock =>
                 {
                     try
                     {
                        // Blocks without an award link are skipped and add no award.
                        string pattern = ".//a[contains(@class,'card-awards-link')]";
-                        var awardNode = foo.SelectSingleNode(pattern);
+                        var awardNode = awardBlock.SelectSingleNode(pattern);
                         if (awardNode == null)
                         {
                             Logger.Info(String.Format(": pattern {0} no match", pattern));
                             return;
                         }
                    
-                        var Award = new AwardForFilm();
+                        var award = new AwardForFilm();
 
                         var titleNode = awardNode.SelectSingleNode(".//div[contains(@class,'meta')]//div[@class='meta-title']");
                         if (titleNode != null)
                         {
                             // Strips the "(Edition N)" suffix from the name; the edition is kept
                             // separately.
-                            Award.Name = Regex.Replace(titleNode.InnerText.InnerTextCleaner(), @"\(Edition .*[0-9]+\)", string.Empty);
+                            award.Name = Regex.Replace(titleNode.InnerText.InnerTextCleaner(), @"\(Edition .*[0-9]+\)", string.Empty);
                             // For "Festival de Cannes (Edition 70)" this captures "70"; Parse
                             // throws on a non-numeric capture and the whole award is dropped.
                             var value = Regex.Match(titleNode.InnerText.InnerTextCleaner(), @"Edition (?<value>.*[0-9]+)").Groups["value"].Value;
 
                             if (!string.IsNullOrEmpty(value))
-                                Award.EditionNumber = Int32.Parse(value);
+                                award.EditionNumber = Int32.Parse(value);
                         }
 
-                        var elementRows = foo.SelectNodes(".//div[@class='table-award-row']");
+                        var elementRows = awardBlock.SelectNodes(".//div[@class='table-award-row']");
                         if (elementRows == null)
                             return;
 
@@ -82,7 +82,7 @@ namespace CineBot.Parser
                         {
                             try
                             {
-                                var Item = new AwardForFilmItem()
+                                var awardItem = new AwardForFilmItem()
                                 {
                                     Status = trNode.SelectSingleNode(".//div[@class='table-awards-status']").InnerText.InnerTextCleaner() == "Nommé" ? AwardType.Nominated : AwardType.Won
 
@@ -95,7 +95,7 @@ namespace CineBot.Parser
                                     // The first item div holds the category or person name.
                                     var divOne = personNode.SelectNodes(".//div[@class='item']")[0];
 
-                                    Item.Value = divOne.InnerText.InnerTextCleaner();
+                                    awardItem.Value = divOne.InnerText.InnerTextCleaner();
 
                                     var nodes = personNode.SelectNodes(".//div[@class='item']");
 
@@ -113,7 +113,7 @@ namespace CineBot.Parser
                                         if (film == null)
                                             return;
 
-                                        Item.Film = new PersonBase()
+                                        awardItem.Film = new PersonBase()
                                         {
                                             Link = "http://www.allocine.fr/" + film.Attributes["href"].Value,
                                             FullName = film.InnerText.InnerTextCleaner()
@@ -123,7 +123,7 @@ namespace CineBot.Parser
                                     {
                                         // With a single item div, the film gets the site root as
                                         // Link and the item text as its name.
-                                        Item.Film = new PersonBase()
+                                        awardItem.Film = new PersonBase()
                                         {
                                             Link = "http://www.allocine.fr/",
                                             FullName = nodes[0].InnerText.InnerTextCleaner()
@@ -131,7 +131,7 @@ namespace CineBot.Parser
                                     }
                                 }
 
-                                Award.Items.Add(Item);
+                                award.Items.Add(awardItem);
                             }
                             catch (Exception exception)
                             {
@@ -142,7 +142,7 @@ namespace CineBot.Parser
                         });
 
                         // The award is added even when it has no rows.
-                        _cinema.Awards.Add(Award);
+                        _cinema.Awards.Add(award);
                     }
                     catch (Exception e)
                     {

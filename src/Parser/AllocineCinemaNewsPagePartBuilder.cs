@@ -36,17 +36,17 @@ namespace CineBot.Parser
                 return;
             }
 
-            menuNodeCollection.ForEach(news => {
+            menuNodeCollection.ForEach(menuNode => {
                 // Url is the base field that LoadPage reads, so setting it moves the driver to
                 // this category page. The href is added after a trailing slash, so a leading slash
                 // in the href gives a doubled slash.
-                Url = "http://www.allocine.fr/" + news.Attributes["href"].Value;
+                Url = "http://www.allocine.fr/" + menuNode.Attributes["href"].Value;
 
                 if (!IsValidatedUrl(Url)) {
                     return;
                 }
 
-                if (string.IsNullOrEmpty(news.InnerText.InnerTextCleaner()))
+                if (string.IsNullOrEmpty(menuNode.InnerText.InnerTextCleaner()))
                 {
                     return;
                 }
@@ -89,7 +89,7 @@ namespace CineBot.Parser
                     if (partBuilder.News != null)
                     {
                         // The category comes from the menu tab text, not from the article page.
-                        var newsTypeFactory = new NewsTypeFactory(news.InnerText.InnerTextCleaner());
+                        var newsTypeFactory = new NewsTypeFactory(menuNode.InnerText.InnerTextCleaner());
 
                         partBuilder.News.Type = newsTypeFactory.Type;
 

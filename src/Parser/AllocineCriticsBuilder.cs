@@ -104,8 +104,8 @@ namespace CineBot.Parser
         internal void Save()
         {
             MongoContext.Instance.CommentatorCollectionFactory.Add(AllocinePagesBuilder.Commentators.Where(a => a.Critics.Any()).ToList());
-            CinemaPersisters _cinemaPersister = new CinemaPersisters(Cinema);
-            _cinemaPersister.Persist();
+            CinemaPersisters cinemaPersister = new CinemaPersisters(Cinema);
+            cinemaPersister.Persist();
         }
         #endregion
     }

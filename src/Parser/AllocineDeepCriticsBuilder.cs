@@ -37,13 +37,13 @@ namespace CineBot.Parser
 
             if (AllocinePagesBuilder.Commentators.Any())
             {
-                CriticsFromCommentsFactory _criticsFromAllocineFactory = new CriticsFromCommentsFactory(AllocinePagesBuilder.Commentators, Cinema.Link);
-                _criticsFromAllocineFactory.SetUpCritics();
+                CriticsFromCommentsFactory criticsFromCommentsFactory = new CriticsFromCommentsFactory(AllocinePagesBuilder.Commentators, Cinema.Link);
+                criticsFromCommentsFactory.SetUpCritics();
                 // Comment critics are set only when the factory produced a ready result; otherwise
                 // the earlier value stays.
-                if (_criticsFromAllocineFactory.CriticsFromComments != null && _criticsFromAllocineFactory.CriticsFromComments.IsReady())
+                if (criticsFromCommentsFactory.CriticsFromComments != null && criticsFromCommentsFactory.CriticsFromComments.IsReady())
                 {
-                    Cinema.SpectatorCritics.CriticsFromComments = _criticsFromAllocineFactory.CriticsFromComments;
+                    Cinema.SpectatorCritics.CriticsFromComments = criticsFromCommentsFactory.CriticsFromComments;
                 }
             }
         }
