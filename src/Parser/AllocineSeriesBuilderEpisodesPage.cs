@@ -46,20 +46,20 @@ namespace CineBot.Parser
 
                 // The node order is reversed and then numbered from 1. For example, with three
                 // nodes the last one on the page gets position 1.
-                episodes.Reverse().Select((o, i) => new { obj = o, index = i })
+                episodes.Reverse().Select((o, i) => new { node = o, index = i })
                     .ToList()
                     .ForEach(episodePack =>
                     {
                         var episode = new Episode();
-                        var info = episodePack.obj.SelectSingleNode(".//span[@class='episode-title']");
-                        if (info != null)
+                        var titleNode = episodePack.node.SelectSingleNode(".//span[@class='episode-title']");
+                        if (titleNode != null)
                         {
-                            episode.Name = info.InnerText;
+                            episode.Name = titleNode.InnerText;
                         }
-                        var node = episodePack.obj.Attributes["data-episodelistdetailstoggleurl"];
-                        if (node != null)
+                        var linkAttribute = episodePack.node.Attributes["data-episodelistdetailstoggleurl"];
+                        if (linkAttribute != null)
                         {
-                            episode.Link = "http://www.allocine.fr/" + node.Value;
+                            episode.Link = "http://www.allocine.fr/" + linkAttribute.Value;
                         }
                         episode.Position = episodePack.index + 1;
                         // Episodes are deduplicated by name, so untitled episodes after the first

@@ -67,11 +67,11 @@ namespace CineBot.Parser
         /// </summary>
         private string GetCurrentUrl(int index)
         {
-            var info = PageResult.SelectSingleNode("//div[@class='tabs_main']//ul//li[" + index + "]//a");
-            if (info == null) return null;
-            var node = info.Attributes["href"];
-            if (node == null) return null;
-            return "http://www.allocine.fr/" + node.Value;
+            var linkNode = PageResult.SelectSingleNode("//div[@class='tabs_main']//ul//li[" + index + "]//a");
+            if (linkNode == null) return null;
+            var hrefAttribute = linkNode.Attributes["href"];
+            if (hrefAttribute == null) return null;
+            return "http://www.allocine.fr/" + hrefAttribute.Value;
         }
 
         private void BuildCriticsPage()

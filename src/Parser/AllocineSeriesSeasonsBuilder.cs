@@ -33,21 +33,21 @@ namespace CineBot.Parser
             {
                 // The reversed list is numbered from 1, so the last tab on the page gets position
                 // 1, as in the fallback branch.
-                seasonNodes.Reverse().Select((o, i) => new { obj = o, index = i })
+                seasonNodes.Reverse().Select((o, i) => new { node = o, index = i })
                     .ToList()
-                    .ForEach(seasonNode =>
+                    .ForEach(seasonPack =>
                     {
-                        if (seasonNode.obj.Element("a") == null) return;
-                        var node = seasonNode.obj.Element("a").Attributes["href"];
-                        if (node == null) return;
+                        if (seasonPack.node.Element("a") == null) return;
+                        var hrefAttribute = seasonPack.node.Element("a").Attributes["href"];
+                        if (hrefAttribute == null) return;
 
-                        var linkValue = "http://www.allocine.fr/" + node.Value;
+                        var linkValue = "http://www.allocine.fr/" + hrefAttribute.Value;
 
                         // Seasons are deduplicated by link, so running the builder again never
                         // adds the same season twice.
                         if (Series.Seasons.All(a => a.Link != linkValue))
                         {
-                            this.Series.Seasons.Add(new Season { Link = linkValue, Position = seasonNode.index + 1 });
+                            this.Series.Seasons.Add(new Season { Link = linkValue, Position = seasonPack.index + 1 });
                         }
                     });
             }
