@@ -37,13 +37,13 @@ namespace CineBot.Parser
             {
                 try
                 {
-                    var review = string.Format("{0}/film/fichefilm_gen_cfilm=", "http://www.allocine.fr/");
-                    var res = Url.Replace(review, string.Empty).Replace(".html", string.Empty);
+                    var oldFilmUrlPrefix = string.Format("{0}/film/fichefilm_gen_cfilm=", "http://www.allocine.fr/");
+                    var filmId = Url.Replace(oldFilmUrlPrefix, string.Empty).Replace(".html", string.Empty);
                     // Old style film Urls are rewritten to the film page with the radical path;
                     // other Urls just get a page query appended.
-                    var oldUrl = Url.Contains(review) ? string.Format("{0}/film/fichefilm-{1}/{2}?page={3}", "http://www.allocine.fr/", res, RadicalPath, index) : string.Format("{0}/?page={1}", Url, index);
+                    var pageUrl = Url.Contains(oldFilmUrlPrefix) ? string.Format("{0}/film/fichefilm-{1}/{2}?page={3}", "http://www.allocine.fr/", filmId, RadicalPath, index) : string.Format("{0}/?page={1}", Url, index);
 
-                    AllocineCriticsPageBuilder builder = new AllocineCriticsPageBuilder(Driver, oldUrl, _cinema);
+                    AllocineCriticsPageBuilder builder = new AllocineCriticsPageBuilder(Driver, pageUrl, _cinema);
                     builder.Build();
                     Commentators.UnionWith(builder.Commentators);
                 }
