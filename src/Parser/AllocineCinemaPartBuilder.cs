@@ -15,9 +15,9 @@ namespace CineBot.Parser
         }
 
         /// <summary>
-        /// Exposes the Cinema passed to the constructor, despite the property name.
+        /// Exposes the Cinema passed to the constructor.
         /// </summary>
-        public Cinema Series
+        public Cinema Cinema
         {
             get { return _cinema; }
         }
