@@ -199,8 +199,8 @@ namespace CineBot.Parser.Builders
                     Logger.Info($"pattern {".//span[contains(@class,'light')]"} doesn't match");
                     return;
                 }
-                var label1 = categoryName.InnerText.InnerTextCleaner();
-                if (label1 != label) return;
+                var categoryLabel = categoryName.InnerText.InnerTextCleaner();
+                if (categoryLabel != label) return;
                 node = categoryNode;
             });
             return node;
