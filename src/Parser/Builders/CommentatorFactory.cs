@@ -56,13 +56,13 @@ namespace CineBot.Parser.Builders
                 // beyond the new ones for this movie counts as the same critic.
                 if (Critics.Opinion != MovieOpinionEnum.None)
                 {
-                    var c = Commentator.Critics.SingleOrDefault(
+                    var existingCritic = Commentator.Critics.SingleOrDefault(
                         a =>
                             a.MovieLink == MovieLink && !a.Sentences.Except(Critics.Sentences).Any());
-                    if (c == null)
+                    if (existingCritic == null)
                         Commentator.Critics.Add(Critics);
                     else
-                        Commentator.Critics[Commentator.Critics.IndexOf(c)] = Critics;
+                        Commentator.Critics[Commentator.Critics.IndexOf(existingCritic)] = Critics;
                 }
             }
             catch (Exception ex)
@@ -83,9 +83,9 @@ namespace CineBot.Parser.Builders
             {
                 try
                 {
-                    var a = line.Split(new string[] {"//"}, StringSplitOptions.None);
-                    var expression = a[0];
-                    var valueExpresion = a.Count() > 1 ? a[1] : a[0];
+                    var parts = line.Split(new string[] {"//"}, StringSplitOptions.None);
+                    var expression = parts[0];
+                    var valueExpresion = parts.Count() > 1 ? parts[1] : parts[0];
                     // The expression is used as a raw regex, so special characters in an entry
                     // change the match; a bad pattern is caught and logged per line.
                     if (Regex.IsMatch(Utility.RemoveBlankSpace(Comment).ToLower(), "^.*" + expression.Trim().ToLower() + ".*$"))

@@ -32,10 +32,10 @@ namespace CineBot.Parser.Builders
             // critics are kept and used below.
             Commentator.Critics = Commentator.Critics ?? new System.Collections.Generic.List<EntityCritics>();
             var authorNamePattern = ".//div[@class='meta-title']//a//span";
-            var authorNameNode2 = Node.SelectSingleNode(authorNamePattern);
-            if (authorNameNode2 != null)
+            var authorNameNode = Node.SelectSingleNode(authorNamePattern);
+            if (authorNameNode != null)
             {
-                Commentator.FullName = authorNameNode2.InnerText.InnerTextCleaner();
+                Commentator.FullName = authorNameNode.InnerText.InnerTextCleaner();
             }
             // Set critics
             Critics = Commentator.Critics.SingleOrDefault(a => a.MovieLink == MovieLink) ?? new EntityCritics {MovieLink = MovieLink};

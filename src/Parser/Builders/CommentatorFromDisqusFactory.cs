@@ -67,10 +67,10 @@ namespace CineBot.Parser.Builders
             Critics = Commentator.Critics.SingleOrDefault(a => a.MovieLink == MovieLink && a.Date == date) ??
                       new EntityCritics {MovieLink = MovieLink, Date = date};
 
-            var commentNode2 = commentNode.SelectSingleNode(".//p");
-            if (commentNode2 == null) return;
+            var paragraphNode = commentNode.SelectSingleNode(".//p");
+            if (paragraphNode == null) return;
 
-            Comment = Utility.InnerTextCleaner(commentNode2.InnerText);
+            Comment = Utility.InnerTextCleaner(paragraphNode.InnerText);
 
             SetUpCritics();
         }
