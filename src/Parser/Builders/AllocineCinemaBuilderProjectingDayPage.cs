@@ -42,42 +42,42 @@ namespace CineBot.Parser.Builders
 
             pageNodes.ForEach(pageNode =>
             {
-                var node = new ProjectingRoomFactory(pageNode, ProjectingDay);
-                node.Build();
+                var factory = new ProjectingRoomFactory(pageNode, ProjectingDay);
+                factory.Build();
 
                 // A room already collected under the same name is skipped, so a cinema listed
                 // twice on the page is added and geocoded once.
-                if (ProjectingDay.Rooms.Any(a => a.Name == node.Room.Name))
+                if (ProjectingDay.Rooms.Any(a => a.Name == factory.Room.Name))
                     return;
 
                 // Strips the react-text comment markers left in the address markup so the geocoder
                 // receives plain address text.
-                node.Room.Address = System.Text.RegularExpressions.Regex.Replace(node.Room.Address, "(<!-- react-text: [0-9]+ -->|<!-- \\/react-text -->)", string.Empty);
+                factory.Room.Address = System.Text.RegularExpressions.Regex.Replace(factory.Room.Address, "(<!-- react-text: [0-9]+ -->|<!-- \\/react-text -->)", string.Empty);
 
-                var roomModel = MongoContext.Instance.ProjectionRoom.GetRoom(node.Room.Name);
+                var roomModel = MongoContext.Instance.ProjectionRoom.GetRoom(factory.Room.Name);
 
                 // Only rooms unknown to the database are geocoded, which keeps geocoding requests
                 // to new venues.
                 if (roomModel == null)
                 {
-                    var geoLocation = new GoogleGeocodeApi(node.Room.Address);
+                    var geoLocation = new GoogleGeocodeApi(factory.Room.Address);
                     geoLocation.SetLocation();
 
                     if (geoLocation.Location != null)
                     {
                         // Invariant culture keeps a dot as the decimal separator, so 48.85 never
                         // becomes "48,85" on a French-culture machine.
-                        node.Room.Long = geoLocation.Location.lng.ToString(CultureInfo.InvariantCulture);
-                        node.Room.Lat = geoLocation.Location.lat.ToString(CultureInfo.InvariantCulture);
+                        factory.Room.Long = geoLocation.Location.lng.ToString(CultureInfo.InvariantCulture);
+                        factory.Room.Lat = geoLocation.Location.lat.ToString(CultureInfo.InvariantCulture);
                     }
                 }
 
-                ProjectingDay.Rooms.Add(node.Room);
+                ProjectingDay.Rooms.Add(factory.Room);
 
                 // Rooms without both coordinates are still added to the day but never saved, so a
                 // failed geocode does not store a room without a position.
-                if(!Utility.IsNullOrEmpty(node.Room.Lat) && !Utility.IsNullOrEmpty(node.Room.Long))
-                    MongoContext.Instance.ProjectionRoom.AddProjectionRoom(node.Room);
+                if(!Utility.IsNullOrEmpty(factory.Room.Lat) && !Utility.IsNullOrEmpty(factory.Room.Long))
+                    MongoContext.Instance.ProjectionRoom.AddProjectionRoom(factory.Room);
             });
         }
     }

@@ -24,10 +24,10 @@ namespace CineBot.Parser.Builders
         public override void Build()
         {
             // A card without a link or image is skipped.
-            var link = Node.Element("a")?.Element("img");
-            if (link == null)
+            var imageNode = Node.Element("a")?.Element("img");
+            if (imageNode == null)
                 return;
-            _creator.Photo = link.Attributes["src"].Value;
+            _creator.Photo = imageNode.Attributes["src"].Value;
 
             var paragraphNode = Node.Element("p");
             if (paragraphNode == null) return;

@@ -15,18 +15,18 @@ namespace CineBot.Parser.Builders
 
         public override void Build()
         {
-            var abalisyntonNode = Node.SelectSingleNode(".//figure//a[contains(@class,'thumbnail-container')]");
-            if (abalisyntonNode == null) return;
+            var linkNode = Node.SelectSingleNode(".//figure//a[contains(@class,'thumbnail-container')]");
+            if (linkNode == null) return;
 
             Video.Link
-                = "http://www.allocine.fr/" + abalisyntonNode.Attributes["href"].Value;
+                = "http://www.allocine.fr/" + linkNode.Attributes["href"].Value;
 
-            var figureImageNode = abalisyntonNode.Element("img");
+            var figureImageNode = linkNode.Element("img");
             if (figureImageNode == null) return;
 
             Video.Image = figureImageNode.Attributes["src"].Value;
 
-            var counterVideoNode = abalisyntonNode.SelectSingleNode(".//span[@class='thumbnail-count']");
+            var counterVideoNode = linkNode.SelectSingleNode(".//span[@class='thumbnail-count']");
 
             if (counterVideoNode == null) return;
 

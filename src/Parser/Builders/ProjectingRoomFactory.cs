@@ -37,8 +37,7 @@ namespace CineBot.Parser.Builders
             var name = roomNameNode.InnerText.InnerTextCleaner();
             // Reuses a room already on the day by name so show times add to it; a new room is not
             // added to _projectingDay.Rooms here.
-            var room = _projectingDay.Rooms.SingleOrDefault(a => a.Name == name) ?? new ProjectingRoom { Name = name };
-            Room = room;
+            Room = _projectingDay.Rooms.SingleOrDefault(a => a.Name == name) ?? new ProjectingRoom { Name = name };
             if (Room.Tags == null) Room.Tags = new List<string> ();
             if (_roomTagsFile.Any(tag => Room.Name.Contains(tag))) {
                 // Single throws if the name contains more than one tag from the list.

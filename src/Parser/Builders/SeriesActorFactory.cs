@@ -38,12 +38,12 @@ namespace CineBot.Parser.Builders
                 Actor.LastName = fullName[1];
                 // ElementAt throws rather than returning null when there is no span, so the null
                 // check is never met.
-                var roleNodePosition = parent.Elements("span").ElementAt(0);
-                if (roleNodePosition == null) return;
-                var roleNode = roleNodePosition.InnerText;
-                var roleNodes = roleNode.Replace("\r\n", string.Empty).Trim().Split(new[] { ':' });
+                var roleNode = parent.Elements("span").ElementAt(0);
+                if (roleNode == null) return;
+                var roleText = roleNode.InnerText;
+                var roleParts = roleText.Replace("\r\n", string.Empty).Trim().Split(new[] { ':' });
                 // Throws when the text has no colon, leaving Role unset.
-                Actor.Role = roleNodes[1];
+                Actor.Role = roleParts[1];
             }
             catch (Exception ex)
             {
