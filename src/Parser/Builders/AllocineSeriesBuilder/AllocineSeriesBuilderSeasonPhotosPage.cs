@@ -31,11 +31,11 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilder
             // which block matches.
             if (photosNodes.Count > 1)
             {
-                photosNodes.Select ((o, i) => new {obj = o, index = i}).Reverse ().ForEach (photosNode =>
+                photosNodes.Select ((o, i) => new {node = o, index = i}).Reverse ().ForEach (photosPack =>
                 {
-                    if (this.Season.Position == photosNode.index + 1)
+                    if (this.Season.Position == photosPack.index + 1)
                     {
-                        this.BuildPhotos (photosNode.obj);
+                        this.BuildPhotos (photosPack.node);
                     }
                 });
             }

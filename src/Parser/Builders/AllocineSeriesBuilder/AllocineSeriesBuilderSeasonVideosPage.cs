@@ -40,12 +40,12 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilder
             {
                 // Sections are walked last to first; the original index is kept alongside each
                 // node.
-                pageNodes.Select((o, i) => new { obj = o, index = i }).Reverse()
-                    .ForEach(videosNode =>
+                pageNodes.Select((o, i) => new { node = o, index = i }).Reverse()
+                    .ForEach(videosPack =>
                     {
                         try
                         {
-                            var videoNodes = videosNode.obj.SelectNodes(".//article//figure");
+                            var videoNodes = videosPack.node.SelectNodes(".//article//figure");
 
                             if (videoNodes == null)
                                 return;
@@ -69,7 +69,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilder
 
                                 if (Season.Position == seasonNum)
                                 {
-                                    BuildVideos(videosNode.obj);
+                                    BuildVideos(videosPack.node);
                                 }
                             }
                         }

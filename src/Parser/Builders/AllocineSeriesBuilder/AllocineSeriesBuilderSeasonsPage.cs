@@ -75,17 +75,17 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilder
                     // seasons skipped for a missing or invalid link still use up a number.
                     seasonsNode
                         .Reverse()
-                        .Select((o, i) => new {obj = o, index = i}).ToList()
-                        .ForEach(seasonNode =>
+                        .Select((o, i) => new {node = o, index = i}).ToList()
+                        .ForEach(seasonPack =>
                         {
                             // A failure in one season is swallowed so the remaining seasons are
                             // still built.
                             try
                             {
-                                if (seasonNode.obj.Element("a") == null)
+                                if (seasonPack.node.Element("a") == null)
                                     return;
 
-                                var link = seasonNode.obj.Element("a").Attributes["href"];
+                                var link = seasonPack.node.Element("a").Attributes["href"];
 
                                 if (link == null)
                                     return;
@@ -96,7 +96,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilder
                                 var allocineSeriesBuilderSeasonPage =
                                     new AllocineSeriesBuilderSeasonPage(Driver, "http://www.allocine.fr/" + link.Value,
                                         Series);
-                                allocineSeriesBuilderSeasonPage.SetPostion(seasonNode.index+1);
+                                allocineSeriesBuilderSeasonPage.SetPostion(seasonPack.index+1);
                                 allocineSeriesBuilderSeasonPage.Build();
                             }
                             catch (Exception ex)

@@ -51,18 +51,18 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
 
                 // Entries are reversed before numbering. The page therefore lists episodes
                 // last-first, and the last entry becomes position 1.
-                episodes.Reverse().Select((o, i) => new { obj = o, index = i })
+                episodes.Reverse().Select((o, i) => new { node = o, index = i })
                         .ToList()
                         .ForEach(episodePack =>
                  {
                      var episode = new Episode();
-                     var nameNode = episodePack.obj.SelectSingleNode(".//span[@class='episode-title']");
+                     var nameNode = episodePack.node.SelectSingleNode(".//span[@class='episode-title']");
                      if (nameNode != null)
                      {
                          episode.Name = nameNode.InnerText;
                      }
 
-                     var attribute = episodePack.obj.Attributes["data-episodelistdetailstoggleurl"];
+                     var attribute = episodePack.node.Attributes["data-episodelistdetailstoggleurl"];
                      if (attribute != null)
                      {
                          episode.Link = $"{ParsingConsts.AllocineUrl}{attribute.Value}";

@@ -35,13 +35,13 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
             {
                 // Tabs are reversed before numbering, so positions count from 0 in reversed tab
                 // order.
-                nodes.Reverse().Select((o, i) => new {obj = o, index = i}).ToList().ForEach(seasonNode =>
+                nodes.Reverse().Select((o, i) => new {node = o, index = i}).ToList().ForEach(seasonPack =>
                 {
-                    var targetNode = seasonNode.obj.Element("a");
+                    var targetNode = seasonPack.node.Element("a");
                     if (targetNode == null)
                         return;
 
-                    var hrefSeasonAtrribute = seasonNode.obj.Element("a").Attributes["href"];
+                    var hrefSeasonAtrribute = seasonPack.node.Element("a").Attributes["href"];
                     if (hrefSeasonAtrribute == null)
                         return;
 
@@ -50,7 +50,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
                     if (Series.Seasons.All(a => a.Link != linkValue))
                     {
                         var season = _seasonFactory.Create(linkValue);
-                        season.Position = seasonNode.index;
+                        season.Position = seasonPack.index;
                         Series.Seasons.Add(season);
                     }
                 });

@@ -33,16 +33,16 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
             _logger.Info($"get html page {url}");
             var page = loader.LoadPage(driver, $"https://www.imdb.com{url}");
             // Each episode row is paired with its zero-based index in the list.
-            var episodeNodes = page.SelectNodes("//div[@id='episodes_content']//*[contains(@class,'eplist')]//div[contains(@class,'list_item ')]").Select((o, i) => new { obj= o, index=i });
-            foreach (var episodeNode in episodeNodes)
+            var episodeNodes = page.SelectNodes("//div[@id='episodes_content']//*[contains(@class,'eplist')]//div[contains(@class,'list_item ')]").Select((o, i) => new { node= o, index=i });
+            foreach (var episodePack in episodeNodes)
             {
                 try
                 {
                     // Episode.Position is compared with that zero-based index, so Position 0
                     // selects the first row on the page.
-                    if (episode.Position != episodeNode.index)
+                    if (episode.Position != episodePack.index)
                         continue;
-                    string episodeLink = episodeNode.obj.SelectSingleNode(".//div[contains(@class,'info')]//strong//a").Attributes["href"]?.Value;
+                    string episodeLink = episodePack.node.SelectSingleNode(".//div[contains(@class,'info')]//strong//a").Attributes["href"]?.Value;
                     if (episodeLink.IsNullOrEmpty())
                     {
                         _logger.Error($"cannot found season in page {url}");

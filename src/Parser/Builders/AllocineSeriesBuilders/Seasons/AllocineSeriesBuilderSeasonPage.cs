@@ -145,14 +145,14 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
 
             // Each card is wrapped with its index; one failing card is logged and the rest still
             // run.
-            items.Select((o, i) => new { obj = o, index = i }).ForEach(node =>
+            items.Select((o, i) => new { node = o, index = i }).ForEach(episodePack =>
             {
                 try
                 {
-                    var href = node.obj.SelectSingleNode(".//div[contains(@class,'meta')]//div[contains(@class,'meta-title')]//*")?.Attributes["href"];
+                    var href = episodePack.node.SelectSingleNode(".//div[contains(@class,'meta')]//div[contains(@class,'meta-title')]//*")?.Attributes["href"];
                     if (href == null)
                     {
-                        var episode = _episodeWithoutLinkBuilder.Build(node.obj);
+                        var episode = _episodeWithoutLinkBuilder.Build(episodePack.node);
                         // Episodes without a link are deduplicated by Position, so a card whose
                         // position could not be parsed (0) is added only once.
                         if (_season.Episodes.All(a => a.Position != episode.Position))

@@ -39,11 +39,11 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
             if (videosNodes.Count > 1)
             {
                 // Sections are visited last to first, which sets the order videos are appended.
-                videosNodes.Select((o, i) => new { obj = o, idx = i }).Reverse().ForEach(videosNode =>
+                videosNodes.Select((o, i) => new { node = o, index = i }).Reverse().ForEach(videosPack =>
                 {
                     try
                     {
-                        var titleVideosNode = videosNode.obj.SelectNodes(".//article//figure")?.FirstOrDefault()?.SelectSingleNode(".//div[contains(@class,'titlebar')]");
+                        var titleVideosNode = videosPack.node.SelectNodes(".//article//figure")?.FirstOrDefault()?.SelectSingleNode(".//div[contains(@class,'titlebar')]");
                         if (titleVideosNode == null)
                         {
                             return;
@@ -63,7 +63,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                             var finded = int.Parse(saisonMatch.Groups["value"].Value.Trim());
                             if (Season.Position == finded)
                             {
-                                BuildVideos(videosNode.obj);
+                                BuildVideos(videosPack.node);
                             }
                         }
                     }
