@@ -115,7 +115,7 @@ namespace CineBot.Parser.Builders
                 var birthNode = actorInfoHtml?.SelectSingleNode(".//a[contains(@class,'xXx')]");
                 if (birthNode == null)
                 {
-                    Logger.Info($"pattern {".//a[contains(@class,'xXx')]"} doesn't match");
+                    Logger.Info("pattern .//a[contains(@class,'xXx')] doesn't match");
                     return;
                 }
                 Logger.Info($"value of birth {birthNode.InnerText.InnerTextCleaner()}");
@@ -157,7 +157,7 @@ namespace CineBot.Parser.Builders
                 var crafts = actorInfoHtml.SelectNodes(".//a[contains(@class,'xXx')]");
                 if (crafts == null)
                 {
-                    Logger.Info($"pattern {".//a[contains(@class,'xXx')]"} doesn't match");
+                    Logger.Info("pattern .//a[contains(@class,'xXx')] doesn't match");
                     return;
                 }
                 crafts.ForEach(craftNode =>
@@ -196,7 +196,7 @@ namespace CineBot.Parser.Builders
                 var categoryName = categoryNode.SelectSingleNode(".//span[contains(@class,'light')]");
                 if (categoryName == null)
                 {
-                    Logger.Info($"pattern {".//span[contains(@class,'light')]"} doesn't match");
+                    Logger.Info("pattern .//span[contains(@class,'light')] doesn't match");
                     return;
                 }
                 var categoryLabel = categoryName.InnerText.InnerTextCleaner();

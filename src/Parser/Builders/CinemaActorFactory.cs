@@ -42,14 +42,14 @@ namespace CineBot.Parser.Builders
             var fullnameNode = infosNode.SelectSingleNode(".//strong[contains(@class,'meta-title')]//a[contains(@class,'meta-title-link')]");
             if (fullnameNode == null)
             {
-                Logger.Info($"pattern {".//strong[contains(@class,'meta-title')]//a[contains(@class,'meta-title-link')]"} doesn't match");
+                Logger.Info("pattern .//strong[contains(@class,'meta-title')]//a[contains(@class,'meta-title-link')] doesn't match");
                 return;
             }
             Actor.FullName = fullnameNode.InnerText.Replace("\r\n", string.Empty).Replace("\t", string.Empty);
             var roleNode = infosNode.SelectSingleNode(".//div[contains(@class,'meta-sub light')]");
             if (roleNode == null)
             {
-                Logger.Info($"pattern {".//strong[contains(@class,'meta-title')]//a[contains(@class,'meta-title-link')]"} doesn't match");
+                Logger.Info("pattern .//strong[contains(@class,'meta-title')]//a[contains(@class,'meta-title-link')] doesn't match");
                 return;
             }
             // The role follows a colon, e.g. "Rôle : Jean" gives "Jean"; with no colon Role is

@@ -324,7 +324,7 @@ namespace CineBot.Parser.Builders.AllocineCineBuilder
 
             if (categoryNodes == null)
             {
-                Logger.Info($"Error : pattern {"//div[contains(@class,'card-movie')]//div[contains(@class,'meta')]//div[@class='meta-body']//div[@class='meta-body-item']"} doesn't match.");
+                Logger.Info("Error : pattern //div[contains(@class,'card-movie')]//div[contains(@class,'meta')]//div[@class='meta-body']//div[@class='meta-body-item'] doesn't match.");
 
                 return nodes;
             }

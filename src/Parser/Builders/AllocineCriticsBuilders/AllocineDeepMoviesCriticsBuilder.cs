@@ -59,7 +59,7 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
                     var filmId = movie.Link.Replace(
                         "http://www.allocine.fr//film/fichefilm_gen_cfilm=",
                         string.Empty).Replace(".html", string.Empty);
-                    var newUrl = $"{"http://www.allocine.fr/"}film/fichefilm-{filmId}{"/critiques/spectateurs/"}";
+                    var newUrl = $"{ParsingConsts.AllocineUrl}film/fichefilm-{filmId}/critiques/spectateurs/";
 
                     var builder = new AllocineDeepCriticsBuilder(driver, newUrl, movie);
 

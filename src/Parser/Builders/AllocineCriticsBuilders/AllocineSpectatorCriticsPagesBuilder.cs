@@ -57,10 +57,10 @@ namespace CineBot.Parser.Builders.AllocineCriticsBuilders
             {
                 try
                 {
-                    var oldLinkPrefix = $"{"http://www.allocine.fr/"}/film/fichefilm_gen_cfilm=";
+                    var oldLinkPrefix = $"{ParsingConsts.AllocineUrl}/film/fichefilm_gen_cfilm=";
                     var filmId = this.Url.Replace(oldLinkPrefix, string.Empty).Replace(".html", string.Empty);
                     var newUrl = this.Url.Contains(oldLinkPrefix)
-                                     ? $"{"http://www.allocine.fr/"}/film/fichefilm-{filmId}/{this.RadicalPath}?page={i}"
+                                     ? $"{ParsingConsts.AllocineUrl}/film/fichefilm-{filmId}/{this.RadicalPath}?page={i}"
                                      : $"{this.Url}/?page={i}";
 
                     var pageBuilder = new AllocineCriticsPageBuilder(this.Driver, newUrl, this._cinema);

@@ -50,7 +50,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
                 if (photo.IsNullOrEmpty () || !photo.IsImageUrl ())
                 {
                     this._logger.Error (
-                        $"Impossible to match page with pattern {"//main//figure[contains(@class,'gallery-figure')]//picture[contains(@class,'picture')]//img[contains(@class,'gallery-media')]"}");
+                        "Impossible to match page with pattern //main//figure[contains(@class,'gallery-figure')]//picture[contains(@class,'picture')]//img[contains(@class,'gallery-media')]");
                     return;
                 }
             }
@@ -94,7 +94,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
             if (persons == null)
             {
                 this._logger.Error (
-                    $"pattern {"//main//figure[contains(@class,'gallery-figure')]//figcaption[contains(@class,'gallery-figcation')]//*[contains(@class,'gallery-info')]//*[contains(@class,'item-block') and contains(text(),'Stars')]//a"} doesn't match in page");
+                    "pattern //main//figure[contains(@class,'gallery-figure')]//figcaption[contains(@class,'gallery-figcation')]//*[contains(@class,'gallery-info')]//*[contains(@class,'item-block') and contains(text(),'Stars')]//a doesn't match in page");
                 return;
             }
 

@@ -62,7 +62,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
 
             if (awardsNodes == null)
             {
-                _logger.Info($"ERROR xpath: pattern {"//main//section[@class='section']//div[contains(@class,'awards')]"} no match");
+                _logger.Info("ERROR xpath: pattern //main//section[@class='section']//div[contains(@class,'awards')] no match");
                 return null;
             }
 
@@ -76,7 +76,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
 
                     if (tableAwardNode == null)
                     {
-                        _logger.Info($": pattern {".//a[contains(@class,'card-awards-link')]"} no match");
+                        _logger.Info(": pattern .//a[contains(@class,'card-awards-link')] no match");
                         return;
                     }
 
@@ -128,7 +128,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
                             // XPath positions are 1-based: item [1] holds the category text and
                             // item [2] holds the person links.
                             var xpathValue =
-                                $"{".//div[contains(@class,'table-awards-entity')]//div[contains(@class,'item')]"}[1]";
+                                ".//div[contains(@class,'table-awards-entity')]//div[contains(@class,'item')][1]";
                             var valueNode = trNode.SelectSingleNode(xpathValue);
 
                             // A missing category is only logged. The row is still added, with
@@ -143,7 +143,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
                             }
 
                             var xpathPersons =
-                                $"{".//div[contains(@class,'table-awards-entity')]//div[contains(@class,'item')]"}[2]//a";
+                                ".//div[contains(@class,'table-awards-entity')]//div[contains(@class,'item')][2]//a";
                             var personNodes = trNode.SelectNodes(xpathPersons);
 
                             if (personNodes == null)

@@ -40,7 +40,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
 
             if (Utility.IsNullOrEmpty(title))
             {
-                _logger.Error($"Pattern {"//main//section[contains(@class,'episode-title')]//div[contains(@class,'titlebar-title')]"} does longer match with this page {url}");
+                _logger.Error($"Pattern //main//section[contains(@class,'episode-title')]//div[contains(@class,'titlebar-title')] does longer match with this page {url}");
                 return;
             }
 
@@ -74,7 +74,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
 
             if (dateNode == null)
             {
-                _logger.Error($"Pattern {"//main//div[contains(@class,'titlebar-article')]"} does longer match with this page {url}");
+                _logger.Error($"Pattern //main//div[contains(@class,'titlebar-article')] does longer match with this page {url}");
                 return;
             }
 
@@ -92,7 +92,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
 
             if (section == null)
             {
-                _logger.Error($"Pattern {"//main//div[contains(@class,'header-episode')]"} does longer match with this page {url}");
+                _logger.Error($"Pattern //main//div[contains(@class,'header-episode')] does longer match with this page {url}");
                 return;
             }
 
@@ -100,7 +100,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
                 section.SelectSingleNode(".//div[contains(@class, 'episode-synopsis')]//*[contains(@class,'txt')]");
             if (synopsisNode == null)
             {
-                _logger.Error($"Pattern {".//div[contains(@class, 'episode-synopsis')]//*[contains(@class,'txt')]"} does longer match with this page {url}");
+                _logger.Error($"Pattern .//div[contains(@class, 'episode-synopsis')]//*[contains(@class,'txt')] does longer match with this page {url}");
                 return;
             }
             var synopsis = synopsisNode.InnerText.InnerTextCleaner().Trim();

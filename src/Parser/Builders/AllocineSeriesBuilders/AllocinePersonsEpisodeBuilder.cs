@@ -39,7 +39,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
             HtmlNode headerEpisodeNode = node.SelectSingleNode("//main//*[contains(@class,'header-episode')]");
             if (headerEpisodeNode == null)
             {
-                _logger.Error($"Pattern {"//main//*[contains(@class,'header-episode')]"} does longer match with this page {url}");
+                _logger.Error($"Pattern //main//*[contains(@class,'header-episode')] does longer match with this page {url}");
                 return null;
             }
             List<PersonBase> persons = new List<PersonBase>();
@@ -52,7 +52,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
                                   HtmlNode jobNode = itemNode.SelectSingleNode(".//*[contains(@class,'job')]");
                                   if (jobNode == null)
                                   {
-                                      _logger.Error($"Pattern {".//*[contains(@class,'job')]"} does longer match with this page {url}");
+                                      _logger.Error($"Pattern .//*[contains(@class,'job')] does longer match with this page {url}");
                                       return;
                                   }
                                   // The job text is cleaned, stripped of colons and trimmed, so

@@ -49,7 +49,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
                 imageLink = page.SelectSingleNode("//main//*[contains(@class,'seriespage-cover')]//figure[contains(@class,'cover-thumbnail')]//img[contains(@class,'thumbnail-img')]")?.Attributes["data-src"]?.Value;
                 if (imageLink.IsNullOrEmpty())
                 {
-                    Logger.Error($" impossible to find 'src' attribute in html : {page} with pattern {"//main//*[contains(@class,'seriespage-cover')]//figure[contains(@class,'cover-thumbnail')]//img[contains(@class,'thumbnail-img')]"}");
+                    Logger.Error($" impossible to find 'src' attribute in html : {page} with pattern //main//*[contains(@class,'seriespage-cover')]//figure[contains(@class,'cover-thumbnail')]//img[contains(@class,'thumbnail-img')]");
                     return string.Empty;
                 }
             }

@@ -53,7 +53,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
             var photoImage = photo?.Attributes["src"]?.Value;
             if(Utility.IsNullOrEmpty(photoImage))
             {
-                _logger.Error($"pattern {"//div[contains(@class,'pswp__scroll-wrap')]//div[contains(@class,'pswp__item')][2]//img"} doesn't match in page");
+                _logger.Error("pattern //div[contains(@class,'pswp__scroll-wrap')]//div[contains(@class,'pswp__item')][2]//img doesn't match in page");
                 return;
             }
 
@@ -88,7 +88,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
             
             if(authors == null)
             {
-                _logger.Error($"pattern {"//div[contains(@class,'mediaviewer-image-info')]//p//a"} doesn't match in page");
+                _logger.Error("pattern //div[contains(@class,'mediaviewer-image-info')]//p//a doesn't match in page");
                 return;
             }
 

@@ -26,7 +26,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
 
             if (buttonMoreMedia == null)
             {
-                _logger.Error($"pattern {"//div[contains(@class,'show_more')]"} doesn't match in page");
+                _logger.Error("pattern //div[contains(@class,'show_more')] doesn't match in page");
                 return null;
             }
 
@@ -44,7 +44,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
             var link = section?.Attributes["href"]?.Value;
             if (Utility.IsNullOrEmpty(link))
             {
-                _logger.Error($"pattern {"//li[contains(@class,'subnav_item_main')]//a[contains(text(),'Photo Gallery')]"} doesn't match in page {driver.Url}");
+                _logger.Error($"pattern //li[contains(@class,'subnav_item_main')]//a[contains(text(),'Photo Gallery')] doesn't match in page {driver.Url}");
                 return null;
             }
 

@@ -41,7 +41,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
                                    .SelectNodes("//div[contains(@class,'media_index_thumb_list')]//a");
             if (photoNodes == null)
             {
-                _logger.Error($"pattern {"//div[contains(@class,'media_index_thumb_list')]//a"} doesn't match in page");
+                _logger.Error("pattern //div[contains(@class,'media_index_thumb_list')]//a doesn't match in page");
                 return;
             }
             // Only the first fifteen thumbnails are kept; links without an href are skipped but

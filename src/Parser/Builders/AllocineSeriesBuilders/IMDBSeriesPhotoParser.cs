@@ -61,7 +61,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
                     imageLink = page.SelectSingleNode("//*[@id=\'main_top\']//*[contains(@class,\'poster\')]//a//img")?.Attributes["src"]?.Value;
                     if (imageLink.IsNullOrEmpty())
                     {
-                        Logger.Error($" impossible to find 'src' attribute in html : {page} with pattern {"//*[@id=\'main_top\']//*[contains(@class,\'vital\')]//*[contains(@class,\'poster\')]//a//img"} or {"//*[@id=\'main_top\']//*[contains(@class,\'poster\')]//a//img"}");
+                        Logger.Error($" impossible to find 'src' attribute in html : {page} with pattern //*[@id=\'main_top\']//*[contains(@class,\'vital\')]//*[contains(@class,\'poster\')]//a//img or //*[@id=\'main_top\']//*[contains(@class,\'poster\')]//a//img");
                         return string.Empty;
                     }
                 }

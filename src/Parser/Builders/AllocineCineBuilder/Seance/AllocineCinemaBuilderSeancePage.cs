@@ -112,7 +112,7 @@ namespace CineBot.Parser.Builders.AllocineCineBuilder.Seance
                 {
                     // Without pagination links the current URL is read as a single page.
                     GetRooms(Url)?.ForEach(day.Rooms.Add);
-                    Logger.Warning($"pattern {"//nav[contains(@class,'pagination cf')]//a[contains(@class,'button')] | span[contains(@class,'button')]"} doesn't match");
+                    Logger.Warning("pattern //nav[contains(@class,'pagination cf')]//a[contains(@class,'button')] | span[contains(@class,'button')] doesn't match");
                     Logger.Warning("GetRooms by url used");
 
                     if (!day.Rooms.Any())

@@ -69,7 +69,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                 var items = node.SelectNodes("//main//section[contains(@class,'casting-director')]");
                 if (items == null)
                 {
-                    _logger.Warning($"Pattern {"//main//section[contains(@class,'casting-director')]"} cannot match current page");
+                    _logger.Warning("Pattern //main//section[contains(@class,'casting-director')] cannot match current page");
                 }
                 else
                 {
@@ -80,7 +80,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                         // kept rather than skipped.
                         if (titlebarNode == null)
                         {
-                            _logger.Warning($"Pattern {".//*[contains(@class,'titlebar')]//h2"} cannot match current page");
+                            _logger.Warning("Pattern .//*[contains(@class,'titlebar')]//h2 cannot match current page");
                         }
                         else if (labels.All(a => a != Utility.InnerTextCleaner(titlebarNode.InnerText).Trim()))
                         {
@@ -91,7 +91,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                         var cards = section.SelectNodes(".//div[contains(@class,'card-person')]");
                         if (cards == null)
                         {
-                            _logger.Warning($"Pattern {".//div[contains(@class,'card-person')]"} cannot match with current page");
+                            _logger.Warning("Pattern .//div[contains(@class,'card-person')] cannot match with current page");
                         }
                         else
                         {
@@ -111,7 +111,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                         var trLines = section.SelectNodes(".//*[contains(@class, 'md-table-row')]");
                         if (trLines == null)
                         {
-                            _logger.Warning($"Pattern {".//*[contains(@class, 'md-table-row')]"} cannot match with current page");
+                            _logger.Warning("Pattern .//*[contains(@class, 'md-table-row')] cannot match with current page");
                         }
                         else
                         {
@@ -133,7 +133,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                 var nodes = node.SelectNodes("//main//section[contains(@class,'casting-actor')]");
                 if (nodes == null)
                 {
-                    _logger.Warning($"Pattern {"//main//section[contains(@class,'casting-actor')]"} cannot match current page");
+                    _logger.Warning("Pattern //main//section[contains(@class,'casting-actor')] cannot match current page");
                 }
                 else
                 {
@@ -142,7 +142,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                         var titlebarNode = section.SelectSingleNode(".//*[contains(@class,'titlebar')]//h2");
                         if (titlebarNode == null)
                         {
-                            _logger.Warning($"Pattern {".//*[contains(@class,'titlebar')]//h2"} cannot match current page");
+                            _logger.Warning("Pattern .//*[contains(@class,'titlebar')]//h2 cannot match current page");
                         }
                         else if (labels.All(a => a != Utility.InnerTextCleaner(titlebarNode.InnerText).Trim()))
                         {
@@ -153,7 +153,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                         var cards = section.SelectNodes(".//div[contains(@class,'card-person')]");
                         if (cards == null)
                         {
-                            _logger.Warning($"Pattern {".//div[contains(@class,'card-person')]"} cannot match with current page");
+                            _logger.Warning("Pattern .//div[contains(@class,'card-person')] cannot match with current page");
                         }
                         else
                         {
@@ -170,7 +170,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                         var trLines = section.SelectNodes(".//*[contains(@class, 'md-table-row')]");
                         if (trLines == null)
                         {
-                            _logger.Warning($"Pattern {".//*[contains(@class, 'md-table-row')]"} cannot match with current page");
+                            _logger.Warning("Pattern .//*[contains(@class, 'md-table-row')] cannot match with current page");
                         }
                         else
                         {
@@ -189,7 +189,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                 var tableNodes = node.SelectNodes("//main//*[contains(@class,'casting-list')]");
                 if (tableNodes == null)
                 {
-                    _logger.Warning($"Pattern {"//main//*[contains(@class,'casting-list')]"} cannot match current page");
+                    _logger.Warning("Pattern //main//*[contains(@class,'casting-list')] cannot match current page");
                     // Early return keeps the crew and actors already collected.
                     return personBases;
                 }
@@ -201,14 +201,14 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                     var trLines = htmlNode.SelectNodes(".//*[contains(@class, 'md-table-row')]");
                     if (trLines == null)
                     {
-                        _logger.Warning($"Pattern {".//*[contains(@class, 'md-table-row')]"} cannot match with current page");
+                        _logger.Warning("Pattern .//*[contains(@class, 'md-table-row')] cannot match with current page");
                         continue;
                     }
 
                     var titlebarNode = htmlNode.SelectSingleNode(".//*[contains(@class,'titlebar')]//h2");
                     if (titlebarNode == null)
                     {
-                        _logger.Warning($"Pattern {".//*[contains(@class,'titlebar')]//h2"} cannot match current page");
+                        _logger.Warning("Pattern .//*[contains(@class,'titlebar')]//h2 cannot match current page");
                     }
                     else if (labels.All(a => a != Utility.InnerTextCleaner(titlebarNode.InnerText).Trim()))
                     {

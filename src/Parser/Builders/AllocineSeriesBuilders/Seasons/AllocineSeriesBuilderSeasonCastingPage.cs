@@ -48,7 +48,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
             var seasonCastingNode = PageResult.SelectSingleNode("//*[contains(@class,'series-casting-filter')]//span[contains(@class,'what') and contains(text(),'Saison')]")?.ParentNode;
             if (seasonCastingNode == null)
             {
-                GenericBuilder.Logger.Error($"Impossible to match page {Url} with pattern {"//*[contains(@class,'series-casting-filter')]//span[contains(@class,'what') and contains(text(),'Saison')]"}");
+                GenericBuilder.Logger.Error($"Impossible to match page {Url} with pattern //*[contains(@class,'series-casting-filter')]//span[contains(@class,'what') and contains(text(),'Saison')]");
                 return;
             }
 

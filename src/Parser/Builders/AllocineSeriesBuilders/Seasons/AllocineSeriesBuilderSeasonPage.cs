@@ -112,7 +112,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                 image =PageResult.SelectSingleNode("//main//*[contains(@class,'header-season')]//figure//img[contains(@class,'thumbnail-img')]")?.Attributes["data-src"]?.Value;
                 if (image.IsNullOrEmpty() || !image.IsImageUrl())
                 {
-                    Logger.Error($"Impossible to match page with pattern {"//main//*[contains(@class,'header-season')]//figure//img[contains(@class,'thumbnail-img')]"}");
+                    Logger.Error("Impossible to match page with pattern //main//*[contains(@class,'header-season')]//figure//img[contains(@class,'thumbnail-img')]");
                     return;
                 }
             }
@@ -135,7 +135,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
             var items =PageResult.SelectNodes("//section[contains(@class,'section')]//div[contains(@class,'card-episode')]");
             if (items == null)
             {
-                Logger.Info($"Pattern {"//section[contains(@class,'section')]//div[contains(@class,'card-episode')]"} does longer match with this page {Url}");
+                Logger.Info($"Pattern //section[contains(@class,'section')]//div[contains(@class,'card-episode')] does longer match with this page {Url}");
                 return;
             }
             if (_season.Episodes == null)
@@ -262,7 +262,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
 
             }
 
-            var sections = node.SelectNodes($".//*[contains(@class,'section-trailer')]");
+            var sections = node.SelectNodes(".//*[contains(@class,'section-trailer')]");
             if (sections == null)
             {
                 Logger.Error($"Pattern {xpath} cannot match this page.");
@@ -275,7 +275,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                 if (name.IsNullOrEmpty())
                 {
                     Logger.Error(
-                        $"Pattern {".//div[contains(@class,'titlebar')]//span[contains(@class,'titlebar-title')]"} cannot match this page.");
+                        "Pattern .//div[contains(@class,'titlebar')]//span[contains(@class,'titlebar-title')] cannot match this page.");
                     continue;
                 }
 
@@ -283,7 +283,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                 var videoNodes = htmlNode.SelectNodes(".//div[contains(@class,'card-video')]");
                 if (videoNodes == null)
                 {
-                    Logger.Error($"Pattern {".//div[contains(@class,'card-video')]"} cannot match this page.");
+                    Logger.Error("Pattern .//div[contains(@class,'card-video')] cannot match this page.");
                     continue;
                 }
 

@@ -44,7 +44,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                 var seasonNodes = PageResult.SelectNodes("//main//div[contains(@class,'card-season')]");
                 if (seasonNodes == null)
                 {
-                    GenericBuilder.Logger.Error($"Pattern {"//main//div[contains(@class,'card-season')]"} does longer match with this page {Url}");
+                    GenericBuilder.Logger.Error($"Pattern //main//div[contains(@class,'card-season')] does longer match with this page {Url}");
                     return;
                 }
 
@@ -55,7 +55,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                     var seasonLinkNode = seasonNode.SelectSingleNode(".//div[contains(@class,'meta')]//h2//a")?.Attributes["href"];
                     if (seasonLinkNode == null)
                     {
-                        GenericBuilder.Logger.Error($"Pattern {".//div[contains(@class,'meta')]//h2//a"} does longer match with this page {Url}");
+                        GenericBuilder.Logger.Error($"Pattern .//div[contains(@class,'meta')]//h2//a does longer match with this page {Url}");
                         return;
                     }
 
@@ -104,13 +104,13 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                         //season premiere date at the next 7days
                         if ((seasonProductionDate - DateTime.Now).Days > 7)
                         {
-                            GenericBuilder.Logger.Info($"Ignore parsing because productiondate is behond 7 days");
+                            GenericBuilder.Logger.Info("Ignore parsing because productiondate is behond 7 days");
                             return;
                         }
 
                         if (seasonProductionDate == DateTime.MinValue)
                         {
-                            GenericBuilder.Logger.Info($"There is not productiondate");
+                            GenericBuilder.Logger.Info("There is not productiondate");
                             return;
                         }
                     }
@@ -127,7 +127,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
                         currentSeason.Status = filmStatusSeason;
                     }
 
-                    GenericBuilder.Logger.Info($"set production date");
+                    GenericBuilder.Logger.Info("set production date");
                     if (currentSeason != null)
                     {
                         currentSeason.ProductionDate = seasonProductionDate;
@@ -154,7 +154,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
             var  statusNode = node.SelectSingleNode(".//*[contains(@class,'meta-body')]//div[contains(@class,'meta-body-info')]//div[contains(@class,'label')]");
             if (statusNode == null)
             {
-                GenericBuilder.Logger.Info($"pattern {".//*[contains(@class,'meta-body')]//div[contains(@class,'meta-body-info')]//div[contains(@class,'label')]"} does longer match with this page {Url}");
+                GenericBuilder.Logger.Info($"pattern .//*[contains(@class,'meta-body')]//div[contains(@class,'meta-body-info')]//div[contains(@class,'label')] does longer match with this page {Url}");
                 return default(FilmStatus);
             }
 

@@ -25,7 +25,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
             var personLinkNode = node.SelectSingleNode(".//div[contains(@class,'meta')]//a[contains(@class,'meta-title-link')]");
             if (personLinkNode == null)
             {
-                Logger.Warning($"Pattern {".//div[contains(@class,'meta')]//a[contains(@class,'meta-title-link')]"} cannot match with current page");
+                Logger.Warning("Pattern .//div[contains(@class,'meta')]//a[contains(@class,'meta-title-link')] cannot match with current page");
                 return null;
             }
 
