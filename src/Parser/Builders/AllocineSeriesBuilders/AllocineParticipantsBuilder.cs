@@ -1,4 +1,5 @@
 using System;
+using CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons;
 using Common.SharedObject.ESeries;
 using Common.SharedObject.PersonBases;
 using Evrifen.Teamcity.Loggers;
@@ -38,7 +39,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
 
             _logger.Info("Build writers...");
             // The role labels are the site's French headings and must match the page text exactly.
-            var writters = _personsEpisodeBuilder.Build(driver, node, url, "Scénariste");
+            var writters = _personsEpisodeBuilder.Build(driver, node, url, CastingSkillLabels.Writer);
             if (writters?.Any() == true)
             {
                 if (writters.All(a => a.IsComplete()))
@@ -49,7 +50,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
             }
 
             _logger.Info("Build Directors...");
-            var directors = _personsEpisodeBuilder.Build(driver, node, url, "Réalisateur");
+            var directors = _personsEpisodeBuilder.Build(driver, node, url, CastingSkillLabels.Director);
             if (directors?.Any() == true)
             {
                 if (directors.All(a => a.IsComplete()))

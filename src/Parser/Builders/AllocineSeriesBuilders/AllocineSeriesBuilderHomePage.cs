@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using CineBot.Container;
+using CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons;
 using Common.Core.Persons.Builders;
 using Common.Providers.Persons;
 using Common.SharedObject;
@@ -334,7 +335,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders
 
                 // The filmography entry is added before the duplicate check, so it runs even when
                 // the creator is already on the series.
-                Container.Resolve<IFilmographyAdder>().AddSkillFromSeries(fullPerson, Series, FilmographyType.Creator, "Créateur");
+                Container.Resolve<IFilmographyAdder>().AddSkillFromSeries(fullPerson, Series, FilmographyType.Creator, CastingSkillLabels.Creator);
 
                 if (Series.Creators == null)
                     Series.Creators = new List<Creator>();

@@ -125,7 +125,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
             // The role label is fixed text, not read from the page.
             this.Container.Resolve<IPersonsProvider>().GetPersonsByIds(writers.Select(a => a.Id).ToList()).ForEach(fullPerson =>
             {
-                this.Container.Resolve<IFilmographyAdder>().AddSkilllFromSeason(fullPerson, _localSeries, Season, FilmographyType.Writer, "Scénariste");
+                this.Container.Resolve<IFilmographyAdder>().AddSkilllFromSeason(fullPerson, _localSeries, Season, FilmographyType.Writer, CastingSkillLabels.Writer);
             });
         }
 
@@ -146,7 +146,7 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Seasons
 
             this.Container.Resolve<IPersonsProvider>().GetPersonsByIds(producers.Select(a => a.Id).ToList()).ForEach(fullPerson =>
             {
-                this.Container.Resolve<IFilmographyAdder>().AddSkilllFromSeason(fullPerson, _localSeries, Season, FilmographyType.Producer, "Producteur");
+                this.Container.Resolve<IFilmographyAdder>().AddSkilllFromSeason(fullPerson, _localSeries, Season, FilmographyType.Producer, CastingSkillLabels.Proucer);
             });
         }
     }
