@@ -232,13 +232,13 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Classifications
         {
             switch (input)
             {
-                case "Top séries de la semaine":
+                case SeriesClassificationTypeTitle.TopNow:
                     return SeriesClassificationType.SeriesNow;
-                case "Les meilleures séries":
+                case SeriesClassificationTypeTitle.TopAllTime:
                     return SeriesClassificationType.SeriesBest;
-                case "Nouvelles séries les plus attendues":
+                case SeriesClassificationTypeTitle.TopNewMostExpected:
                     return SeriesClassificationType.SeriesNew;
-                case "Séries renouvelées les plus attendues":
+                case SeriesClassificationTypeTitle.TopRenewedMostExpected:
                     return SeriesClassificationType.SeriesRenewed;
                 default:
                     return SeriesClassificationType.SeriesUnknown;

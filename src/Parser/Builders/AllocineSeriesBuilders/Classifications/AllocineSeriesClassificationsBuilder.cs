@@ -42,13 +42,13 @@ namespace CineBot.Parser.Builders.AllocineSeriesBuilders.Classifications
                 _logger.Info("buid 'top now' classification");
                 // These titles must match the GetType switch and the visible section heading text,
                 // or the list is not found or stored as unknown.
-                _seriesClassificationBuilder.Build(driver, Url, "Top séries de la semaine");
+                _seriesClassificationBuilder.Build(driver, Url, SeriesClassificationTypeTitle.TopNow);
 
                 _logger.Info("buid 'top new most expected' classification");
-                _seriesClassificationBuilder.Build(driver, Url, "Nouvelles séries les plus attendues");
+                _seriesClassificationBuilder.Build(driver, Url, SeriesClassificationTypeTitle.TopNewMostExpected);
 
                 _logger.Info("buid 'top renewd most expected' classification");
-                _seriesClassificationBuilder.Build(driver, Url, "Séries renouvelées les plus attendues");
+                _seriesClassificationBuilder.Build(driver, Url, SeriesClassificationTypeTitle.TopRenewedMostExpected);
                 driver.Close();
                 driver.Quit();
             }
