@@ -36,7 +36,7 @@ namespace CineBot.ParserLib
         /// When GetPattern returns null, _moviePagesPack stays null, so Build and GetCinemaUrls
         /// throw NullReferenceException for any radical path that is not in the switch.
         /// </summary>
-        private void SetSeriesPagesPack()
+        private void SetMoviePagesPack()
         {
             string pattern = this.GetPattern();
             if (pattern == null)
@@ -57,7 +57,7 @@ namespace CineBot.ParserLib
         public override void Build()
         {
             this.LoadPage();
-            this.SetSeriesPagesPack();
+            this.SetMoviePagesPack();
 
             // Each film is handled in its own try block, so one failing film is logged and the
             // loop moves on to the next.
@@ -113,7 +113,7 @@ namespace CineBot.ParserLib
         public List<string> GetCinemaUrls()
         {
             this.LoadPage();
-            this.SetSeriesPagesPack();
+            this.SetMoviePagesPack();
 
             return
                 this._moviePagesPack.Select(

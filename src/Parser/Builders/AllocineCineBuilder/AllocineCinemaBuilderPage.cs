@@ -21,7 +21,7 @@ namespace CineBot.Parser.Builders.AllocineCineBuilder
             PagesRadicalPath = pagesRadicalPath;
         }
 
-        private void SetSeriesPagesPack()
+        private void SetMoviePagesPack()
         {
             var xpath = GetPattern();
             // An unrecognised PagesRadicalPath leaves _moviePagesPack null, so Build processes
@@ -37,7 +37,7 @@ namespace CineBot.Parser.Builders.AllocineCineBuilder
         public override void Build()
         {
             LoadPage();
-            SetSeriesPagesPack();
+            SetMoviePagesPack();
             _moviePagesPack?.ForEach(item =>
             {
                 // Each link is processed in its own try block so one failing record is logged and
@@ -71,7 +71,7 @@ namespace CineBot.Parser.Builders.AllocineCineBuilder
         public List<string> GetCinemaUrls()
         {
             LoadPage();
-            SetSeriesPagesPack();
+            SetMoviePagesPack();
             return _moviePagesPack
                 ?.Select(item =>
                 {

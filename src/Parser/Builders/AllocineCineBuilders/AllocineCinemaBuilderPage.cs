@@ -37,7 +37,7 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders
 
         protected abstract bool RecentlyParsed(Cinema movie);
 
-        private void SetSeriesPagesPack()
+        private void SetMoviePagesPack()
         {
             var pattern = GetPattern();
             if (pattern == null)
@@ -55,7 +55,7 @@ namespace CineBot.Parser.Builders.AllocineCineBuilders
         public override void Build()
         {
             LoadPage();
-            SetSeriesPagesPack();
+            SetMoviePagesPack();
 
             // The degree of parallelism comes from the subclass; both subclasses return 1.
             _moviePagesPack.LaunchMultiTask(GetNumbersItem(), a =>
